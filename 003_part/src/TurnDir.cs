@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum TurnDir {
+    /// <summary>
+    /// None is the default value.
+    /// </summary>
+    None, Left, Right
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using GameHelper;
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class CostCurrencyListener
+{
+}

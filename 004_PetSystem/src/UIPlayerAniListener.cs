@@ -1,0 +1,122 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Values sent by UIPlayerAniListener must match these. 101 to 103 come from 100 plus the clip's
+/// id, and the two-word events start at 111.
+/// </summary>
+public enum UIAniEventId:int
+{
+    隐藏 = 0 ,
+    screenCrash , //屏幕震动
+    起身,
+    普通待机声音,
+    进入动画,
+    特殊待机1 = 101,
+    特殊待机2,
+    特殊待机3,
+    开场动画结束 = 111 ,//开场动画结束
+    开场动画开始,
+    隐藏镰刀,
+    显示镰刀,
+
+}
+
+/// <summary>
+/// 人物主界面动画监听
+/// </summary>
+public class UIPlayerAniListener : MonoBehaviour {
+
+    Action<int> action;
+    GameObject liandao;
+    public void SetListerHandle(Action<int> _action)
+    {
+        action = _action;
+    }
+
+    public void OnFootbacllEvent()
+    {
+        if (action != null)
+        {
+            // This sends 0 (隐藏), which the controller ignores.
+            action(0);
+        }    
+    }
+
+    public void StandUpEvent()
+    {
+        if(action!=null)
+        {
+            action(1);
+        }
+    }
+
+    public void SetDisableWhenAnimOver()
+    {
+        if(action!=null)
+        {
+            // This sends 2, which the controller maps to the idle sound and not to disabling
+            // anything.
+            action(2);
+        }
+    }
+
+    public void PlayIdleSound(int id)
+    {
+        if(action!=null)
+        {
+            //特殊待机声音
+            action(100 + id);
+        }
+    }
+
+    public void OnOpenShowOver()
+    {
+        if(action!=null)
+        {
+            print("OnOpenShowOver AnimEvent");
+            // This sends 3, which the controller maps to the entry handler, not to 开场动画结束 at 111.
+            action(3);
+        }
+    }
+
+    public void OnOpenShowStart()
+    {
+        if (action != null)
+        {
+            print("OnOpenShowStart AnimEvent");
+            // This sends 5, which matches no enum case and is ignored.
+            action(5);
+        }
+    }
+
+    public void OnRoleEnterComplete()
+    {
+        if(action!=null)
+        {
+            print("animEvent");
+            // This sends 4 (进入动画), which turns on the love area.
+            action(4);
+        }
+    }
+
+    void Awake()
+    {
+        // Looks up only a direct child with this name; if it is missing, the scythe calls do
+        // nothing.
+        Transform t = transform.Find("Mod_sishentuziliandao");
+        if(t)
+        {
+            liandao = t.gameObject;
+        }
+    }
+
+    public void HideSycthe()
+    {
+        if (liandao) liandao.SetActive(false);
+    }
+    public void ShowSycthe()
+    {
+        if (liandao) liandao.SetActive(true);
+    }
+}

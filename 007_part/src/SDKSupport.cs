@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SDKSupport : MonoBehaviour {
+
+    public static SDKSupport instance;
+
+    public Sprite[] images;
+    
+    public void Awake() {
+        // Survives scene loads; a later instance replaces the static reference.
+        DontDestroyOnLoad(this.gameObject);
+        instance = this;
+    }
+
+    DataSuport dataSuport = new DataSuport();
+
+    public static void initSDK(DataSuport.callback_confirm callback) {
+        if (instance == null) {
+            Debug.LogError("二次确认框初始化失败");
+            return;
+        }
+        instance.dataSuport.callback = callback;
+    }
+
+    /// <summary>
+    /// Hides the image when the name is empty or no sprite matches; matching is exact and
+    /// case-sensitive.
+    /// </summary>
+    public void SetSprite(Image im,string st) {
+        if (string.IsNullOrEmpty(st)) {
+            im.enabled = false;
+        }
+        else {
+            for (int i = 0; i < images.Length; i++) {
+                if (st.CompareTo(images[i].name) == 0) {
+                    im.enabled = true;
+                    im.sprite = images[i];
+                    return;
+                }
+            }
+            im.enabled = false;
+        }
+    }
+}
