@@ -63,6 +63,7 @@ public enum DealReason
     QuickUpgrade,   //快速升级
     QuickReborn,    //快速复活
     Other,          //其他方式
+    MonId, Buy,
 }
 /// <summary>
 /// 装备标记
@@ -343,6 +344,7 @@ public enum PayPosCustom
 
     选关守望先锋界面 = 66,
     选关翅膀界面 = 67,
+    Buy_FlyEquip = 68,
 
 
 
@@ -372,6 +374,7 @@ public enum TypeButtonPay
     Reborn,
     QuickUpgrade,
     QuickReborn,
+    Buy, OneKeyMaxLevel, ONLY_COUNT, GROWING_COST, GROWING_VIDEO, buyPromotion, support, Singleable_ShopCoral, Repeatable,
 }
 
 //平台类型
@@ -530,6 +533,7 @@ public enum TypeVideoAD
     /// 排行榜插屏
     /// </summary>
     排行榜插屏 = 10,
+    Banner, TYPE_PAUSE_AD, LevelComplete, 角色, 免费升级, Resurrect, STICKER, VIDEOUNLOCKROLE, PickMore, NewRoleUp, LotteryUIOpenAD, LOTTERYFREECOIN, NoviceUnlockRole, TaskUI, LevelAD2, 升级体能, 建造详情_level,
 }
 //iOS视频类型
 public enum TypeVideoIOS
@@ -538,6 +542,7 @@ public enum TypeVideoIOS
     结算,    //结算
     建造,    //建造
     选人,     //选人
+    角色, 体能升级弹窗,
 }
 //视频奖励类型
 public enum TypeVideoReward 

@@ -17,9 +17,7 @@ public class InterfaceForGMG : SDKCallback
 
 	int SDKCallback.GetMaxScore ()
 	{
-		// The high score is stored as a float and truncated toward zero, so 12.9 is reported as
-		// 12.
-		return (int)UPlayerUtils.GetFloat("HIGHSCORE",0);
+		return UPlayerUtils.GetInt("HIGHSCORE",0);
 	}
 
 	string SDKCallback.GetUserData ()

@@ -33,4 +33,5 @@ public class PagesId {
     public static int 解锁场景 = 19;
 
     public static int 抽奖界面 = 20;
+    public const int 主页 = 2; // RoleUI's first page, as RoleUI.Show's default
 }

@@ -149,7 +149,7 @@ public class PayButtonConfig : MonoBehaviour
     /// The callback decides between the price text and the not-available text on every Refresh, so
     /// it is re-evaluated and not stored as a result.
     /// </summary>
-    public void init(UPayItem payItem, CallBack_Bool_V callbackPrice, string stringPrice, string stringPriceNot, TypeButtonPay type = TypeButtonPay.None, int Level = 0)
+    public void init(UPayItem payItem, CallBack_Bool_V callbackPrice, string stringPrice, string stringPriceNot = null, TypeButtonPay type = TypeButtonPay.None, int Level = 0)
     {
         m_payConfig = payItem;
 

@@ -47,7 +47,7 @@ public class RewardConfirmUI : UPanelBase<RewardConfirmUI> {
         GameHelper.DeleteAllChild(rewards);
         GameObject go = Instantiate(rewardPrefab, rewards);
         RewardItem rewardItem = go.GetComponent<RewardItem>();
-        rewardItem.Init(reward.num[0], reward.name[0]);
+        rewardItem.Init(reward.num[0], DataManagerItem.getDataByID(reward.id[0]).icon);
         RefreshTxt(title,tipTxt); 
         ParticlePlayer.PlayParticle(id, transform);
         confirmBtn.SetActive(true);
@@ -62,7 +62,7 @@ public class RewardConfirmUI : UPanelBase<RewardConfirmUI> {
             GameObject go = Instantiate(rewardPrefab, rewards);
             RewardItem rewardItem = go.GetComponent<RewardItem>();
             ParticlePlayer.PlayParticle(reward.id[i], transform);
-            rewardItem.Init(reward.num[i], reward.name[i]);
+            rewardItem.Init(reward.num[i], DataManagerItem.getDataByID(reward.id[i]).icon);
         }
         recieveBtn.SetActive(canRecieve);
         confirmBtn.SetActive(!canRecieve);

@@ -39,7 +39,7 @@ public class TimeClass : MonoBehaviour {
             // Resetting to 0 drops any overshoot past period, so each count can slightly exceed
             // period seconds.
             timer = 0;
-            Data.DataManagerAchivement.RecordTime(1);
+            DataManagerAchivement.RecordTime(1);
             singleTime++;
             UPlayerUtils.Save("singleTime", singleTime);
         }
@@ -53,7 +53,7 @@ public class TimeClass : MonoBehaviour {
 
     public int GetTotalPlayTime()
     {
-        return Core.DataCenter.DataManager.getCount(20103);
+        return DataManager.getCount(20103);
     }
 
     public int GetPrePlayTime()

@@ -224,7 +224,7 @@ public class LocalRankManager : MonoBehaviour
             if (myScore + 60000 >= rankInfos[rankInfos.Count - 1].score)
             {
                 info = GetRnkInfoByScore(myScore + 60000);
-                if (score >= rankInfos[0].score)
+                if (myScore >= rankInfos[0].score)
                 {
                     // When the given score already tops the list, the target is the player's own
                     // entry raised by 200000.

@@ -136,4 +136,5 @@ public enum AnimatorEventType
 	/// 开车攻击
 	/// </summary>
 	DriverAttack,
+	GAMEOVER_SUCCESS, GAMEOVER_FAIL,
 }

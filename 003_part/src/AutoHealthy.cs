@@ -78,7 +78,7 @@ public class AutoHealthy : MonoBehaviour
     {
         // While any of these hold, timeVal stops too, so the drain rate does not ramp up during
         // pauses, fades or tutorials. Draining also stops once health is at or below 1.
-        if (isRoadSkip || Master.GameState == GameState.Pause|| GroundManager.Instance.isCameraFade  || GameControl.instance.IsMusicRoad
+        if (isRoadSkip || Master.GameState == GameState.Pause|| GroundManager.instance.isCameraFade  || GameControl.instance.IsMusicRoad
 || healthy.HealthyValue <= 1 || healthy.ifDie || TutorialManager.instance.IsTutorial)
             return;
         timeVal += Time.deltaTime;

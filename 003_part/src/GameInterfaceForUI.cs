@@ -151,7 +151,7 @@ public class GameInterfaceForUI : MonoBehaviour, UIInterface
         PreviewSkillScene.Show(vedioRenderer, itemId);
     }
 
-    public void Show(GameObject objVideo, int playerItemID, int petItemID, int driverItemID, UDataType type = UDataType.PlayerItem) {
+    public void Show(GameObject objVideo, int playerItemID, int petItemID, int driverItemID, UDataType type = UDataType.PLACE_HOLDER) {
         PreviewPushScene.Show(objVideo, playerItemID, petItemID, driverItemID, type);
     }
 

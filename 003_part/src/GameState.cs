@@ -29,5 +29,6 @@ public enum GameState {
     /// <summary>
     /// 任务完成
     /// </summary>
-    LevelComplete
+    LevelComplete,
+    READY
 }

@@ -53,7 +53,7 @@ public class GoldLineVO
         //数据
         ReplaceVO vo = dataList[index];
         //检查金币数量
-        if (vo.count > ++count || Random.value > vo.random) return -1;
+        if (vo.count > ++count || Random.value * 100 > vo.random) return -1;
         //检查掉落次数
         if (type == ReplaceType.宝箱)
         {

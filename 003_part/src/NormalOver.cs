@@ -31,7 +31,7 @@ public class NormalOver :GameOverBase {
 
     protected override void OnOverTrigger() {
         base.OnOverTrigger();
-        activOver = GetActiveOver(isSuccess ? NormalOverType.SUCCESS : NormalOverType.FAILURE);
+        activOver = GetActiveOver(isSuccess ? NormalOverType.胜利 : NormalOverType.失败);
         if (activOver == null) {
             HowinDebug.LogError("NormalOverItem not find");
             return;

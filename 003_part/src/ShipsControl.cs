@@ -276,7 +276,7 @@ public class ShipsControl : MonoBehaviour
 		}
 		GameModelHelper mHelper = null;
 		if(GameHelper.isGame){
-			mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.ROLE1_ID);
+			mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Role1);
 		}
 		if(mHelper == null)
 		{
@@ -360,7 +360,7 @@ public class ShipsControl : MonoBehaviour
 			petObj.transform.localRotation = Quaternion.identity;
 			petObj.SetActive(true);
 		}else{
-			GameModelHelper mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.PET1_ID);
+			GameModelHelper mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Pet);
 			if(mHelper == null) return;
 			// This loads by the raw stored id (petId + 18001), not by PetId, so the level variant
 			// is part of the lookup.
@@ -408,7 +408,7 @@ public class ShipsControl : MonoBehaviour
 			Destroy(Driver);
 			Driver = null;
 		}
-		GameModelHelper mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.MOUNT1_ID);
+		GameModelHelper mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Mount);
 		if(mHelper == null)
 		{
 			GameObject driverObj = UnityEngine.Object.Instantiate(Resources.Load<GameObject> ("Driver/Driver_" + (driverId + 1)));

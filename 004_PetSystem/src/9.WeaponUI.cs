@@ -184,10 +184,10 @@ public class WeaponUI : UPanelBase<WeaponUI>
         // An owned first-stage weapon previews id + 1, the next entry, instead of its own model.
         if (curWeaponData.evolution == 1 && DataManager.isGet(curWeaponData))
         {
-            modelShow.ShowModel(curWeaponData.id + 1, "equipment", isShowRenderer: true);
+            modelShow.ShowModel(curWeaponData.id + 1, "equipment", true);
         }
         else
-            modelShow.ShowModel(curWeaponData.id, "equipment", isShowRenderer: true);
+            modelShow.ShowModel(curWeaponData.id, "equipment", true);
     }
 
     public void RefesInfo()

@@ -85,7 +85,7 @@ public class BearPlayerBtn : MonoBehaviour {
 	{
 		PlayAnim(anim);//大熊动画
 		
-		curRoleId = DataManager.getDataCurrent(UDataType.Role);
+		curRoleId = DataManager.getDataCurrent(UDataType.ROLE);
 		
 		
 		if(curRoleId != -1)

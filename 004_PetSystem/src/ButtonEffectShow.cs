@@ -231,7 +231,7 @@ public class ButtonEffectShow : MonoBehaviour
 
         switch (tag)
         {
-            case ItemIDCustom.一挂件:
+            case ItemIDCustom.Wing:
                 wingLst = DataManagerWing.getDataByCondition(_wingData =>
                 {
                     if (DataManager.isGet(_wingData))
@@ -251,7 +251,7 @@ public class ButtonEffectShow : MonoBehaviour
                 {//完全购买时
                     return true;
                 }
-            case ItemIDCustom.一坐骑://坐骑
+            case ItemIDCustom.Mount://坐骑
                 mountLst = DataManagerMount.getDataByCondition(_mountData =>
                 {
                     if (DataManager.isGet(_mountData))
@@ -269,7 +269,7 @@ public class ButtonEffectShow : MonoBehaviour
                     return true;
             // Pets are checked as five entries: the first ID, then four more each 3 above the
             // last, e.g. start 10 gives 10, 13, 16, 19, 22.
-            case ItemIDCustom.一宠物:
+            case ItemIDCustom.Pet:
                 UDataPetConfig petData = DataManagerPetConfig.getDataByID(
                     DataManagerPetConfig.getIDStart());
                 petLst.Clear();
@@ -304,11 +304,11 @@ public class ButtonEffectShow : MonoBehaviour
     {
         switch (tag)
         {
-            case ItemIDCustom.一挂件:
+            case ItemIDCustom.Wing:
                 return wingLst.Count;
-            case ItemIDCustom.一坐骑://坐骑
+            case ItemIDCustom.Mount://坐骑
                 return mountLst.Count;
-            case ItemIDCustom.一宠物:
+            case ItemIDCustom.Pet:
                 return petLst.Count;
         }
         return 1;

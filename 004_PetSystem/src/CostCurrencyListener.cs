@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameHelper;
 
 /// <summary>
 /// Holds no members.

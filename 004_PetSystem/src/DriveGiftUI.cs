@@ -1,4 +1,3 @@
-using GameHelper;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
@@ -192,6 +191,6 @@ public class DriveGiftUI: UPanelBase<DriveGiftUI>
                 return false;
             }
         });
-        DataManager.setDataCurrent(UDataType.Mount, mountLst[UnityEngine.Random.Range(0, mountLst.Count)].id);
+        DataManager.setDataCurrent(UDataType.MOUNT, mountLst[UnityEngine.Random.Range(0, mountLst.Count)].id);
     }
 }

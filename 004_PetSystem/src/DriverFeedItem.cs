@@ -116,13 +116,13 @@ public class DriverFeedItem : MonoBehaviour
             switch (addType)
             {
                 case AddAttrType.Attack:
-                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.AtkEx, curMountData.atkEXPInc);
+                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.MountAttackProgress, curMountData.atkEXPInc);
                     break;
                 case AddAttrType.Defense:
-                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.DefEd, curMountData.defEXPInc);
+                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.MountDefenseProgress, curMountData.defEXPInc);
                     break;
                 case AddAttrType.Life:
-                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.HpEx, curMountData.hpEXPInc);
+                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.MountHPProgress, curMountData.hpEXPInc);
                     break;
                 default:
                     break;
@@ -139,7 +139,7 @@ public class DriverFeedItem : MonoBehaviour
         switch (addType)
         {
             case AddAttrType.Attack:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.Atk) == DataManager.getLevelMax(curMountData))
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountAttackLevel) == DataManager.getLevelMax(curMountData))
                 {
                     feedBtn.enabled = false;
                     SetStateIfMaxLevel(true);
@@ -151,7 +151,7 @@ public class DriverFeedItem : MonoBehaviour
                 }
                 break;
             case AddAttrType.Defense:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.Def) == DataManager.getLevelMax(curMountData))
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountDefenseLevel) == DataManager.getLevelMax(curMountData))
                 {
                     feedBtn.enabled = false;
                     SetStateIfMaxLevel(true);
@@ -163,7 +163,7 @@ public class DriverFeedItem : MonoBehaviour
                 }
                 break;
             case AddAttrType.Life:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.Hp) == DataManager.getLevelMax(curMountData))
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountHPLevel) == DataManager.getLevelMax(curMountData))
                 {
                     feedBtn.enabled = false;
                     SetStateIfMaxLevel(true);
@@ -211,28 +211,28 @@ public class DriverFeedItem : MonoBehaviour
         switch (addType)
         {
             case AddAttrType.Defense:
-                if (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.DefEd) >= curMountData.defEXP)
+                if (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountDefenseProgress) >= curMountData.defEXP)
                 {
-                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.Def, 1);
-                    DataManagerMount.setProperty(curMountData, DataManagerMount.TypeProperty.DefEd, 0);
+                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.MountDefenseLevel, 1);
+                    DataManagerMount.setProperty(curMountData, DataManagerMount.TypeProperty.MountDefenseProgress, 0);
                     curMountData.deftend = curMountData.deftend + curMountData.deftendInc;
                 }
                 break;
             case AddAttrType.Attack:
-                if (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.AtkEx) >= curMountData.atkEXP)
+                if (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountAttackProgress) >= curMountData.atkEXP)
                 {
-                    DataManagerMount.setProperty(curMountData, DataManagerMount.TypeProperty.AtkEx, 0);
-                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.Atk, 1);
+                    DataManagerMount.setProperty(curMountData, DataManagerMount.TypeProperty.MountAttackProgress, 0);
+                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.MountAttackLevel, 1);
 
                     curMountData.attack = curMountData.attack + curMountData.attackInc;
 
                 }
                 break;
             case AddAttrType.Life:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.HpEx) >= curMountData.hpEXP)
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountHPProgress) >= curMountData.hpEXP)
                 {
-                    DataManagerMount.setProperty(curMountData, DataManagerMount.TypeProperty.HpEx, 0);
-                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.Hp, 1);
+                    DataManagerMount.setProperty(curMountData, DataManagerMount.TypeProperty.MountHPProgress, 0);
+                    DataManagerMount.addProperty(curMountData, DataManagerMount.TypeProperty.MountHPLevel, 1);
                     curMountData.hp = curMountData.hp + curMountData.hpInc;
                 }
                 break;
@@ -278,19 +278,19 @@ public class DriverFeedItem : MonoBehaviour
         switch (addType)
         {
             case AddAttrType.Life:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.Hp) > DataManager.getLevelMax(curMountData))
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountHPLevel) > DataManager.getLevelMax(curMountData))
                 {
                     return true;
                 }
                 return false;
             case AddAttrType.Defense:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.Def) > DataManager.getLevelMax(curMountData))
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountDefenseLevel) > DataManager.getLevelMax(curMountData))
                 {
                     return true;
                 }
                 return false;
             case AddAttrType.Attack:
-                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.Atk) > DataManager.getLevelMax(curMountData))
+                if (DataManagerMount.getProperty(curMountData, DataManagerMount.TypeProperty.MountAttackLevel) > DataManager.getLevelMax(curMountData))
                 {
                     return true;
                 }

@@ -96,8 +96,8 @@ public class DriverUI : UPanelBase<DriverUI>
 
     void RefeshStoreItem ()
     {
-        dimonCountText.text = DataManager.getCount (Data.UDataType.diamond).ToString ();
-        coinCountText.text = DataManager.getCount (Data.UDataType.gold).ToString ();
+        dimonCountText.text = DataManager.getCount ((int)ItemIDCustom.Diamond).ToString ();
+        coinCountText.text = DataManager.getCount ((int)ItemIDCustom.Coin).ToString ();
     }
 
     void Init ()
@@ -196,24 +196,24 @@ public class DriverUI : UPanelBase<DriverUI>
         ImageUtil.SetSprite (DriverGradeImg, curMountData.Pinji);
         // Shown stat = level * per-level increase + base, e.g. level 3, attackInc 10, attack 50
         // gives 80.
-        AttckNumText.text =  (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.atk)*curMountData.attackInc+curMountData.attack).ToString();
-        DefenseAttckNumText.text = (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.def)*curMountData.deftendInc+curMountData.deftend).ToString();
-        LifeNumText.text = (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.hp)*curMountData.hpInc+curMountData.hp).ToString();
+        AttckNumText.text =  (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountAttackLevel)*curMountData.attackInc+curMountData.attack).ToString();
+        DefenseAttckNumText.text = (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountDefenseLevel)*curMountData.deftendInc+curMountData.deftend).ToString();
+        LifeNumText.text = (DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountHPLevel)*curMountData.hpInc+curMountData.hp).ToString();
         // Slider fill is current exp / exp config value; a zero config value yields infinity or
         // NaN.
-        SetSlider (lifeSlider, DataManagerMount.getProperty (curMountData,DataManagerMount.TypeProperty.hpExp),curMountData.hpEXP);
-        SetSlider (defenseSlider, DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.defExp),curMountData.defEXP);
-        SetSlider (attackSlider, DataManagerMount.getProperty (curMountData,DataManagerMount.TypeProperty.atkExp),curMountData.atkEXP);
+        SetSlider (lifeSlider, DataManagerMount.getProperty (curMountData,DataManagerMount.TypeProperty.MountHPProgress),curMountData.hpEXP);
+        SetSlider (defenseSlider, DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountDefenseProgress),curMountData.defEXP);
+        SetSlider (attackSlider, DataManagerMount.getProperty (curMountData,DataManagerMount.TypeProperty.MountAttackProgress),curMountData.atkEXP);
         // At or above the level cap the slider is forced full, whatever the exp ratio says.
-        if(DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.hp)>=DataManager.getLevelMax(curMountData))
+        if(DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountHPLevel)>=DataManager.getLevelMax(curMountData))
         {
             lifeSlider.value = 1f;
         }
-        if(DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.def)>=DataManager.getLevelMax(curMountData))
+        if(DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountDefenseLevel)>=DataManager.getLevelMax(curMountData))
         {
             defenseSlider.value = 1f;
         }
-        if(DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.atk)>=DataManager.getLevelMax(curMountData))
+        if(DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountAttackLevel)>=DataManager.getLevelMax(curMountData))
         {
             attackSlider.value = 1f;
         }
@@ -226,9 +226,9 @@ public class DriverUI : UPanelBase<DriverUI>
 
     void RefeshLevel ()
     {
-        curLevelTextLst[0].text = DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.hp).ToString ();
-        curLevelTextLst[1].text = DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.def).ToString ();
-        curLevelTextLst[2].text = DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.atk).ToString();
+        curLevelTextLst[0].text = DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountHPLevel).ToString ();
+        curLevelTextLst[1].text = DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountDefenseLevel).ToString ();
+        curLevelTextLst[2].text = DataManagerMount.getProperty(curMountData,DataManagerMount.TypeProperty.MountAttackLevel).ToString();
     }
 
     public void RefeshBtnState ()
@@ -251,7 +251,7 @@ public class DriverUI : UPanelBase<DriverUI>
                 AlreadyMaxLevelBtn.SetActive(false);
             }
             // The fight button is hidden when this mount is already the current one.
-            if (DataManager.getDataCurrent (Data.UDataType.mount, curMountData.id) == curMountData.id)
+            if (DataManager.getDataCurrent (UDataType.MOUNT, curMountData.id) == curMountData.id)
             {
                 fightBtnOBj.SetActive (false);
             }
@@ -274,7 +274,7 @@ public class DriverUI : UPanelBase<DriverUI>
 
         // The lambdas are passed rather than a bool, so the condition can be checked again later.
         buyBtnPayConfig.init (DataManager.getPayItem (curMountData, UDealPayReason.buy), () => !DataManager.isGet (curMountData), "购 买",null,TypeButtonPay.support,0);
-        oneKeyUpGradePayConfig.init (DataManager.getPayItem (curMountData, UDealPayReason.upGrade), () => !DataManager.isMaxLevel (curMountData), "一键喂养",null,TypeButtonPay.upgrade,0);
+        oneKeyUpGradePayConfig.init (DataManager.getPayItem (curMountData, UDealPayReason.upGrade), () => !DataManager.isMaxLevel (curMountData), "一键喂养",null,TypeButtonPay.Upgrade,0);
     }
 
     public void RefeshGetState ()
@@ -337,7 +337,7 @@ public class DriverUI : UPanelBase<DriverUI>
             {
                 modelShow.PlayUpgradeEffect("Driver");
                 // A bought mount becomes the current one right away and is saved as the driver id.
-                DataManager.setDataCurrent (UDataType.mount, curMountData.id);
+                DataManager.setDataCurrent (UDataType.MOUNT, curMountData.id);
                 UGameDataManager.setVal(GameData.Driver_Id,curMountData.id);
                 Refesh ();
                 USingletonMono<UPanelManager>.Instance.ShowTips (curMountData.name + "购买成功！");
@@ -367,7 +367,7 @@ public class DriverUI : UPanelBase<DriverUI>
     public void OnFightBtnClick ()
     {
         fightBtnOBj.SetActive (false);
-        DataManager.setDataCurrent (UDataType.mount, curMountData.id);
+        DataManager.setDataCurrent (UDataType.MOUNT, curMountData.id);
          UGameDataManager.setVal(GameData.Driver_Id,curMountData.id);
         USingletonMono<UPanelManager>.Instance.ShowTips ("出战成功！");
     }
@@ -402,7 +402,7 @@ public class DriverUI : UPanelBase<DriverUI>
     public bool IsMountMaxLevel (UDataMountConfig dataMount)
     {
         // Max level means all three stats are exactly 20.
-        if (DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.atk) == 20 && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.def) == 20 && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.hp) == 20)
+        if (DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.MountAttackLevel) == 20 && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.MountDefenseLevel) == 20 && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.MountHPLevel) == 20)
         {
             return true;
         }

@@ -112,7 +112,7 @@ public class EvaluateComplaintUI : UPanelBase<EvaluateComplaintUI>
     public void OnClickSubmit()
     {
         Debug.Log("提交！");
-        ShowAnim("PopopClose");
+        ShowAnim("PopupClose");
         // This fires the pending callback with false and clears it, before the never-again flag is
         // saved.
         OnCloseBtnClick();

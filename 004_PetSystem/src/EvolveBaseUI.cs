@@ -4,7 +4,6 @@ using DG.Tweening;
 using Howin;
 using UnityEngine;
 using UnityEngine.UI;
-using GameHelper;
 
 /// <summary>
 /// Base for training-area screens that show the equipment models for one page.

@@ -15,9 +15,6 @@ public class EvolveMainUI : EvolveBaseUI
     private int curLevel; //玩家健身次数
     private UDataFitLevelConfig curLevelData;
     public GameObject taskPanel;
-    /// <summary>
-    /// Static, so it must be assigned before CheckTestBtn runs, and it is shared by every instance.
-    /// </summary>
     public static GameObject taskBtn;
 
     #region 生命成长
@@ -41,7 +38,7 @@ public class EvolveMainUI : EvolveBaseUI
         // Hides the task button only once every task is finished.
         if (DataManagerTask.GetFinishedTaskCount() == DataManagerTask.TaskNum)
         {
-            taskBtn.SetActive(false);
+            RoleUI.Instance.taskBtn.SetActive(false);
         }
     }
 

@@ -718,7 +718,7 @@ public class EvolveSportUI : EvolveBaseUI
     }
     IEnumerator RewardAnim()
     {
-        RectTransform target = RoleUI.Instance.coinTrans;
+        Transform target = RoleUI.Instance.coinTrans;
         Vector3 fianlPath = new Vector3(target.position.x, target.position.y, this.transform.position.z);
         if (UIflashParticle)
         {

@@ -155,5 +155,10 @@ public class FlyEquipAttribute : IPayData, IItemData
         return true;
     }
 
+    // As WeaponAttribute and PartnerAttribute: not supported for this item.
+    public int getMaxLevelOffset() { throw new NotSupportedException(); }
+    public int getPayConfigIDQuickReborn() { throw new NotSupportedException(); }
+    public bool isGet() { throw new NotSupportedException(); }
+
     #endregion
 }

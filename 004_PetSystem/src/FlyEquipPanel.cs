@@ -399,7 +399,7 @@ public class FlyEquipPanel : MonoBehaviour{
 
         if (!(cur_FlyEquipItem.Count > 0))
         {
-            GameHelper.dealPay(cur_FlyEquipAttr, DealReason.购买, null, PayPosCustom.Buy_FlyEquip);
+            GameHelper.dealPay(cur_FlyEquipAttr, DealReason.Unlock, null, PayPosCustom.Buy_FlyEquip);
         }
 		else
 		{
@@ -421,7 +421,7 @@ public class FlyEquipPanel : MonoBehaviour{
 		
         if (cur_FlyEquipItem.Level < cur_FlyEquipAttr.maxLevel )
         {
-            GameHelper.dealPay(cur_FlyEquipAttr, DealReason.升级, null, PayPosCustom.Buy_FlyEquip);
+            GameHelper.dealPay(cur_FlyEquipAttr, DealReason.Upgrade, null, PayPosCustom.Buy_FlyEquip);
         }
         else
         {
@@ -433,7 +433,7 @@ public class FlyEquipPanel : MonoBehaviour{
 		if (cur_FlyEquipItem.Level < cur_FlyEquipAttr.maxLevel )
 		{
 
-            GameHelper.dealPay(cur_FlyEquipAttr, DealReason.一键升级, null, PayPosCustom.Buy_FlyEquip);
+            GameHelper.dealPay(cur_FlyEquipAttr, DealReason.QuickUpgrade, null, PayPosCustom.Buy_FlyEquip);
         }
         else
         {

@@ -56,7 +56,7 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 
 	public void OnCommentClick(){
 		if (!GameHelper.isIOS) {
-			GMGSDK.jumpToGP ();
+			GMGSDK.GMGSDK.jumpToGP ();
 			Debug.Log ("jump to GP!");
 		} else {
 			Application.OpenURL ("https://itunes.apple.com/cn/app/idYOUR_APP_ID?mt=8&action=write-review");
@@ -84,7 +84,7 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 	}
 
 	public void OnDialogClick(){
-		GMGSDK.showComplaintDialog ();
+		GMGSDK.GMGSDK.showComplaintDialog ();
 	}
 
 	public string GetLocalTime{

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
-using GameHelper;
 using Game.UI;
 
 /// <summary>
@@ -643,7 +642,7 @@ public class GameRunMusic :MonoBehaviour
                 PunchScoreScale();
                 HowinAudioPlayer.PlayEffect( "bonus_burst" );
                 //清除奖杯
-                GameHelper.GameHelper.DeleteAllChild( cupPos );
+                GameHelper.DeleteAllChild( cupPos );
             }
         };
         //小杯子飞回比分区

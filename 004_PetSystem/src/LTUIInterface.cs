@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ModelLevelUIController;
 using UnityEngine.SceneManagement;
 
 public class LTUIInterface : MonoBehaviour {
@@ -326,7 +325,7 @@ public class LTUIInterface : MonoBehaviour {
     IEnumerator LoadLevelModelScene()
     {
         DataController.instance.SaveGameData(false,false);
-        LoadGameSceneUI.Show();
+        LoadingUI.Show();
         USingletonMono<UPanelManager>.Instance.HidePanel("ModelShow", true);
 
         async = SceneManager.LoadSceneAsync(2);
@@ -402,7 +401,7 @@ public class LTUIInterface : MonoBehaviour {
                     {
                         List<UDataRole> list = DataManagerRole.GetLockRoleList();
                         if (list.Count > 0)
-                            DataManager.setDataCurrent(UDataType.RoleId, list[UnityEngine.Random.Range(0, list.Count)].id);
+                            DataManager.setDataCurrent(UDataType.ROLE, list[UnityEngine.Random.Range(0, list.Count)].id);
                     }
 
                     RoleUI.Show(true, target);

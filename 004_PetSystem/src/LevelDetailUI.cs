@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using USDKUtils;
 using DG.Tweening;
 using UnityEngine.Events;
-using GameHelper;
 using UTools;
 
 public class LevelDetailUI : UPanelBase<LevelDetailUI>
@@ -770,9 +769,9 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     public bool IsMountMaxLevel(UDataMountConfig dataMount)
     {
         // Maxed means blood, speed and power are all exactly 20.
-        if (DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.BLOOD) == 20
-            && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.SPEED) == 20
-            && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.POWER) == 20)
+        if (DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.MountHPLevel) == 20
+            && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.MountDefenseLevel) == 20
+            && DataManagerMount.getProperty(dataMount, DataManagerMount.TypeProperty.MountAttackLevel) == 20)
         {
             return true;
         }

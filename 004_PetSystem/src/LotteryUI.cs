@@ -346,7 +346,7 @@ public class LotteryUI : UPanelBase<LotteryUI>
 
     public void OnClose()
     {
-        ShowAnim("PopopClose");
+        ShowAnim("PopupClose");
         if (RoleUI.Instance != null)
         {
             RoleUI.Instance.RefeshLotteryPot();

@@ -1,5 +1,5 @@
 using Common;
-using GameHelper;
+using static GameHelper;
 using GMGSDK;
 using Howin;
 using UnityEngine;
@@ -255,10 +255,10 @@ public class MainUI : UPanelBase<MainUI>
         print("恢复结果：" + result);
         if (result)
         {
-            if (IOSproductIdentifier(TypeIOSPayIdentifier.vip, productIdentifier)) 
+            if (IOSproductIdentifier(TypeIOSPayIdentifier.VIP, productIdentifier)) 
             {
                 USingletonMono<UPanelManager>.Instance.ShowTips("Congratulations you got VIP");
-                DataManager.addCount(Data.DataManager.getDataByID(5001));
+                DataManager.addCount(DataManager.getDataByID(5001));
                 print("添加一个VIP");
                 GMGSDK.GMGSDK.SetIsVIP(isVIP);
                 print("vip: " + isVIP);

@@ -512,7 +512,7 @@ public class ModelShow : UPanelBase<ModelShow>
     /// </summary>
     public void ShowPetWithRole()
     {
-        int petID = DataManager.getDataCurrent(UDataType.Pet);
+        int petID = DataManager.getDataCurrent(UDataType.PET);
         // IDs below the first pet ID mean no pet is equipped, so the pet slot is hidden.
         if (petID < DataManagerPetConfig.getIDStart())
         {

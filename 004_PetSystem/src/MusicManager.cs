@@ -1,4 +1,3 @@
-using GameHelper;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

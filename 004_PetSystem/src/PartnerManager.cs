@@ -97,11 +97,11 @@ public class PartnerAttribute : IPayData,IItemData
     {
         switch (reason)
         {
-            case DealReason.QUICK_SUBMIT:
+            case DealReason.QuickUpgrade:
                 break;
-            case DealReason.SUBMIT_THIS_GRADE:
+            case DealReason.Upgrade:
                 break;
-            case DealReason.QUICK_REBORN:
+            case DealReason.QuickReborn:
                 // getRebornMaxCount returns 0 here, so this check passes only when the reborn
                 // count is negative.
                 if (getRebornMaxCount() > GameHelper.getRebornCount(this))

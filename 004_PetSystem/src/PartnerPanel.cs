@@ -466,7 +466,7 @@ public class PartnerPanel : MonoBehaviour
     {
         if (cur_PartnerItem.Count <= 0)
         {
-            GameHelper.dealPay(cur_PartnerAttr, DealReason.BUY_PARTNER, null);
+            GameHelper.dealPay(cur_PartnerAttr, DealReason.Unlock, null);
         }
         else
         {
@@ -486,7 +486,7 @@ public class PartnerPanel : MonoBehaviour
     public void OnClickUpgrade()
     {
         if (cur_PartnerItem.Level < cur_PartnerAttr.maxLevel)
-            GameHelper.dealPay(cur_PartnerAttr, DealReason.PARTNER_UPGRADE, null);
+            GameHelper.dealPay(cur_PartnerAttr, DealReason.Upgrade, null);
         else
             return;
 
@@ -495,7 +495,7 @@ public class PartnerPanel : MonoBehaviour
     public void OnClickOneKeyUpgrade()
     {
         if (cur_PartnerItem.Level < cur_PartnerAttr.maxLevel)
-            GameHelper.dealPay(cur_PartnerAttr, DealReason.PARTNER_QUICK_UPGRADE, null);
+            GameHelper.dealPay(cur_PartnerAttr, DealReason.QuickUpgrade, null);
         else
             return;
 

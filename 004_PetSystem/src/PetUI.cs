@@ -328,7 +328,7 @@ public class PetUI : UPanelBase<PetUI>
 
             // The fight button hides once this pet is the one set for battle, whatever the level
             // branch above turned on.
-            if (DataManager.getDataCurrent(UDataType.pet, petData.id) == petData.id)
+            if (DataManager.getDataCurrent(UDataType.PET, petData.id) == petData.id)
             {
                 fightBtnObj.SetActive(false);
             }
@@ -513,7 +513,7 @@ public class PetUI : UPanelBase<PetUI>
         {
             if (IsConfirm)
             {
-                DataManager.setDataCurrent(UDataType.pet, petData.id);
+                DataManager.setDataCurrent(UDataType.PET, petData.id);
                 UGameDataManager.setVal(GameData.Pet_Id, petData.id);
                 Refesh(true,false);
                 modelShow.PlayUpgradeEffect("pet");
@@ -579,7 +579,7 @@ public class PetUI : UPanelBase<PetUI>
                     petData = _nextPetData;
                     curPetId = petData.id;
                     modelShow.PlayUpgradeEffect("pet");
-                    DataManager.setDataCurrent(UDataType.pet, petData.id);
+                    DataManager.setDataCurrent(UDataType.PET, petData.id);
                     UGameDataManager.setVal(GameData.Pet_Id, petData.id);
                     USingletonMono<UPanelManager>.Instance.ShowTips("进化成功，全属性升级！");
                     MusicManager.instance.PlayUpgradePet(curPetId - DataManagerPetConfig.getIDStart());
@@ -599,7 +599,7 @@ public class PetUI : UPanelBase<PetUI>
 
     public void OnClickFight()
     {
-        DataManager.setDataCurrent(UDataType.pet, petData.id);
+        DataManager.setDataCurrent(UDataType.PET, petData.id);
         UGameDataManager.setVal(GameData.Pet_Id, petData.id);
         fightBtnObj.SetActive(false);
         USingletonMono<UPanelManager>.Instance.ShowTips("出战成功");

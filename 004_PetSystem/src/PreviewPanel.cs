@@ -96,7 +96,7 @@ public class PreviewPanel : MonoBehaviour
                 break;
             case PanelGoToPreview.WeaponPanel:
                 //技能属性
-                weaponSkillAttr = WeaponManger.instance.GetWeaponSkillAttr(skillId);
+                weaponSkillAttr = WeaponManager.instance.GetWeaponSkillAttr(skillId);
                 break;
             case PanelGoToPreview.FlyEquipPanel:
                 //技能属性

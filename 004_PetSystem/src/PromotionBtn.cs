@@ -59,7 +59,7 @@ public class PromotionBtn : MonoBehaviour {
 		btn.onClick.AddListener (OnBtnClick);
 
         // This is logged once per Awake, with the position cast to int.
-        GMGSDK.SendGamePromotionLog ((int)pos, data.id);
+        GMGSDK.GMGSDK.SendGamePromotionLog ((int)pos, data.id);
 	}
 
 	void OnEnable () {

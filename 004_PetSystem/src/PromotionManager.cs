@@ -64,7 +64,7 @@ public class PromotionManager : MonoBehaviour
 		}
 		else
 		{
-			GMGSDK.GetGamePromotionData(false,0, LoadDataCallback);
+			GMGSDK.GMGSDK.GetGamePromotionData(false,0, LoadDataCallback);
 		}	
 	}
 	

@@ -723,7 +723,7 @@ public class RoleSelectUI : UPanelBase<RoleSelectUI>
         else
         {
             print("游戏中的升级界面关闭");
-            PushUI.Show(PushPageType.Resurrect, PushType.Random);
+            PushUI.Show(PushPageType.Resurrect, PushType.Random, -1);
             Hide(true);
         }
     }

@@ -919,7 +919,7 @@ public class RoleUI : UPanelBase<RoleUI> {
 
     public void RefeshRoleAttr() {
         physicText.text = DataManagerFitness.GetHPDataByLvel(DataManagerFitness.GetFitnessLevel(301)).maxPhysical + "";
-        scoreText.text = UPlayerUtils.GetFloat("HIGHSCORE", 0f).ToString();
+        scoreText.text = UPlayerUtils.GetInt("HIGHSCORE", 0).ToString();
         scoreMultiplyNum.SetValue(GameData.scoreMultiply);
         roleName.text = curRoleData.name;
     }

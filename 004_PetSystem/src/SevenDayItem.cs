@@ -2,7 +2,6 @@
 
 using System;
 using DG.Tweening;
-using GameHelper;
 using Howin;
 using LanguageData;
 using MissionSystem;

@@ -54,7 +54,7 @@ public class ShopItem : MonoBehaviour
                 // Only shop id 5001 grants VIP; other confirmed purchases just show the tip.
                 if (storeData.id == 5001)
                 {
-                    GMGSDK.SetIsVIP(true);
+                    GMGSDK.GMGSDK.SetIsVIP(true);
                     Refesh();
                 }
             }

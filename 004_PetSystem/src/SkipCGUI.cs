@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -132,8 +132,8 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
         {
             GameObject obj = Instantiate(taskItemPrefab, tasks);
             TaskItem taskItemGo = obj.GetComponent<TaskItem>();
-            // A missing key reads as task ID 0.
-            int taskID = UPlayerUtils.GetInt(CurTaskID + i, 0);
+            // A missing key reads as -1, as DataManagerTask writes it.
+            int taskID = UPlayerUtils.GetInt(CurTaskID + i, -1);
             curTaskData = DataManagerTask.GetDataById(taskID);
             taskItemGo.Init(curTaskData);
 
@@ -189,7 +189,7 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
 
         DataManagerTask.InitAllTask();
 
-        curTaskID = UPlayerUtils.GetInt(CurTaskID, 0);
+        curTaskID = DataManagerTask.GetCurTaskID();
         if (curTaskID != -1)
         {
             curTaskData = DataManagerTask.GetDataById(curTaskID);

@@ -131,8 +131,6 @@ public class TaskPanelUI_pause : UPanelBase<TaskPanelUI_pause>
         if (!DataManagerSpeak.IsGuideOver)
             return;
 
-        // Unlike the main panel, the current ID here comes from DataManagerTask rather than the
-        // saved key.
         curTaskID = DataManagerTask.GetCurTaskID();
         if (curTaskID != -1)
         {

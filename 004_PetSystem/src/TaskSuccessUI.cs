@@ -1,4 +1,3 @@
-using GameHelper;
 using GMGSDK;
 using UnityEngine;
 using UnityEngine.UI;
@@ -107,7 +106,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         DataManager.addCount(2, finalCoin);
 
         //排名
-        float tempScore = UPlayerUtils.GetFloat("HIGHSCORE", 0);
+        float tempScore = UPlayerUtils.GetInt("HIGHSCORE", 0);
         // The starting rank comes from the stored best score before this run, so the rank text can
         // count from the old value.
         rankText.originNum =  LocalRankManager.instance.GetRankIdByScore((int)tempScore);

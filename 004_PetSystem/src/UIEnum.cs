@@ -607,7 +607,8 @@ enum MusicFace
 {
     NONE,
     DEFAULT,
-    HIT
+    HIT,
+    TAPE, PIANO
 }
 
 public enum MusicSite

@@ -96,7 +96,7 @@ public class UIPackageRole : UPanelBase<UIPackageRole>
             m_isFirstTime = false;
             m_IFontRMB = m_textPayfig.fontSize;
         }
-        if (ButtonPayConfig.s_isRMBSmall)
+        if (PayButtonConfig.s_isRMBSmall)
         {
             // Clamped so a base size below 15 never goes negative.
             m_textPayfig.fontSize = Mathf.Max(0, m_IFontRMB - 15);
@@ -162,7 +162,7 @@ public class UIPackageRole : UPanelBase<UIPackageRole>
                 }
                 OnClose();
             }
-        },Data.PagesId.人物礼包);
+        },PagesId.人物礼包);
     }
 
     public bool isAllBuy()

@@ -2,27 +2,6 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Values sent by UIPlayerAniListener must match these. 101 to 103 come from 100 plus the clip's
-/// id, and the two-word events start at 111.
-/// </summary>
-public enum UIAniEventId:int
-{
-    隐藏 = 0 ,
-    screenCrash , //屏幕震动
-    起身,
-    普通待机声音,
-    进入动画,
-    特殊待机1 = 101,
-    特殊待机2,
-    特殊待机3,
-    开场动画结束 = 111 ,//开场动画结束
-    开场动画开始,
-    隐藏镰刀,
-    显示镰刀,
-
-}
-
-/// <summary>
 /// 人物主界面动画监听
 /// </summary>
 public class UIPlayerAniListener : MonoBehaviour {
@@ -38,7 +17,7 @@ public class UIPlayerAniListener : MonoBehaviour {
     {
         if (action != null)
         {
-            // This sends 0 (隐藏), which the controller ignores.
+            // This sends 0 (screenCrash), which shakes the screen.
             action(0);
         }    
     }
@@ -55,8 +34,7 @@ public class UIPlayerAniListener : MonoBehaviour {
     {
         if(action!=null)
         {
-            // This sends 2, which the controller maps to the idle sound and not to disabling
-            // anything.
+            // This sends 2 (隐藏), which the controller ignores.
             action(2);
         }
     }
@@ -75,7 +53,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         if(action!=null)
         {
             print("OnOpenShowOver AnimEvent");
-            // This sends 3, which the controller maps to the entry handler, not to 开场动画结束 at 111.
+            // This sends 3 (开场动画结束).
             action(3);
         }
     }
@@ -85,7 +63,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         if (action != null)
         {
             print("OnOpenShowStart AnimEvent");
-            // This sends 5, which matches no enum case and is ignored.
+            // This sends 5 (开场动画开始).
             action(5);
         }
     }

@@ -257,11 +257,11 @@ public class WarWingUI : UPanelBase<WarWingUI>
         // Each pay button gets a cost for one unit and a predicate that keeps it usable only while
         // the wing is unowned (buy) or not at max level (upgrades).
         upGradeButtonPayConfig.init(DataManager.getPayItem(warWingData, UDealPayReason.LEVEL_UP, 1),
-            delegate { return !DataManager.isMaxLevel(warWingData); }, "升 级", null, TypeButtonPay.升级);
+            delegate { return !DataManager.isMaxLevel(warWingData); }, "升 级", null, TypeButtonPay.Upgrade);
         OneKeyGradeButtonPayConcig.init(DataManager.getPayItem(warWingData, UDealPayReason.LEVEL_UP_MAX, 1),
-            delegate { return !DataManager.isMaxLevel(warWingData); }, "一键满级", null, TypeButtonPay.一键满级);
+            delegate { return !DataManager.isMaxLevel(warWingData); }, "一键满级", null, TypeButtonPay.OneKeyMaxLevel);
         buyButtonPayConfig.init(DataManager.getPayItem(warWingData, UDealPayReason.NEW, 1),
-             delegate { return !DataManager.isGet(warWingData); }, "购 买", null, TypeButtonPay.购买);
+             delegate { return !DataManager.isGet(warWingData); }, "购 买", null, TypeButtonPay.Buy);
 
     }
 
@@ -273,10 +273,10 @@ public class WarWingUI : UPanelBase<WarWingUI>
         warWingRoleNameText.text = dics[0];
         warWingSkillText1.text = dics[1];
         warWingSkillText2.text = dics[2];
-        Debug.LogError(DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.ATTACK) + "" + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.DEFENSE) + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.LIFE));
-        attackLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.ATTACK);
-        defenseLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.DEFENSE);
-        lifeLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.LIFE);
+        Debug.LogError(DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.AttackLevel) + "" + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.DefenseLevel) + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.HPLevel));
+        attackLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.AttackLevel);
+        defenseLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.DefenseLevel);
+        lifeLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.HPLevel);
 
         ImageUtil.SetSprite(roleGradeImg, warWingData.Pinji);
         SetSlider(lifeSlider, DataManagerWing.getHP(warWingData), warWingData.HpMax);

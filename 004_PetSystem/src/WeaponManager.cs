@@ -95,11 +95,11 @@ public class WeaponAttribute : IPayData, IItemData
     {
         switch (reason)
         {
-            case DealReason.QUICK_SUBMIT:
+            case DealReason.QuickUpgrade:
                 break;
-            case DealReason.SUBMIT_THIS_GRADE:
+            case DealReason.Upgrade:
                 break;
-            case DealReason.QUICK_REBORN:
+            case DealReason.QuickReborn:
                 if (getRebornMaxCount() > GameHelper.getRebornCount(this))
                 {
                     toLevel++;

@@ -397,8 +397,7 @@ public static class DataManagerFitness
     }
 
     /// <summary>
-    /// Carries leftover experience across several level-ups. Note the first threshold is read
-    /// before the loop and then read again inside it.
+    /// Carries leftover experience across several level-ups, each against its own level's threshold.
     /// </summary>
     public static void AddFitnessExp(int exp, int id = 301)
     {
@@ -408,9 +407,9 @@ public static class DataManagerFitness
         int need = GetUpgradeNeedExp(DataManager.getLevel(role));
         while (lvexp >= need)
         {
-            need = GetUpgradeNeedExp(DataManager.getLevel(role));
             lvexp -= need;
             DataManager.addLevel(role, 1);
+            need = GetUpgradeNeedExp(DataManager.getLevel(role));
         }
         USingletonMono<UPanelManager>.Instance.ShowTips("训练完成，经验加" + exp);
         // Only the remainder below the next threshold is saved.

@@ -153,8 +153,8 @@ public static class DataManagerMount {
                 int upCount = property / GetPropertyMaxValue(mount, type);
                 TypeProperty t = type - 1;
                 addProperty(mount, t, upCount);
-                // This reads the progress key, not the level, and compares it with levelMax.
-                if (getProperty(mount, type) == mount.levelMax) {
+                // At the max level the bar stays full.
+                if (getProperty(mount, t) == mount.levelMax) {
                     property = GetPropertyMaxValue(mount, type);
                 } else {
                     property -= upCount * GetPropertyMaxValue(mount, type);

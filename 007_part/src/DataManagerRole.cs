@@ -13,9 +13,11 @@ public static class DataManagerRole {
         public List<UDataRoleBuffConfig> roleBuffs;
         public DataRole(UDataRole role) {
             this.role = role;
-            // Only the role is filled in here. mount, wing, equips and the other lists are never
-            // populated, so their getters return null or an empty list.
+            // The role row names its mount, wing and '/'-separated equips by id.
+            mount = DataManagerMount.getDataByID(role.mount);
+            wing = DataManagerWing.getDataByID(role.wings);
             equips = new List<UDataEquip>();
+            foreach (string s in role.equipment.Split('/')) { int n; UDataEquip e = int.TryParse(s, out n) ? DataManagerEquip.getDataByID(n) : null; if (e != null) equips.Add(e); }
             fitLevels = new List<UDataFitLevelConfig>();
             roleBuffs = new List<UDataRoleBuffConfig>();
         }

@@ -213,8 +213,8 @@ public static class DataManagerTask {
             DataManager.setCount(list[i].id, 0);
         }
         UPlayerUtils.Save(finishedTaskCount, 0);
-        // This key differs from the CurTaskID value, so slot keys are not deleted here.
-        UPlayerUtils.DeleteKey("lastTaskID");
+        // Deletes the slot keys, so the slots are filled again.
+        for (int i = 0; i < TaskNum; i++) UPlayerUtils.DeleteKey(CurTaskID + i);
         UPlayerUtils.Save(DataFinishKey, 0);
     }
 

@@ -80,4 +80,5 @@ public enum UDataType {
     UDataBonusConfig = 25,
     UDataLotteryConfig = 26,
     场景ID = 27,
+    ROLE = 100, PET, MOUNT, EQUIP, WING, SPORT, WindowIndex, PLACE_HOLDER,
 }

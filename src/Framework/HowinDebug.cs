@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// Debug-only error log.
+public static class HowinDebug
+{
+    public static void LogError(object message) { Debug.LogError(message); }
+}

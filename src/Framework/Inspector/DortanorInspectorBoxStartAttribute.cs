@@ -1,0 +1,9 @@
+using System;
+
+// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
+public class DortanorInspectorBoxStartAttribute : Attribute
+{
+    public readonly bool foldout;
+    public DortanorInspectorBoxStartAttribute(bool foldout) { this.foldout = foldout; }
+}

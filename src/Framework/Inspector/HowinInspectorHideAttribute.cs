@@ -1,0 +1,7 @@
+using System;
+
+// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
+public class HowinInspectorHideAttribute : Attribute
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
+public class HowinInspectorTagAttribute : Attribute
+{
+    public readonly string tag;
+    public HowinInspectorTagAttribute(string tag) { this.tag = tag; }
+}

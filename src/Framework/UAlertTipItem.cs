@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// Base of a tip item: shows one message.
+public abstract class UAlertTipItem : MonoBehaviour
+{
+    public abstract void SetText(string tip);
+}

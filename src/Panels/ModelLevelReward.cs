@@ -1,0 +1,4 @@
+// A level's reward that may open the role pack page (UIPackageRole.Show takes one; every caller passes none).
+public class ModelLevelReward
+{
+}
