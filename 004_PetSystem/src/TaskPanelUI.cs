@@ -294,7 +294,6 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
         if (DataManagerTask.GetFinishedTaskCount() >= DataManagerTask.TaskNum)
         {
             canHideTaskBtn = true;
-            UPlayerUtils.Save(CurTaskID, -1);
         }
     }
 

@@ -160,8 +160,6 @@ public class TaskPanelUI_pause : UPanelBase<TaskPanelUI_pause>
         if (DataManagerTask.GetFinishedTaskCount() >= DataManagerTask.TaskNum)
         {
             canHideTaskBtn = true;
-            // Saving -1 makes CheckTask skip loading any task.
-            UPlayerUtils.Save(LastTaskID, -1);
         }
     }
 

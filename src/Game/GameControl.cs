@@ -30,9 +30,9 @@ public class GameControl : MonoBehaviour
         Healthy healthy = PlayerControl.Instance.character.healthy;
         if (healthy != null) healthy.Init();
         GroundManager.instance.BuildLevel(ModelLevelManager.instance.CurLevelID);
-        if (GameHelper.isGame) GameRunUI.Show();
         canUseSkill = true;
         Master.GameState = GameState.Running;
+        if (GameHelper.isGame) GameRunUI.Show();
     }
 
     void Update()

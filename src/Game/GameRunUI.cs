@@ -15,6 +15,7 @@ public class GameRunUI : UPanelBase<GameRunUI>
     public static void Show()
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(c_name, null, false);
+        Instance.m_normalUI.InitNpcItem();
         Instance.m_normalUI.Show();
         Instance.flowerUI.Show(false);
     }

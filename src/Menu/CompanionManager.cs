@@ -13,7 +13,7 @@ public class CompanionManager
         UDataBase row = UDataManager.GetValueById(itemID);
         if (row == null) return null;
         System.Reflection.FieldInfo icon = row.GetType().GetField("icon");
-        config = new CompanionConfig { headIcon = icon != null ? (string)icon.GetValue(row) : "" };
+        config = new CompanionConfig { itemID = itemID, headIcon = icon != null ? (string)icon.GetValue(row) : "" };
         configs[itemID] = config;
         return config;
     }

@@ -309,7 +309,6 @@ namespace DG.Tweening
         public static bool IsActive(this Tween t) => t != null && t.active;
         public static bool IsPlaying(this Tween t) => t != null && t.active && t.isPlaying;
         public static bool IsComplete(this Tween t) => t != null && t.active && t.isComplete;
-        public static bool IsBackwards(this Tween t) => t != null && t.isBackwards;
         public static float Duration(this Tween t, bool includeLoops = true) => t == null ? 0 : includeLoops ? t.Total : t.duration;
         public static float Elapsed(this Tween t, bool includeLoops = true) => t == null ? 0 : includeLoops ? t.fullPos : t.fullPos - Math.Max(0, Math.Min(t.loops - 1, (int)(t.fullPos / Math.Max(t.duration, 1e-6f)))) * t.duration;
         // For `yield return tween.WaitForCompletion()` in a coroutine: waits until the tween completes or is killed.
