@@ -3,16 +3,13 @@ namespace BaseData { }
 namespace Classes { }
 namespace Common.DataCenter { }
 namespace Common.Event { }
-namespace DortanorSDK { }
 namespace Game.UI { }
-namespace HowinUpdate { }
 namespace HowinUtil { }
 namespace JalbeRix { }
 namespace LanguageData { }
 namespace LocalRank { }
 namespace Logic { }
 namespace LT.Tools { }
-namespace LTUnityComm { }
 namespace LtInspectorSystem { }
 namespace MissionSystem { }
 namespace Data { }

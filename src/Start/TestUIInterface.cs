@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class TestUIInterface : UIInterface
 {
-    int gameState = (int)GameState.READY;   // the menu waits before a run
-
     public int acquiredToyCardDistance { get; set; }
     public Item acquiredToyCard { get; set; }
     public int disCheck { get; set; }
@@ -49,9 +47,10 @@ public class TestUIInterface : UIInterface
     public float getCurNum() { return 0f; }
     public void ReverseGameState() { }
     public void SaveGameStateAndPause() { }
-    public void LogGameState() { Debug.Log((GameState)gameState); }
-    public bool JudgeGameState(int index) { return gameState == index; }
-    public void SetGameState(int index) { gameState = index; }
+    // The menu always waits before a run (READY); there is no run whose state could be set.
+    public void LogGameState() { Debug.Log(GameState.READY); }
+    public bool JudgeGameState(int index) { return index == (int)GameState.READY; }
+    public void SetGameState(int index) { }
     public bool IsGameRunState() { return false; }
     public void ResumeGame() { }
     public bool UseProp(TypeProp type, float duration) { return false; }

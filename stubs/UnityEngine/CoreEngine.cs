@@ -442,10 +442,12 @@ namespace UnityEngine
     public static class EngineHost
     {
         internal static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
-        internal static readonly Dictionary<string, Type> prefabs = new Dictionary<string, Type>();
+        internal static readonly Dictionary<string, (Type[] types, Action<GameObject> setup)> prefabs = new Dictionary<string, (Type[], Action<GameObject>)>();
         public static bool QuitRequested { get; set; }
         public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
-        public static void RegisterPrefab(string name, Type componentType) => prefabs[name] = componentType;
+        // A prefab placeholder named `name` carries these components (filled), then `setup` sets what the blanks can't hold.
+        public static void RegisterPrefab(string name, params Type[] componentTypes) => prefabs[name] = (componentTypes, null);
+        public static void RegisterPrefab(string name, Action<GameObject> setup, params Type[] componentTypes) => prefabs[name] = (componentTypes, setup);
         public static void AddTicker(Action tick) => Engine.tickers.Add(tick);
         public static void Boot() => SceneManagement.SceneManager.LoadNow(0);
         public static void Frame() => Engine.Frame();

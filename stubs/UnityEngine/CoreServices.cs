@@ -60,8 +60,9 @@ namespace UnityEngine
             if (cache.TryGetValue(key, out var hit) && hit) return (GameObject)hit;
             var n = Path.GetFileName(path.TrimEnd('/'));
             var go = new GameObject(n, null, true);
-            var type = EngineHost.prefabs.TryGetValue(n, out var rt) ? rt : ScriptType(n);
-            if (type != null) Engine.Fill(go.AddComponent(type), go, 0);
+            var reg = EngineHost.prefabs.TryGetValue(n, out var r) ? r : (ScriptType(n) is Type st ? new[] { st } : new Type[0], null);
+            foreach (var type in reg.types) Engine.Fill(go.AddComponent(type), go, 0);
+            reg.setup?.Invoke(go);
             cache[key] = go;
             return go;
         }

@@ -4,11 +4,31 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts every test on a fresh engine and an empty save file, as a first launch of the player would.
+// Starts every test as a first launch of the player would: a fresh engine, an empty save file, the player's scenes.
 static class Boot
 {
     public static void Fresh()
     {
+        DG.Tweening.DOTween.KillAll();
         EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N") + ".json"));
+    }
+
+    // Boots scene 0 (the game's own start) and runs the frames a player would before typing.
+    public static void Start(int frames = 120)
+    {
+        Fresh();
+        Scenes.Register();
+        EngineHost.Boot();
+        EngineHost.Frames(frames);
+    }
+
+    // What the player's `click Class Method [arg]` does: the method on the active object carrying Class, then a frame.
+    public static void Click<T>(string method, params object[] args) where T : Component
+    {
+        T target = Object.FindObjectOfType<T>();
+        Assert.True(target != null, typeof(T).Name + " is not active");
+        typeof(T).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(target, args);
+        EngineHost.Frame();
     }
 }

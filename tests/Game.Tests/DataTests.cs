@@ -1,0 +1,283 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace DataTests
+{
+    // The inventory (DataManager) as the player meets it: coins in panel texts, coin and real-money purchases, video rewards.
+    public class Inventory
+    {
+        static void Launch(string saveFile)
+        {
+            DG.Tweening.DOTween.KillAll();
+            EngineHost.Reset(saveFile);
+            Scenes.Register();
+            EngineHost.Boot();
+            EngineHost.Frames(120);
+            Boot.Click<MainUI>("OnStartGameClick");
+            EngineHost.Frames(30);
+        }
+
+        static void OpenRoleUI()
+        {
+            Boot.Start();
+            Boot.Click<MainUI>("OnStartGameClick");
+            EngineHost.Frames(30);
+        }
+
+        [Fact]
+        public void ReceivedRewardCoinsShowInTheRoleUICoinText()
+        {
+            OpenRoleUI();
+            new Reward(new[] { 2 }, new[] { 500 }).Recieve();
+            Assert.Equal("3500", RoleUI.Instance.coinText.text);
+        }
+
+        [Fact]
+        public void BuyingARoleWithCoinsSpendsAppliesAndSurvivesARestart()
+        {
+            string save = Path.Combine(Path.GetTempPath(), "t7-restart-" + Guid.NewGuid().ToString("N") + ".json");
+            Launch(save);
+            DataManager.addCount(2, 3000);
+            Boot.Click<RoleUI>("OnClickNextRole");
+            Boot.Click<RoleUI>("OnClickNextRole");
+            Boot.Click<RoleUI>("OnBuyBtnClick");
+            Launch(save);
+            Assert.Equal("1000", RoleUI.Instance.coinText.text);
+            Assert.True(DataManager.isGet(DataManagerRole.getDataByID(1002)));
+        }
+
+        [Fact]
+        public void BuyingARoleWithTooFewCoinsLeavesTheDataUnchanged()
+        {
+            OpenRoleUI();
+            Boot.Click<RoleUI>("OnClickNextRole");
+            Boot.Click<RoleUI>("OnClickNextRole");
+            Boot.Click<RoleUI>("OnBuyBtnClick");
+            Assert.Equal(3000, DataManager.GetCoinCount());
+            Assert.False(DataManager.isGet(DataManagerRole.getDataByID(1002)));
+            Assert.Equal("3000", RoleUI.Instance.coinText.text);
+        }
+
+        [Fact]
+        public void RealMoneyShopBuyFailsUnpaidAndAppliesOnlyWhenPaid()
+        {
+            OpenRoleUI();
+            Boot.Click<RoleUI>("OnClickStoreBtn");
+            ShopItem coinPack = UnityEngine.Object.FindObjectsOfType<ShopItem>().First(i => i.goodInfoText.text == "Coin Pack");
+            coinPack.OnStoreItemBtnClick();
+            Assert.Equal(3000, DataManager.GetCoinCount());
+            Sdk.BillingService.TestSetResult(true);
+            try { coinPack.OnStoreItemBtnClick(); }
+            finally { Sdk.BillingService.TestSetResult(false); }
+            Assert.Equal(13000, DataManager.GetCoinCount());
+        }
+
+        [Fact]
+        public void FreeLotteryDrawPaysWithAVideoAndGivesItsReward()
+        {
+            OpenRoleUI();
+            Boot.Click<RoleUI>("OnClickOpenLotteryUI");
+            DataManager.setCount(1, 0);
+            DataManager.setCount(2, 0);
+            bool coinFree = UPlayerUtils.GetInt("isFreeADCoinLottery", 0) == 1;
+            Boot.Click<LotteryUI>(coinFree ? "OnClickLotteryOnceByCoin" : "OnClickLotteryOnceByDiamond");
+            EngineHost.Frames(3);
+            Assert.True(new[] { 1, 2, 3, 4 }.Sum(id => DataManager.getCount(id)) > 0);
+        }
+    }
+
+    // The rules of part 007's table helpers, on the shipped tables.
+    public class HelperRules
+    {
+        static void ResetGuideCache()
+        {
+            typeof(DataManagerSpeak).GetField("isGuideOver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            typeof(DataManagerSpeak).GetField("lastStep", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
+        }
+
+        [Fact]
+        public void EquipsGroupByRoleAndFollowWhatIsOwned()
+        {
+            Boot.Fresh();
+            UDataEquip first = DataManagerEquip.getDataByID(4003);
+            Assert.Equal(1001, first.getRole().id);
+            Assert.Equal(4005, first.getEquipNext().id);
+            Assert.Equal(4003, first.getEquipForBuy().id);
+            DataManager.addCount(4003, 1);
+            Assert.Equal(4004, first.getEquipForBuy().id);
+            Assert.Equal(4003, first.getEquipCurrent().id);
+            DataManager.addCount(4004, 1);
+            Assert.Equal(4004, first.getEquipCurrent().id);
+        }
+
+        [Fact]
+        public void RolesLinkTheirMountWingAndEquipsAndCapBuffLevels()
+        {
+            Boot.Fresh();
+            UDataRole tiger = DataManagerRole.getDataByID(1001);
+            Assert.Equal(8002, tiger.getMount().id);
+            Assert.Equal(9002, tiger.getWing().id);
+            Assert.Equal(new[] { 4003, 4004 }, tiger.getEquips().Select(e => e.id));
+            Assert.DoesNotContain(DataManagerRole.getDataByID(1000), DataManagerRole.GetLockRoleList());
+            for (int i = 0; i < 6; i++) tiger.AddBuffLevel(19101);
+            Assert.Equal(5, tiger.GetBuffLevel(19101));
+            Assert.Equal(25, tiger.GetBuffByRole(19101));
+        }
+
+        [Fact]
+        public void FitnessUnlocksCountToTheFirstLockedGearAndPagesCompleteAtLevelSix()
+        {
+            Boot.Fresh();
+            Assert.Equal(12, DataManagerFitness.GetUnlockCount());
+            DataManager.setCount(204, 0);
+            Assert.Equal(204, DataManagerFitness.GetUnLockItem().id);
+            Assert.Equal(3, DataManagerFitness.GetUnlockCount());
+            Assert.Equal(3, DataManagerFitness.GetUnlockCount(3));
+            Assert.False(DataManagerFitness.isAllObjectUnlockTommy(3));
+            foreach (int id in new[] { 204, 205, 206, 212 }) DataManager.setLevel(id, 6);
+            Assert.True(DataManagerFitness.isAllObjectUnlockTommy(3));
+        }
+
+        [Fact]
+        public void FitnessCostsReadPerLevelAndExperienceCarriesAcrossLevels()
+        {
+            Boot.Fresh();
+            int count;
+            Assert.Equal(2, DataManagerFitness.GetDataById(201).GetUpgradeCost(3, out count).id);
+            Assert.Equal(400, count);
+            Assert.Null(DataManagerFitness.GetHPDataByLvel(1).GetUpgradeCost(1, out count));
+            Assert.Equal(0, count);
+            DataManagerFitness.AddFitnessExp(120);
+            Assert.Equal(2, DataManager.getLevel(301));
+            Assert.Equal(70, DataManagerFitness.CurFitnessExp(301));
+        }
+
+        [Fact]
+        public void LotteryDrawsStayInTheirTypeAndDropShardsOnceTheHeroIsOwned()
+        {
+            Boot.Fresh();
+            int[] draws = Enumerable.Range(0, 300).Select(i => DataManagerLottery.LotteryOnce(1)).ToArray();
+            Assert.All(draws, id => Assert.Equal(1, DataManagerLottery.GetDataId(id).type));
+            Assert.Contains(15003, draws);
+            int n = DataManagerLottery.GetNumberById(15003);
+            Assert.InRange(n, 1, 3);
+            DataManager.addCount(1003, 1);
+            Assert.DoesNotContain(15003, Enumerable.Range(0, 300).Select(i => DataManagerLottery.LotteryOnce(1)));
+        }
+
+        [Fact]
+        public void MountProgressTurnsIntoLevelsAndFillsTheBarAtMax()
+        {
+            Boot.Fresh();
+            UDataMountConfig mount = DataManagerMount.getDataByID(8001);
+            mount.addProperty(DataManagerMount.TypeProperty.MountHPProgress, 25);
+            Assert.Equal(3, mount.getProperty(DataManagerMount.TypeProperty.MountHPLevel));
+            Assert.Equal(5, mount.getProperty(DataManagerMount.TypeProperty.MountHPProgress));
+            mount.addProperty(DataManagerMount.TypeProperty.MountHPProgress, 100);
+            Assert.Equal(5, mount.getProperty(DataManagerMount.TypeProperty.MountHPLevel));
+            Assert.Equal(10, mount.getProperty(DataManagerMount.TypeProperty.MountHPProgress));
+            Assert.False(mount.IsMaxLevelMountAll());
+        }
+
+        [Fact]
+        public void WingStatsSaveAndReadBackAsLevels()
+        {
+            Boot.Fresh();
+            UDataWingsConfig wing = DataManagerWing.getDataByID(9001);
+            wing.addAttack(4);
+            Assert.Equal(14, wing.getAttack());
+            Assert.Equal(2, wing.getProperty(DataManagerWing.TypeProperty.AttackLevel));
+            Assert.Equal(1000, wing.getRole().id);
+        }
+
+        [Fact]
+        public void PetLinesShowTheirHighestOwnedStage()
+        {
+            Boot.Fresh();
+            UDataPetConfig puppy = DataManagerPetConfig.getDataByID(18001);
+            Assert.Equal(18001, puppy.getPetCurrent().id);
+            DataManager.addCount(18003, 1);
+            Assert.Equal(18003, puppy.getPetCurrent().id);
+            Assert.Equal(18004, puppy.getPetNext().id);
+            Assert.Equal(18006, DataManagerPetConfig.getDataByID(18004).getPetByEvolution(3).id);
+            Assert.Null(puppy.getPetPre());
+        }
+
+        [Fact]
+        public void DailyTasksFillThreeSlotsOnceTheGuideIsOverAndResetOnANewDay()
+        {
+            Boot.Fresh();
+            ResetGuideCache();
+            try
+            {
+                DataManagerTask.InitAllTask();
+                Assert.Equal(-1, DataManagerTask.GetCurTaskID());
+                UPlayerUtils.Save("speak_system_level13004", 1);
+                DataManagerTask.InitAllTask();
+                int[] slots = Enumerable.Range(0, 3).Select(i => UPlayerUtils.GetInt("LASTTASKID" + i, -1)).ToArray();
+                Assert.Equal(3, slots.Distinct().Count(id => DataManagerTask.GetDataById(id) != null));
+                Assert.Equal(new[] { 1, 2, 3 }, slots.Select(id => DataManager.getLevel(id)));
+                DataManagerTask.AddTarget();
+                DataManagerTask.AddFinishedTaskCount();
+                Assert.Equal(slots[1], DataManagerTask.GetCurTaskID());
+                UPlayerUtils.Save("TASKTIME", DateTime.Now.DayOfYear - 1);
+                DataManagerTask.InitAllTask();
+                Assert.Equal(0, DataManagerTask.GetFinishedTaskCount());
+                Assert.Equal(0, DataManager.getCount(slots[0]));
+                Assert.NotEqual(-1, DataManagerTask.GetCurTaskID());
+            }
+            finally { ResetGuideCache(); }
+        }
+
+        [Fact]
+        public void GuideStepsMoveForwardOnlyAndEndWithStepFour()
+        {
+            Boot.Fresh();
+            ResetGuideCache();
+            try
+            {
+                Assert.Equal(1, DataManagerSpeak.CurGuideStep);
+                UPlayerUtils.Save("speak_system_level13001", 1);
+                UPlayerUtils.Save("speak_system_level13002", 1);
+                Assert.Equal(3, DataManagerSpeak.CurGuideStep);
+                UPlayerUtils.DeleteKey("speak_system_level13002");
+                Assert.Equal(3, DataManagerSpeak.CurGuideStep);
+                UPlayerUtils.Save("speak_system_level13004", 1);
+                Assert.True(DataManagerSpeak.IsGuideOver);
+                Assert.Equal(0, DataManagerSpeak.CurGuideStep);
+            }
+            finally { ResetGuideCache(); }
+        }
+
+        class Listener : IHomeAttrHandler
+        {
+            public bool listening = true;
+            public int calls;
+            public bool IsHomeAttrListening() { return listening; }
+            public void HomeAttrHandler() { calls++; }
+        }
+
+        [Fact]
+        public void HomeAttrsClampToZeroAndTheirMaxAndTellListeners()
+        {
+            Boot.Fresh();
+            Listener l = new Listener();
+            DataManagerHome.AddListening(HomeAttr.饥饿度, l);
+            DataManagerHome.SetAttrMax(HomeAttr.饥饿度, 10);
+            DataManagerHome.AddAttr(HomeAttr.饥饿度, 15);
+            Assert.True(DataManagerHome.IsAttrMax(HomeAttr.饥饿度));
+            DataManagerHome.AddAttr(HomeAttr.饥饿度, -30);
+            Assert.Equal(0, DataManagerHome.GetAttr(HomeAttr.饥饿度));
+            DataManagerHome.SetAttr(HomeAttr.饥饿度, 7);
+            Assert.Equal(7, UPlayerUtils.GetInt("HomeAttrValue_1", 0));
+            l.listening = false;
+            DataManagerHome.SetAttr(HomeAttr.饥饿度, 8);
+            DataManagerHome.SetAttr(HomeAttr.饥饿度, 9);
+            Assert.Equal(3, l.calls);
+        }
+    }
+}
