@@ -12,10 +12,29 @@ public static class Scenes
         EngineHost.RegisterScene(2, "Game", Game);
 
         // Panels that open and close through the Popup beside them (AchivementUI, LotteryUI, ShopUI below too).
-        foreach (var t in new[] { typeof(ConfirmUI), typeof(RewardConfirmUI), typeof(BoxVideoUI), typeof(PauseUI), typeof(EvaluateComplaintUI),
-            typeof(GPCommentUI), typeof(PushUI), typeof(LotteryBonusPanelUI), typeof(VideoRoleUI), typeof(TaskPanelUI), typeof(TaskPanelUI_pause) })
+        foreach (var t in new[] { typeof(ConfirmUI), typeof(PauseUI),
+            typeof(GPCommentUI), typeof(PushUI), typeof(VideoRoleUI), typeof(TaskPanelUI_pause) })
             EngineHost.RegisterPrefab(t.Name, t, typeof(Popup));
+        EngineHost.RegisterPrefab("EvaluateComplaintUI", go =>   // five stars; its own open/close triggers too
+        {
+            var ui = go.GetComponent<EvaluateComplaintUI>();
+            ui.brightStar = new UnityEngine.UI.Image[5];
+            for (int i = 0; i < 5; i++) ui.brightStar[i] = Obj("Star" + i, go, typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>();
+        }, typeof(EvaluateComplaintUI), typeof(Popup), typeof(Animator));
+        EngineHost.RegisterPrefab("LevelBuilderUI", go =>     // a level is a UILevelItem; a step shows its locked sprite
+        {
+            var ui = go.GetComponent<LevelBuilderUI>();
+            Carry(ui.levelItemObj, typeof(UILevelItem));
+            foreach (var step in ui.levelStepItemLst)
+            {
+                var sprite = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
+                sprite.name = "LevelBuilderUI_10";
+                step.gameObject.AddComponent<UnityEngine.UI.Image>().sprite = sprite;
+            }
+        }, typeof(LevelBuilderUI));
         EngineHost.RegisterPrefab("RoleUI", RoleUIPrefab, typeof(RoleUI));
+        EngineHost.RegisterPrefab("RewardConfirmUI", go => Carry(go.GetComponent<RewardConfirmUI>().rewardPrefab, typeof(RewardItem)),
+            typeof(RewardConfirmUI), typeof(Popup), typeof(Canvas));     // a reward is a RewardItem; its particles sort above its canvas
         // A role's models (menu and run) are animated.
         for (int i = 1; i <= UDataManager.Find<UDataRole>().Count; i++)
         {
@@ -23,6 +42,40 @@ public static class Scenes
             EngineHost.RegisterPrefab("Player_" + i, typeof(Animator));
         }
         EngineHost.RegisterPrefab("LotteryUI", typeof(LotteryUI), typeof(Popup), typeof(Animator));
+        EngineHost.RegisterPrefab("FitnessUpgradeUI", go =>   // a banner for each item of a page (gym 2, park 3)
+        {
+            var ui = go.GetComponent<FitnessUpgradeUI>();
+            var items = DataManagerFitness.FitnessList;
+            ui.fitInfos = new FitUpInfo[items.Count];
+            ui.banners = new FitnessUpgradeBanner[items.Count];
+            for (int i = 0; i < items.Count; i++)
+            {
+                ui.fitInfos[i] = new FitUpInfo { pageId = items[i].sceneIndex, items = new[] { items[i].id } };
+                ui.banners[i] = (FitnessUpgradeBanner)Carry(Obj("Banner" + i, go), typeof(FitnessUpgradeBanner));
+            }
+        }, typeof(FitnessUpgradeUI), typeof(Animator));
+        EngineHost.RegisterPrefab("ModelShow", go =>          // the gym's decorations (fitness types 6..11), six levels each; the chest box
+        {
+            var ui = go.GetComponent<ModelShow>();
+            ui.decoraInfos = new ModelTypeInfo[6];
+            for (int i = 0; i < 6; i++)
+                ui.decoraInfos[i] = new ModelTypeInfo { type = 6 + i, gameObj = Filled("Decoration" + (6 + i), Obj("Holder" + (6 + i), go), typeof(VertTween)), levelTex = new Texture[6], pos = new Vector3[6] };
+            Carry(ui.ADBox, typeof(IosADBox));   // the chest a run brought: its tap (OnClickVideo) offers a video
+        }, typeof(ModelShow));
+        EngineHost.RegisterPrefab("PetUI", go =>   // one appear effect (its delay and life) per pet group of three: five groups
+        {
+            var ui = go.GetComponent<PetUI>();
+            for (int i = ui.petEffectLst.Count; i < 5; i++) ui.petEffectLst.Add(Obj("petEffect" + i, go));
+            for (int i = ui.petEffectDelayTimeLst.Count; i < 5; i++) ui.petEffectDelayTimeLst.Add(0);
+            for (int i = ui.etEffectDestoryTimeLst.Count; i < 5; i++) ui.etEffectDestoryTimeLst.Add(0);
+        }, typeof(PetUI));
+        EngineHost.RegisterPrefab("LotteryBonusPanelUI", go =>   // one reward slot, six in the six-draw: each an item (icon, count) and a glow
+        {
+            var ui = go.GetComponent<LotteryBonusPanelUI>();
+            RewardSlot(Obj("item", ui.lotteryOnce, typeof(CanvasGroup)));
+            for (int i = 0; i < 6; i++) RewardSlot(Obj("slot" + i, ui.lotterySix, typeof(CanvasGroup)));
+            ui.sixItemVec = new Vector3[6];
+        }, typeof(LotteryBonusPanelUI), typeof(Popup), typeof(Animator));
         EngineHost.RegisterPrefab("AchivementUI", go =>       // four chests along the slider, at its quarter marks
         {
             var ui = go.GetComponent<AchivementUI>();
@@ -32,21 +85,49 @@ public static class Scenes
             Carry(chest.closePara, typeof(UnityEngine.UI.Button));
             ui.markPos = new[] { 0.25f, 0.5f, 0.75f, 1f };
             ui.pointSlider.handleRect = (RectTransform)Obj("Handle", ui.pointSlider.gameObject).transform;
-        }, typeof(AchivementUI), typeof(Popup));
+        }, typeof(AchivementUI), typeof(Popup), typeof(Canvas));
+        EngineHost.RegisterPrefab("DriverUI", go =>           // one model turn delay a mount
+        {
+            var delays = go.GetComponent<DriverUI>().delayDotweenAnimTime;
+            delays.Clear();
+            foreach (var m in UDataManager.Find<UDataMountConfig>()) delays.Add(0.5f);
+        }, typeof(DriverUI));
+        foreach (var n in new[] { "coinParticle", "diamondParticle" }) EngineHost.RegisterPrefab(n, typeof(ParticleSystem), typeof(Renderer));
+        EngineHost.RegisterPrefab("DriveGiftUI", go =>        // the gift's five mount models, each with its effect; their animation cycles the effects
+        {
+            var ui = go.GetComponent<DriveGiftUI>();
+            ui.modelLst.Clear();
+            for (int i = 0; i < 5; i++) ui.modelLst.Add(Obj("Model" + i, go));
+            foreach (var model in ui.modelLst) Obj("Effect", model).tag = "Partice";
+        }, typeof(DriveGiftUI), typeof(DriveGiftEffect));
         EngineHost.RegisterPrefab("ShopUI", go =>       // three goods a page; a page dot is an Image, a good a ShopItem
         {
             var ui = go.GetComponent<ShopUI>();
             ui.itemNum = 3;
             Carry(ui.potObj, typeof(UnityEngine.UI.Image));
             Carry(ui.storeItemObj, typeof(ShopItem));
+            Obj("SlidePage", go, typeof(SlideShopPage));      // the pages' swipe area
         }, typeof(ShopUI), typeof(Popup));
+        EngineHost.RegisterPrefab("TaskPanelUI", go => Carry(go.GetComponent<TaskPanelUI>().taskItemPrefab, typeof(TaskItem)),   // a row is a TaskItem
+            typeof(TaskPanelUI), typeof(Popup), typeof(Animator), typeof(Canvas));
+        EngineHost.RegisterPrefab("BoxVideoUI", go => go.GetComponent<BoxVideoUI>().rewardIds = new[] { 4, 2, 1 },   // shards, coins, diamonds
+            typeof(BoxVideoUI), typeof(Popup));
+        EngineHost.RegisterPrefab("WarWingUI", go =>   // one wing model a wing id from 9001, its mesh (with an animator) two levels down
+        {
+            var ui = go.GetComponent<WarWingUI>();
+            ui.wingObjLst = new System.Collections.Generic.List<GameObject>();
+            for (int i = 0; i < UDataManager.Find<UDataWingsConfig>().Count; i++)
+                ui.wingObjLst.Add(Obj("Wing_" + (i + 1), Obj("Body", Obj("Wing_" + (i + 1) + "_UI", go)), typeof(Animator)).transform.parent.parent.gameObject);
+        }, typeof(WarWingUI));
     }
 
-    // RoleUI's task button breathes; its pages are the gym (2, scene item 301) and the park (3, scene item 302).
+    // RoleUI's task button breathes, its new-role tip starts hidden, its bubble asks for a rating; its pages are the gym (2, scene item 301) and the park (3, scene item 302).
     static void RoleUIPrefab(GameObject go)
     {
         var ui = go.GetComponent<RoleUI>();
         ui.taskBtn.AddComponent<BreathBtn>();
+        ui.EvaluteBubble.AddComponent<BubbleEvaluateUI>();
+        ui.newRoleTip.SetActive(false);
         ui.isTom = true;        // this build is the bear's gym: its build button opens FitnessUpgradeUI
         ui.evolveUIs = new EvolveBaseUI[2];
         for (int i = 0; i < 2; i++)
@@ -54,9 +135,21 @@ public static class Scenes
             var page = Filled("EvolveSportUI" + (i + 2), go, typeof(EvolveSportUI)).GetComponent<EvolveSportUI>();
             page.pageId = i + 2;
             page.sceneId = 301 + i;
+            page.flyCoin.AddComponent<UnityEngine.UI.Image>();     // a workout's coins fly to the pocket
+            Carry(page.flyCoin, typeof(FlyCoin2DManager));
+            page.flyCoin.SetActive(false);
+            page.remainTimeText.transform.SetParent(Obj("RemainTime", page.gameObject).transform, false);   // the countdown shows and hides with its box
             page.gameObject.SetActive(false);
             ui.evolveUIs[i] = page;
         }
+    }
+
+    static void RewardSlot(GameObject slot)
+    {
+        var item = Obj("item", slot);
+        Obj("Image", item, typeof(UnityEngine.UI.Image));
+        Obj("Text", item, typeof(UnityEngine.UI.Text));
+        Obj("fangsheguang", slot);
     }
 
     // A template object of a prefab gets the component its copies are asked for.
@@ -89,7 +182,7 @@ public static class Scenes
     {
         var start = Obj("Start", null, typeof(MenuControl));
         Filled("ModelCamera", start, typeof(Camera), typeof(ModelCamera));
-        Obj("FX_libaocaidai_02", Obj("TreasureBox", null), typeof(ParticleSystem));
+        Obj("FX_libaocaidai_02", Obj("TreasureBox", null, typeof(UnityEngine.UI.Image), typeof(Animator)), typeof(ParticleSystem));
     }
 
     // The run: the player (runner, flower power-up, skills, ships with its model containers), the managers,
@@ -103,7 +196,10 @@ public static class Scenes
         var managers = Obj("Managers", null, typeof(GameControl), typeof(GroundManager), typeof(LevelModelManager), typeof(AssetManager),
             typeof(QualityManager), typeof(TutorialManager));
         Obj("PlebManager", managers, typeof(PlebManager));
-        Obj("GoldLineManager", managers, typeof(GoldLineManager));
+        // Coins of the gold lines turn into the daily task's item and into a chest (id 120), each line with its defaults.
+        Obj("GoldLineManager", managers, typeof(GoldLineManager)).GetComponent<GoldLineManager>().lineData = new[] {
+            new GoldLineVO { type = ReplaceType.每日任务, dataList = new[] { new ReplaceVO() } },
+            new GoldLineVO { type = ReplaceType.宝箱, pickupID = 120, dataList = new[] { new ReplaceVO() } } };
         var over = Obj("NormalOver", managers, typeof(NormalOver));
         Filled("Win", over, typeof(NormalOverItem)).GetComponent<NormalOverItem>().overType = NormalOverType.胜利;
         Filled("Fail", over, typeof(NormalOverItem)).GetComponent<NormalOverItem>().overType = NormalOverType.失败;

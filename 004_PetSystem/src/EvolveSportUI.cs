@@ -256,6 +256,7 @@ public class EvolveSportUI : EvolveBaseUI
             if (DateTime.Now > finalTime)
             {
                 curState = FitnessState.锻炼结束;
+                coinReward = DataManagerFitness.GetUpgraeTime(curLevel) * 6;
                 remainTimeText.transform.parent.gameObject.SetActive(false);
                 RefreshBtn();
                 PlaySportOver();
@@ -782,8 +783,7 @@ public class EvolveSportUI : EvolveBaseUI
             yield return Yielders.GetWaitForSeconds(waveTime);
             if(finalTime < System.DateTime.Now)
             {
-                // The reward is only recomputed inside this loop, so it stays at zero unless the
-                // countdown coroutine ran while the screen was open.
+                // Once the end time has passed the full reward is due.
                 coinReward = DataManagerFitness.GetUpgraeTime(curLevel) * 6;
             }else
             {

@@ -21,14 +21,14 @@ public class RankUpUI : UPanelBase<RankUpUI>
     public Text curRankText;
 
     /// <summary>
-    /// The scores are assigned after OpenPanel, so InitUI in _OnEnable must not depend on them if
-    /// enabling runs synchronously.
+    /// The scores are assigned after OpenPanel, so the UI is filled again once they are set.
     /// </summary>
     public static void Show(int _lastScore, int _curScore)
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(RankUpUI.c_name);
         RankUpUI.Instance.lastScore = _lastScore;
         RankUpUI.Instance.curScore = _curScore;
+        RankUpUI.Instance.InitUI();
     }
 
     public override void _OnEnable()

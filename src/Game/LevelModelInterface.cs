@@ -12,10 +12,12 @@ public class LevelModelInterface
         ModelLevelManager.instance.EnterLevel(UGameDataManager.getVali(GameData.GameLevel_Id));
     }
 
-    // Leaves the level for a menu page (LTUIInterface.GotoMenuScene's page number and role index).
+    // Leaves the level for a menu page (LTUIInterface.GotoMenuScene's page number and role index);
+    // the menu's UIInterface takes over again from the game scene's.
     public void OnGameOver(int menuPage, int index)
     {
         Master.GameState = GameState.None;
+        LTUIInterface.instance.SetUIInterface(new TestUIInterface());
         LTUIInterface.instance.GotoMenuScene(menuPage, index);
     }
 }

@@ -96,11 +96,13 @@ public class PlayerControl : CharacterControl
     public override void OnGround() { OnAnimatorPlay(this, AnimatorEventType.Run, 0); }
     public override void OnHurt() { OnAnimatorPlay(this, AnimatorEventType.Hurt, 0); }
 
-    // Death ends the level as a failure.
+    // Death stops the run and offers a revive (PushUI); declining it shows the result.
     public override void OnDead(DeathType _deathType = DeathType.普通陆地死亡)
     {
         base.OnDead(_deathType);
         OnAnimatorPlay(this, AnimatorEventType.Dead, 0);
-        if (NormalOver.Instance != null && Master.GameState == GameState.Running) NormalOver.Instance.OverTrigger();
+        if (Master.GameState != GameState.Running) return;
+        Master.GameState = GameState.Die;
+        PushUI.Show(PushPageType.Resurrect, PushType.Random, -1);
     }
 }

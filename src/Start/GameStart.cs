@@ -35,7 +35,6 @@ public class GameStart : MonoBehaviour
         Keep<FlyEquipManager>("FlyEquipManager", null);
         Keep<PartnerManager>("PartnerManager", null);
         Keep<WeaponManager>("WeaponManager", null);
-        Keep<WeaponManger>("WeaponManger", null);
         Keep<DemoSceneManager>("DemoSceneManager", null);
         Models(ItemIDCustom.Role1, "Players/Prefab/PlayerPrefab", "Players/Model/{0}");
         Models(ItemIDCustom.Role_UI, "", "Players/Model/UI/{0}");
@@ -43,7 +42,6 @@ public class GameStart : MonoBehaviour
         Models(ItemIDCustom.Pet, "Pets/Prefab/PetPrefab", "Pets/Model/Pet_{0}");
         Models(ItemIDCustom.Mount, "Driver/DriverPrefab", "Driver/Driver_{0}");
         Models(ItemIDCustom.Fitness, "", "Fitness/{0}");
-        Models(ItemIDCustom.Weapon, "", "Gun/Weapon_{0}");
     }
 
     IEnumerator Start()

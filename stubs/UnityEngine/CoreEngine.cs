@@ -348,7 +348,7 @@ namespace UnityEngine
             foreach (var f in Fields(src.GetType(), all))
             {
                 var v = f.GetValue(src);
-                if (v != null && !v.GetType().IsValueType && !(v is string) && !(v is Object) && !v.GetType().IsArray && !IsList(v.GetType()) && !IsPlainSerializable(v.GetType())) continue; // delegates, dictionaries...: the copy keeps its own
+                if (v != null && !v.GetType().IsValueType && !(v is string) && !(v is Object) && !(v is Array va && va.Rank == 1) && !IsList(v.GetType()) && !IsPlainSerializable(v.GetType())) continue; // delegates, dictionaries, int[,]...: the copy keeps its own
                 f.SetValue(dst, CopyValue(v, map, depth, all));
             }
         }

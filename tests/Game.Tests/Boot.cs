@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,9 @@ static class Boot
     public static void Fresh()
     {
         DG.Tweening.DOTween.KillAll();
+        // The guide's progress is cached for a session in statics that a new launch starts without.
+        typeof(DataManagerSpeak).GetField("isGuideOver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        typeof(DataManagerSpeak).GetField("lastStep", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
         EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N") + ".json"));
     }
 
@@ -27,7 +31,7 @@ static class Boot
     {
         T target = Object.FindObjectOfType<T>();
         Assert.True(target != null, typeof(T).Name + " is not active");
-        typeof(T).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+        typeof(T).GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .Invoke(target, args);
         EngineHost.Frame();
     }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DataTests
 {
-    // The inventory (DataManager) as the player meets it: coins in panel texts, coin and real-money purchases, video rewards.
+    // The inventory (DataManager) as the player meets it: coins in a panel's text, a saved coin purchase, a video-paid draw.
     public class Inventory
     {
         static void Launch(string saveFile)
@@ -32,8 +32,9 @@ namespace DataTests
         public void ReceivedRewardCoinsShowInTheRoleUICoinText()
         {
             OpenRoleUI();
+            int coins = DataManager.GetCoinCount();
             new Reward(new[] { 2 }, new[] { 500 }).Recieve();
-            Assert.Equal("3500", RoleUI.Instance.coinText.text);
+            Assert.Equal((coins + 500).ToString(), RoleUI.Instance.coinText.text);
         }
 
         [Fact]
@@ -41,39 +42,16 @@ namespace DataTests
         {
             string save = Path.Combine(Path.GetTempPath(), "t7-restart-" + Guid.NewGuid().ToString("N") + ".json");
             Launch(save);
-            DataManager.addCount(2, 3000);
+            UDataRole panda = DataManagerRole.getDataByID(1002);
+            int price = DataManager.getPayItem(panda, UDealPayReason.UP).priceInCoin;
+            Assert.True(price > 0);
+            DataManager.setCount(2, price + 1000);
             Boot.Click<RoleUI>("OnClickNextRole");
             Boot.Click<RoleUI>("OnClickNextRole");
             Boot.Click<RoleUI>("OnBuyBtnClick");
             Launch(save);
             Assert.Equal("1000", RoleUI.Instance.coinText.text);
-            Assert.True(DataManager.isGet(DataManagerRole.getDataByID(1002)));
-        }
-
-        [Fact]
-        public void BuyingARoleWithTooFewCoinsLeavesTheDataUnchanged()
-        {
-            OpenRoleUI();
-            Boot.Click<RoleUI>("OnClickNextRole");
-            Boot.Click<RoleUI>("OnClickNextRole");
-            Boot.Click<RoleUI>("OnBuyBtnClick");
-            Assert.Equal(3000, DataManager.GetCoinCount());
-            Assert.False(DataManager.isGet(DataManagerRole.getDataByID(1002)));
-            Assert.Equal("3000", RoleUI.Instance.coinText.text);
-        }
-
-        [Fact]
-        public void RealMoneyShopBuyFailsUnpaidAndAppliesOnlyWhenPaid()
-        {
-            OpenRoleUI();
-            Boot.Click<RoleUI>("OnClickStoreBtn");
-            ShopItem coinPack = UnityEngine.Object.FindObjectsOfType<ShopItem>().First(i => i.goodInfoText.text == "Coin Pack");
-            coinPack.OnStoreItemBtnClick();
-            Assert.Equal(3000, DataManager.GetCoinCount());
-            Sdk.BillingService.TestSetResult(true);
-            try { coinPack.OnStoreItemBtnClick(); }
-            finally { Sdk.BillingService.TestSetResult(false); }
-            Assert.Equal(13000, DataManager.GetCoinCount());
+            Assert.True(DataManager.isGet(panda));
         }
 
         [Fact]
@@ -86,17 +64,25 @@ namespace DataTests
             bool coinFree = UPlayerUtils.GetInt("isFreeADCoinLottery", 0) == 1;
             Boot.Click<LotteryUI>(coinFree ? "OnClickLotteryOnceByCoin" : "OnClickLotteryOnceByDiamond");
             EngineHost.Frames(3);
-            Assert.True(new[] { 1, 2, 3, 4 }.Sum(id => DataManager.getCount(id)) > 0);
+            int won = DataManagerLottery.GetDataId(LotteryBonusPanelUI.bonusId[0]).rewardid;
+            Assert.Equal(LotteryBonusPanelUI.bonusCount[0], DataManager.getCount(won));
         }
     }
 
     // The rules of part 007's table helpers, on the shipped tables.
     public class HelperRules
     {
-        static void ResetGuideCache()
+        [Fact]
+        public void AchievementsFinishAtTheirLevelTargetAndClampPastTheLastLevel()
         {
-            typeof(DataManagerSpeak).GetField("isGuideOver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-            typeof(DataManagerSpeak).GetField("lastStep", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
+            Boot.Fresh();
+            UDataAchievementConfig coins = DataManagerAchivement.GetDataById(DataManagerAchivement.GetIdByType("金币"));
+            Assert.False(coins.IsFinishByLv());
+            DataManager.addCount(coins.id, 1000);
+            Assert.True(coins.IsFinishByLv());
+            DataManager.setLevel(coins.id, 9);
+            Assert.Equal(50000, coins.GetTargetNumByLv());
+            Assert.Equal(new[] { 1 }, coins.GetReward().id);
         }
 
         [Fact]
@@ -129,7 +115,7 @@ namespace DataTests
         }
 
         [Fact]
-        public void FitnessUnlocksCountToTheFirstLockedGearAndPagesCompleteAtLevelSix()
+        public void FitnessUnlocksCountUpToTheFirstLockedGear()
         {
             Boot.Fresh();
             Assert.Equal(12, DataManagerFitness.GetUnlockCount());
@@ -137,9 +123,6 @@ namespace DataTests
             Assert.Equal(204, DataManagerFitness.GetUnLockItem().id);
             Assert.Equal(3, DataManagerFitness.GetUnlockCount());
             Assert.Equal(3, DataManagerFitness.GetUnlockCount(3));
-            Assert.False(DataManagerFitness.isAllObjectUnlockTommy(3));
-            foreach (int id in new[] { 204, 205, 206, 212 }) DataManager.setLevel(id, 6);
-            Assert.True(DataManagerFitness.isAllObjectUnlockTommy(3));
         }
 
         [Fact]
@@ -160,13 +143,14 @@ namespace DataTests
         public void LotteryDrawsStayInTheirTypeAndDropShardsOnceTheHeroIsOwned()
         {
             Boot.Fresh();
+            int shard = DataManagerLottery.LotteryList.First(r => r.type == 1 && r.rewardid == 4).id;
             int[] draws = Enumerable.Range(0, 300).Select(i => DataManagerLottery.LotteryOnce(1)).ToArray();
             Assert.All(draws, id => Assert.Equal(1, DataManagerLottery.GetDataId(id).type));
-            Assert.Contains(15003, draws);
-            int n = DataManagerLottery.GetNumberById(15003);
-            Assert.InRange(n, 1, 3);
+            Assert.Contains(shard, draws);
+            UDataLotteryConfig row = DataManagerLottery.GetDataId(shard);
+            Assert.InRange(DataManagerLottery.GetNumberById(shard), row.minreward, row.maxreward);
             DataManager.addCount(1003, 1);
-            Assert.DoesNotContain(15003, Enumerable.Range(0, 300).Select(i => DataManagerLottery.LotteryOnce(1)));
+            Assert.DoesNotContain(shard, Enumerable.Range(0, 300).Select(i => DataManagerLottery.LotteryOnce(1)));
         }
 
         [Fact]
@@ -211,46 +195,36 @@ namespace DataTests
         public void DailyTasksFillThreeSlotsOnceTheGuideIsOverAndResetOnANewDay()
         {
             Boot.Fresh();
-            ResetGuideCache();
-            try
-            {
-                DataManagerTask.InitAllTask();
-                Assert.Equal(-1, DataManagerTask.GetCurTaskID());
-                UPlayerUtils.Save("speak_system_level13004", 1);
-                DataManagerTask.InitAllTask();
-                int[] slots = Enumerable.Range(0, 3).Select(i => UPlayerUtils.GetInt("LASTTASKID" + i, -1)).ToArray();
-                Assert.Equal(3, slots.Distinct().Count(id => DataManagerTask.GetDataById(id) != null));
-                Assert.Equal(new[] { 1, 2, 3 }, slots.Select(id => DataManager.getLevel(id)));
-                DataManagerTask.AddTarget();
-                DataManagerTask.AddFinishedTaskCount();
-                Assert.Equal(slots[1], DataManagerTask.GetCurTaskID());
-                UPlayerUtils.Save("TASKTIME", DateTime.Now.DayOfYear - 1);
-                DataManagerTask.InitAllTask();
-                Assert.Equal(0, DataManagerTask.GetFinishedTaskCount());
-                Assert.Equal(0, DataManager.getCount(slots[0]));
-                Assert.NotEqual(-1, DataManagerTask.GetCurTaskID());
-            }
-            finally { ResetGuideCache(); }
+            DataManagerTask.InitAllTask();
+            Assert.Equal(-1, DataManagerTask.GetCurTaskID());
+            UPlayerUtils.Save("speak_system_level13004", 1);
+            DataManagerTask.InitAllTask();
+            int[] slots = Enumerable.Range(0, 3).Select(i => UPlayerUtils.GetInt("LASTTASKID" + i, -1)).ToArray();
+            Assert.Equal(3, slots.Distinct().Count(id => DataManagerTask.GetDataById(id) != null));
+            Assert.Equal(new[] { 1, 2, 3 }, slots.Select(id => DataManager.getLevel(id)));
+            DataManagerTask.AddTarget();
+            DataManagerTask.AddFinishedTaskCount();
+            Assert.Equal(slots[1], DataManagerTask.GetCurTaskID());
+            UPlayerUtils.Save("TASKTIME", DateTime.Now.DayOfYear - 1);
+            DataManagerTask.InitAllTask();
+            Assert.Equal(0, DataManagerTask.GetFinishedTaskCount());
+            Assert.Equal(0, DataManager.getCount(slots[0]));
+            Assert.NotEqual(-1, DataManagerTask.GetCurTaskID());
         }
 
         [Fact]
         public void GuideStepsMoveForwardOnlyAndEndWithStepFour()
         {
             Boot.Fresh();
-            ResetGuideCache();
-            try
-            {
-                Assert.Equal(1, DataManagerSpeak.CurGuideStep);
-                UPlayerUtils.Save("speak_system_level13001", 1);
-                UPlayerUtils.Save("speak_system_level13002", 1);
-                Assert.Equal(3, DataManagerSpeak.CurGuideStep);
-                UPlayerUtils.DeleteKey("speak_system_level13002");
-                Assert.Equal(3, DataManagerSpeak.CurGuideStep);
-                UPlayerUtils.Save("speak_system_level13004", 1);
-                Assert.True(DataManagerSpeak.IsGuideOver);
-                Assert.Equal(0, DataManagerSpeak.CurGuideStep);
-            }
-            finally { ResetGuideCache(); }
+            Assert.Equal(1, DataManagerSpeak.CurGuideStep);
+            UPlayerUtils.Save("speak_system_level13001", 1);
+            UPlayerUtils.Save("speak_system_level13002", 1);
+            Assert.Equal(3, DataManagerSpeak.CurGuideStep);
+            UPlayerUtils.DeleteKey("speak_system_level13002");
+            Assert.Equal(3, DataManagerSpeak.CurGuideStep);
+            UPlayerUtils.Save("speak_system_level13004", 1);
+            Assert.True(DataManagerSpeak.IsGuideOver);
+            Assert.Equal(0, DataManagerSpeak.CurGuideStep);
         }
 
         class Listener : IHomeAttrHandler

@@ -1,0 +1,342 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Part 004-a: weapons, achievements, mounts, rating, the gym pages and the build panel, reached from RoleUI.
+public class MenuATests
+{
+    static void ToRoleUI()
+    {
+        Boot.Start();
+        Boot.Click<MainUI>("OnStartGameClick");
+        EngineHost.Frames(30);
+    }
+
+    static bool Open(Component panel) { return panel != null && panel.gameObject.activeInHierarchy; }
+
+    [Fact]
+    public void WeaponBuyPaysCoinsOwnsTheWeaponAndShowsItsPower()
+    {
+        ToRoleUI();
+        DataManager.setCount(2, 2000);
+        WeaponUI.Show();
+        EngineHost.Frame();
+        Assert.Equal(0, DataManager.getCount(4001));
+        Boot.Click<WeaponUI>("OnCurBuyBtnClick");
+        Assert.Equal(1, DataManager.getCount(4001));
+        Assert.Equal("500", WeaponUI.Instance.coinCountText.text);
+        Assert.Equal(((700 + 100 * 2) * DataController.instance.FightValue).ToString(), WeaponUI.Instance.fightText.text);
+        Assert.True(WeaponUI.Instance.getWeaponShowObj.activeSelf);
+    }
+
+    [Fact]
+    public void WeaponUpgradeNeedsCoinsAndEvolveMovesToTheNextStage()
+    {
+        ToRoleUI();
+        DataManager.setCount(4001, 1);
+        DataManager.setCount(2, 0);
+        WeaponUI.Show();
+        EngineHost.Frame();
+        Boot.Click<WeaponUI>("OnUpGradeBtnClick");
+        Assert.Equal(1, DataManager.getLevel(4001));
+        DataManager.setCount(2, 3200);
+        Boot.Click<WeaponUI>("OnUpGradeBtnClick");
+        Assert.Equal(2, DataManager.getLevel(4001));
+        Boot.Click<WeaponUI>("OneKeyEvelutionBtnClick");
+        Assert.Equal(1, DataManager.getCount(4002));
+        Assert.Equal(4002, WeaponUI.Instance.curWeaponId);
+        Assert.Equal(0, DataManager.getCount(2));
+    }
+
+    [Fact]
+    public void WeaponOneKeyMaxPaysDiamondsAndOffersTheEvolution()
+    {
+        ToRoleUI();
+        DataManager.setCount(4001, 1);
+        DataManager.setCount(1, 50);
+        WeaponUI.Show();
+        EngineHost.Frame();
+        Boot.Click<WeaponUI>("OnOneKeyUpGradeBtnClick");
+        Assert.Equal(5, DataManager.getLevel(4001));
+        Assert.Equal(0, DataManager.getCount(1));
+        Assert.True(WeaponUI.Instance.oneKeyEvelutionBtnObjLst[0].activeSelf);
+        Assert.False(WeaponUI.Instance.oneKeyUpGradeBtnObj[0].activeSelf);
+    }
+
+    [Fact]
+    public void WeaponNextMovesRoleAndWeaponTogetherAndCloseReturnsToRoleUI()
+    {
+        ToRoleUI();
+        WeaponUI.Show();
+        EngineHost.Frame();
+        Boot.Click<WeaponUI>("OnNextWeaponBtnClick");
+        Assert.Equal(4003, WeaponUI.Instance.curWeaponId);
+        Assert.Equal(1001, RoleUI.Instance.curRoleId);
+        Boot.Click<WeaponUI>("OnClickStoreBtn");
+        Assert.True(Open(ShopUI.Instance));
+        USingletonMono<UPanelManager>.Instance.OnBackKey();
+        EngineHost.Frames(30);
+        Assert.False(Open(ShopUI.Instance));
+        USingletonMono<UPanelManager>.Instance.OnBackKey();
+        Boot.Click<WeaponUI>("OnClose");
+        Assert.False(Open(WeaponUI.Instance));
+        Assert.True(Open(RoleUI.Instance));
+    }
+
+    [Fact]
+    public void AchievementsListOneRowPerGoalAndARewardPaysItemAndPoints()
+    {
+        ToRoleUI();
+        Boot.Click<RoleUI>("OnClickTaskBtn");
+        EngineHost.Frames(60);
+        Assert.True(Open(AchivementUI.Instance));
+        var rows = AchivementUI.Instance.content.GetComponentsInChildren<AcheivementItem>();
+        Assert.Equal(DataManagerAchivement.AchivesList.Count(a => a.Target != "成就"), rows.Length);
+        rows[0].OnClickReward();
+        Assert.Equal(0, DataManager.getCount(100));
+        DataManagerAchivement.RecordAchieve(2, 1000);
+        int coins = DataManager.getCount(2);
+        rows[0].OnClickReward();
+        EngineHost.Frames(30);
+        Assert.Equal(coins + 200, DataManager.getCount(2));
+        Assert.Equal(10, DataManager.getCount(100));
+        Assert.Equal(1, DataManagerAchivement.AchivesList[0].GetLevel());
+        Boot.Click<AchivementUI>("OnClickDailyTask");
+        EngineHost.Frames(30);
+        Assert.True(Open(TaskPanelUI.Instance));
+        Assert.False(Open(AchivementUI.Instance));
+    }
+
+    [Fact]
+    public void AchievementPointsPastTheLastMarkGiveTheAchievementRoleOnce()
+    {
+        ToRoleUI();
+        DataManager.setCount(100, 200);
+        Boot.Click<RoleUI>("OnClickTaskBtn");
+        EngineHost.Frames(60);
+        Assert.Equal(1, DataManager.getCount(1002));
+        Assert.Equal(1, UPlayerUtils.GetInt("hasNewAcheiveRole", 0));
+        Assert.True(Open(NewRoleUI.Instance));
+    }
+
+    [Fact]
+    public void MountBuyNeedsCoinsThenOwnsAndRidesIt()
+    {
+        ToRoleUI();
+        DataManager.setCount(2, 0);
+        DriverUI.Show();
+        EngineHost.Frame();
+        int id = DriverUI.Instance.curMountId;
+        Boot.Click<DriverUI>("OnClickBuyBtn");
+        Assert.Equal(0, DataManager.getCount(id));
+        DataManager.setCount(2, 10000);
+        Boot.Click<DriverUI>("OnClickBuyBtn");
+        Assert.Equal(1, DataManager.getCount(id));
+        Assert.Equal(id, DataManager.getDataCurrent(UDataType.MOUNT));
+        Assert.False(DriverUI.Instance.buyBtnObj.activeSelf);
+    }
+
+    [Fact]
+    public void MountFeedSpendsFoodOrOpensTheLackOfFoodPanel()
+    {
+        ToRoleUI();
+        DataManager.setCount(8001, 1);
+        DriverUI.Show();
+        EngineHost.Frame();
+        var feed = DriverUI.Instance.driverFeedItemLst[0];
+        UDataMountConfig mount = DriverUI.Instance.curMountData;
+        int food = feed.addType == AddAttrType.Attack ? mount.atkFood : feed.addType == AddAttrType.Defense ? mount.defFood : mount.hpFood;
+        DataManager.setCount(food, 1);
+        feed.OnClickFeedBtn();
+        Assert.True(Open(DriverLackFoodUI.Instance));
+        DriverLackFoodUI.Instance.OnCloseBtnClick();
+        DataManager.setCount(food, 10);
+        feed.OnClickFeedBtn();
+        Assert.Equal(8, DataManager.getCount(food));
+        Assert.Equal(5, DataManagerMount.getProperty(mount, feed.addType == AddAttrType.Attack ? DataManagerMount.TypeProperty.MountAttackProgress
+            : feed.addType == AddAttrType.Defense ? DataManagerMount.TypeProperty.MountDefenseProgress : DataManagerMount.TypeProperty.MountHPProgress));
+    }
+
+    [Fact]
+    public void MountNextWrapsToTheFirstAndFightRidesAnOwnedMount()
+    {
+        ToRoleUI();
+        DataManager.setCount(8007, 1);
+        DataManager.setDataCurrent(UDataType.MOUNT, 8001);
+        DriverUI.Show();
+        EngineHost.Frame();
+        Boot.Click<DriverUI>("OnClickPreMount");
+        Assert.Equal(8007, DriverUI.Instance.curMountId);
+        Assert.True(DriverUI.Instance.fightBtnOBj.activeSelf);
+        Boot.Click<DriverUI>("OnFightBtnClick");
+        Assert.Equal(8007, DataManager.getDataCurrent(UDataType.MOUNT));
+        Boot.Click<DriverUI>("OnClickNextMount");
+        Assert.Equal(8001, DriverUI.Instance.curMountId);
+    }
+
+    [Fact]
+    public void LackOfFoodPanelFeedsAllForDiamondsOrSendsToALevel()
+    {
+        ToRoleUI();
+        DataManager.setCount(8001, 1);
+        DriverUI.Show();
+        EngineHost.Frame();
+        UDataMountConfig mount = DriverUI.Instance.curMountData;
+        DriverLackFoodUI.Show(DataManagerItem.getDataByID(mount.defFood), mount);   // stage 1 gives it
+        DataManager.setCount(1, 100);
+        Boot.Click<DriverLackFoodUI>("OnOneKeyFeedBtnClick");
+        Assert.True(DataManager.isMaxLevel(mount));
+        Assert.Equal(0, DataManager.getCount(1));
+        Assert.False(DriverUI.Instance.driverFeedItemLst[0].feedBtn.enabled);
+        Boot.Click<DriverLackFoodUI>("MoveToLevel");
+        EngineHost.Frames(30);
+        Assert.True(Open(LevelDetailUI.Instance));
+        Assert.False(Open(DriverUI.Instance));
+    }
+
+    [Fact]
+    public void MountGiftIsRealMoneyOnlyAPaidBuyGivesEveryMount()
+    {
+        ToRoleUI();
+        DriveGiftUI.Show();
+        Boot.Click<DriveGiftUI>("OnBuyBtnClick");
+        Assert.Equal(0, DataManager.getCount(8001));
+        Sdk.BillingService.TestSetResult(true);
+        try { Boot.Click<DriveGiftUI>("OnBuyBtnClick"); EngineHost.Frames(5); }
+        finally { Sdk.BillingService.TestSetResult(false); }
+        Assert.All(DataManagerMount.getDataByCondition(m => true), m => Assert.True(DataManager.isGet(m)));
+        Assert.InRange(DataManager.getDataCurrent(UDataType.MOUNT), 8001, 8007);
+        Assert.False(Open(DriveGiftUI.Instance));
+        DriveGiftUI.Show();
+        Assert.Equal("已购买", DriveGiftUI.Instance.btnText.text);
+    }
+
+    [Fact]
+    public void MountGiftModelsTakeTurnsShowingTheirEffect()
+    {
+        ToRoleUI();
+        DriveGiftUI.Show();
+        var effects = DriveGiftUI.Instance.modelEffectDic;
+        Assert.True(effects[0][0].activeSelf);
+        Assert.False(effects[1][0].activeSelf);
+        Boot.Click<DriveGiftEffect>("RefeshEffect");
+        Assert.False(effects[0][0].activeSelf);
+        Assert.True(effects[1][0].activeSelf);
+        Boot.Click<DriveGiftEffect>("HideEffect");
+        Assert.False(effects[1][0].activeSelf);
+    }
+
+    [Fact]
+    public void RatingBubbleOpensTheCommentPanelAndAComplaintNeverAsksAgain()
+    {
+        ToRoleUI();
+        RoleUI.Instance.EvaluteBubble.SetActive(true);
+        Boot.Click<BubbleEvaluateUI>("OnClickEvalute");
+        Assert.True(Open(GPCommentUI.Instance));
+        Assert.Equal(1, UPlayerUtils.GetInt("isDisplayEvaluate", 0));
+        Boot.Click<GPCommentUI>("OnClickAdvice");
+        Boot.Click<EvaluateComplaintUI>("OnClickFiveStar", 3);
+        EngineHost.Frames(30);
+        Assert.Equal(3, EvaluateComplaintUI.Instance.currentIndex);
+        Boot.Click<EvaluateComplaintUI>("OnClickSubmit");
+        EngineHost.Frames(30);
+        Assert.Equal(1, UPlayerUtils.GetInt("NeverRateAgain", 0));
+        Assert.False(Open(GPCommentUI.Instance));
+    }
+
+    [Fact]
+    public void GymExerciseWalksToAMachineThenSavesTheEndTime()
+    {
+        ToRoleUI();
+        Assert.True(Open(EvolveSportUI.Instance));
+        Boot.Click<EvolveSportUI>("OnExercise");
+        EngineHost.Frames(150);
+        Assert.NotEqual("", UPlayerUtils.GetString("EXERCISETIMEKEY2", ""));
+        Assert.Equal(FitnessState.锻炼中, EvolveSportUI.Instance.curState);
+    }
+
+    [Fact]
+    public void GymCollectAfterARestartPaysTheFullReward()
+    {
+        Boot.Start();
+        UPlayerUtils.Save("EXERCISETIMEKEY2", System.DateTime.Now.AddSeconds(-5).Ticks.ToString());
+        UPlayerUtils.Save("2EXERCISEINDEX", 1);
+        Boot.Click<MainUI>("OnStartGameClick");
+        EngineHost.Frames(30);
+        Assert.Equal(FitnessState.锻炼结束, EvolveSportUI.Instance.curState);
+        int coins = DataManager.getCount(2);
+        Boot.Click<EvolveSportUI>("OnExercise");
+        EngineHost.Frames(120);
+        Assert.Equal(coins + DataManagerFitness.GetUpgraeTime(DataManagerFitness.GetFitnessLevel(EvolveSportUI.Instance.fitnessId)) * 6, DataManager.getCount(2));
+        Assert.Equal("", UPlayerUtils.GetString("EXERCISETIMEKEY2", ""));
+    }
+
+    [Fact]
+    public void ParkPageIsLockedUntilItsSceneIsOwned()
+    {
+        ToRoleUI();
+        Boot.Click<RoleUI>("OnClickNextBtn");
+        Assert.Equal(3, RoleUI.Instance.pageID);
+        Assert.True(EvolveSportUI.Instance.lockPanel.gameObject.activeSelf);
+        Boot.Click<RoleUI>("OnClickNextBtn");
+        DataManager.setCount(302, 1);
+        Boot.Click<RoleUI>("OnClickNextBtn");
+        Assert.False(EvolveSportUI.Instance.lockPanel.gameObject.activeSelf);
+        Assert.Equal(1, UPlayerUtils.GetInt("hasEnterScene3", 0));
+    }
+
+    [Fact]
+    public void UpgradeBannerShowsTheNextPriceOrTheMaxBadge()
+    {
+        ToRoleUI();
+        Boot.Click<RoleUI>("OnClickBuildBtn");
+        EngineHost.Frames(10);
+        var banner = FitnessUpgradeUI.Instance.banners[0];
+        Assert.Equal(DataManager.getPayItem(DataManagerFitness.GetDataById(201)).priceInCoin.ToString(), banner.priceObj.priceLabel.text);
+        Assert.False(banner.maxObj.activeSelf);
+        DataManager.setLevel(201, DataManagerFitness.GetDataById(201).levelMax);
+        Boot.Click<FitnessUpgradeUI>("OnClickNextBtn");
+        Boot.Click<FitnessUpgradeUI>("OnClickPreBtn");
+        Assert.True(banner.maxObj.activeSelf);
+        Assert.False(banner.priceObj.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BuildPanelOpensOnceAnUpgradeIsBuiltAndCloses()
+    {
+        ToRoleUI();
+        DataManager.setCount(2, 5000);
+        Boot.Click<RoleUI>("OnClickBuildBtn");
+        EngineHost.Frames(10);
+        Boot.Click<FitnessUpgradeUI>("OnAnimaOver");
+        Boot.Click<FitnessUpgradeUI>("OnClickUpgrade", 0);
+        Assert.False(Open(BuildUI.Instance));
+        EngineHost.Frames(600);
+        Assert.True(Open(BuildUI.Instance));
+        Boot.Click<BuildUI>("OnClose");
+        Assert.False(Open(BuildUI.Instance));
+    }
+
+    [Fact]
+    public void RoleButtonBadgeShowsWhenCoinsCoverTheCheapestUpgradeAndLotteryBadgeForAFreeDraw()
+    {
+        ToRoleUI();
+        UPlayerUtils.Save("ROLEUPMINCOSTC", 500);
+        UPlayerUtils.Save("ROLEUPMINCOSTD", 50);
+        DataManager.setCount(1, 40);
+        DataManager.setCount(2, 400);
+        RoleUI.Instance.RefeshBtnEffect();
+        Assert.False(RoleUI.Instance.btnEffectShowLst[1].potObj.activeSelf);
+        DataManager.setCount(2, 500);
+        RoleUI.Instance.RefeshBtnEffect();
+        Assert.True(RoleUI.Instance.btnEffectShowLst[1].potObj.activeSelf);
+        UPlayerUtils.Save("isFreeADCoinLottery", 0);
+        UPlayerUtils.Save("isFreeADDiamondLottery", 0);
+        UPlayerUtils.Save("isFirstShowLotteryUI", 1);
+        RoleUI.Instance.RefeshLotteryPot();
+        Assert.False(RoleUI.Instance.btnEffectShowLst[2].FreeAdPot.activeSelf);
+        UPlayerUtils.Save("isFreeADCoinLottery", 1);
+        RoleUI.Instance.RefeshLotteryPot();
+        Assert.True(RoleUI.Instance.btnEffectShowLst[2].FreeAdPot.activeSelf);
+    }
+}
