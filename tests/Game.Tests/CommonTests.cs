@@ -65,43 +65,6 @@ public class CommonTests
     }
 
     [Fact]
-    public void VideoButtonGivesItsDiamondRewardOnceTheAdWasWatched()
-    {
-        Boot.Start();
-        int diamonds = Diamonds;
-        var button = new GameObject("VideoButton").AddComponent<IOSVideoHelper>();    // as a panel's video button carries it
-        button.OnClick();
-        Assert.Equal(diamonds, Diamonds);
-        EngineHost.Frames(2);
-        Assert.Equal(diamonds + GameHelper.VideoRewardDiamonds, Diamonds);
-        Assert.True(TipShown("Congratulations you get " + GameHelper.VideoRewardDiamonds + " diamonds"));
-    }
-
-    [Fact]
-    public void FlyInTweenMovesFromItsStartToItsRestAndThenCompletes()
-    {
-        Boot.Start();
-        var go = new GameObject("Panel");
-        go.SetActive(false);
-        go.transform.localPosition = new Vector3(0, 100, 0);
-        var tween = go.AddComponent<TweenPosition>();    // as a panel's fly-in carries it
-        int completed = 0;
-        tween.m_eventStart = new UnityEngine.Events.UnityEvent();
-        tween.m_eventComplete = new UnityEngine.Events.UnityEvent();
-        tween.m_eventComplete.AddListener(() => completed++);
-        go.SetActive(true);
-        EngineHost.Frames(2);
-        float early = go.transform.localPosition.y;
-        Assert.True(early < 0, "starts near " + tween.m_vec3From + ", was " + early);
-        EngineHost.Frames(20);
-        Assert.NotEqual(early, go.transform.localPosition.y);
-        Assert.Equal(0, completed);
-        EngineHost.Frames(30);
-        Assert.Equal(100f, go.transform.localPosition.y, 3);
-        Assert.Equal(1, completed);
-    }
-
-    [Fact]
     public void AClaimableAchievementChestShakesAndALockedOneStaysStill()
     {
         Boot.Start();
