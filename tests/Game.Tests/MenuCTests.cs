@@ -26,6 +26,7 @@ public class MenuCTests
     public void FirstLaunchGivesTheFirstRoleAndStartOpensTheRoleHubWhichBackLeaves()
     {
         OpenRoleHub();
+        Assert.Equal("ID: " + USDKUtils.UUser.UID, MainUI.Instance.userId.text);
         Assert.Equal(1, DataManager.getCount(1000));
         Assert.True(IsOpen<RoleUI>() && IsOpen<ModelShow>());
         Assert.False(IsOpen<MainUI>());
