@@ -26,6 +26,16 @@ static class Boot
         EngineHost.Frames(frames);
     }
 
+    // The role screen, as a player reaches it from the cover.
+    public static void ToRoleUI()
+    {
+        Start();
+        Click<MainUI>("OnStartGameClick");
+        EngineHost.Frames(30);
+    }
+
+    public static bool Open(Component panel) { return panel != null && panel.gameObject.activeInHierarchy; }
+
     // What the player's `click Class Method [arg]` does: the method on the active object carrying Class, then a frame.
     public static void Click<T>(string method, params object[] args) where T : Component
     {

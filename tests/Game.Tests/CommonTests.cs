@@ -11,9 +11,7 @@ public class CommonTests
 
     static void OpenRoleSelect()
     {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
-        EngineHost.Frames(30);
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRoleBtn");
         EngineHost.Frames(30);
     }

@@ -21,17 +21,11 @@ namespace DataTests
             EngineHost.Frames(30);
         }
 
-        static void OpenRoleUI()
-        {
-            Boot.Start();
-            Boot.Click<MainUI>("OnStartGameClick");
-            EngineHost.Frames(30);
-        }
 
         [Fact]
         public void ReceivedRewardCoinsShowInTheRoleUICoinText()
         {
-            OpenRoleUI();
+            Boot.ToRoleUI();
             int coins = DataManager.GetCoinCount();
             new Reward(new[] { 2 }, new[] { 500 }).Recieve();
             Assert.Equal((coins + 500).ToString(), RoleUI.Instance.coinText.text);
@@ -57,7 +51,7 @@ namespace DataTests
         [Fact]
         public void FreeLotteryDrawPaysWithAVideoAndGivesItsReward()
         {
-            OpenRoleUI();
+            Boot.ToRoleUI();
             Boot.Click<RoleUI>("OnClickOpenLotteryUI");
             DataManager.setCount(1, 0);
             DataManager.setCount(2, 0);

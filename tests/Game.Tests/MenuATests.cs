@@ -5,19 +5,12 @@ using Xunit;
 // Part 004-a: weapons, achievements, mounts, rating, the gym pages and the build panel, reached from RoleUI.
 public class MenuATests
 {
-    static void ToRoleUI()
-    {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
-        EngineHost.Frames(30);
-    }
 
-    static bool Open(Component panel) { return panel != null && panel.gameObject.activeInHierarchy; }
 
     [Fact]
     public void WeaponBuyPaysCoinsOwnsTheWeaponAndShowsItsPower()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(2, 2000);
         WeaponUI.Show();
         EngineHost.Frame();
@@ -32,7 +25,7 @@ public class MenuATests
     [Fact]
     public void WeaponUpgradeNeedsCoinsAndEvolveMovesToTheNextStage()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(4001, 1);
         DataManager.setCount(2, 0);
         WeaponUI.Show();
@@ -51,7 +44,7 @@ public class MenuATests
     [Fact]
     public void WeaponOneKeyMaxPaysDiamondsAndOffersTheEvolution()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(4001, 1);
         DataManager.setCount(1, 50);
         WeaponUI.Show();
@@ -66,30 +59,30 @@ public class MenuATests
     [Fact]
     public void WeaponNextMovesRoleAndWeaponTogetherAndCloseReturnsToRoleUI()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         WeaponUI.Show();
         EngineHost.Frame();
         Boot.Click<WeaponUI>("OnNextWeaponBtnClick");
         Assert.Equal(4003, WeaponUI.Instance.curWeaponId);
         Assert.Equal(1001, RoleUI.Instance.curRoleId);
         Boot.Click<WeaponUI>("OnClickStoreBtn");
-        Assert.True(Open(ShopUI.Instance));
+        Assert.True(Boot.Open(ShopUI.Instance));
         USingletonMono<UPanelManager>.Instance.OnBackKey();
         EngineHost.Frames(30);
-        Assert.False(Open(ShopUI.Instance));
+        Assert.False(Boot.Open(ShopUI.Instance));
         USingletonMono<UPanelManager>.Instance.OnBackKey();
         Boot.Click<WeaponUI>("OnClose");
-        Assert.False(Open(WeaponUI.Instance));
-        Assert.True(Open(RoleUI.Instance));
+        Assert.False(Boot.Open(WeaponUI.Instance));
+        Assert.True(Boot.Open(RoleUI.Instance));
     }
 
     [Fact]
     public void AchievementsListOneRowPerGoalAndARewardPaysItemAndPoints()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickTaskBtn");
         EngineHost.Frames(60);
-        Assert.True(Open(AchivementUI.Instance));
+        Assert.True(Boot.Open(AchivementUI.Instance));
         var rows = AchivementUI.Instance.content.GetComponentsInChildren<AcheivementItem>();
         Assert.Equal(DataManagerAchivement.AchivesList.Count(a => a.Target != "成就"), rows.Length);
         rows[0].OnClickReward();
@@ -103,26 +96,26 @@ public class MenuATests
         Assert.Equal(1, DataManagerAchivement.AchivesList[0].GetLevel());
         Boot.Click<AchivementUI>("OnClickDailyTask");
         EngineHost.Frames(30);
-        Assert.True(Open(TaskPanelUI.Instance));
-        Assert.False(Open(AchivementUI.Instance));
+        Assert.True(Boot.Open(TaskPanelUI.Instance));
+        Assert.False(Boot.Open(AchivementUI.Instance));
     }
 
     [Fact]
     public void AchievementPointsPastTheLastMarkGiveTheAchievementRoleOnce()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(100, 200);
         Boot.Click<RoleUI>("OnClickTaskBtn");
         EngineHost.Frames(60);
         Assert.Equal(1, DataManager.getCount(1002));
         Assert.Equal(1, UPlayerUtils.GetInt("hasNewAcheiveRole", 0));
-        Assert.True(Open(NewRoleUI.Instance));
+        Assert.True(Boot.Open(NewRoleUI.Instance));
     }
 
     [Fact]
     public void MountBuyNeedsCoinsThenOwnsAndRidesIt()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(2, 0);
         DriverUI.Show();
         EngineHost.Frame();
@@ -139,7 +132,7 @@ public class MenuATests
     [Fact]
     public void MountFeedSpendsFoodOrOpensTheLackOfFoodPanel()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(8001, 1);
         DriverUI.Show();
         EngineHost.Frame();
@@ -148,7 +141,7 @@ public class MenuATests
         int food = feed.addType == AddAttrType.Attack ? mount.atkFood : feed.addType == AddAttrType.Defense ? mount.defFood : mount.hpFood;
         DataManager.setCount(food, 1);
         feed.OnClickFeedBtn();
-        Assert.True(Open(DriverLackFoodUI.Instance));
+        Assert.True(Boot.Open(DriverLackFoodUI.Instance));
         DriverLackFoodUI.Instance.OnCloseBtnClick();
         DataManager.setCount(food, 10);
         feed.OnClickFeedBtn();
@@ -160,7 +153,7 @@ public class MenuATests
     [Fact]
     public void MountNextWrapsToTheFirstAndFightRidesAnOwnedMount()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(8007, 1);
         DataManager.setDataCurrent(UDataType.MOUNT, 8001);
         DriverUI.Show();
@@ -177,7 +170,7 @@ public class MenuATests
     [Fact]
     public void LackOfFoodPanelFeedsAllForDiamondsOrSendsToALevel()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(8001, 1);
         DriverUI.Show();
         EngineHost.Frame();
@@ -190,14 +183,14 @@ public class MenuATests
         Assert.False(DriverUI.Instance.driverFeedItemLst[0].feedBtn.enabled);
         Boot.Click<DriverLackFoodUI>("MoveToLevel");
         EngineHost.Frames(30);
-        Assert.True(Open(LevelDetailUI.Instance));
-        Assert.False(Open(DriverUI.Instance));
+        Assert.True(Boot.Open(LevelDetailUI.Instance));
+        Assert.False(Boot.Open(DriverUI.Instance));
     }
 
     [Fact]
     public void MountGiftIsRealMoneyOnlyAPaidBuyGivesEveryMount()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DriveGiftUI.Show();
         Boot.Click<DriveGiftUI>("OnBuyBtnClick");
         Assert.Equal(0, DataManager.getCount(8001));
@@ -206,7 +199,7 @@ public class MenuATests
         finally { Sdk.BillingService.TestSetResult(false); }
         Assert.All(DataManagerMount.getDataByCondition(m => true), m => Assert.True(DataManager.isGet(m)));
         Assert.InRange(DataManager.getDataCurrent(UDataType.MOUNT), 8001, 8007);
-        Assert.False(Open(DriveGiftUI.Instance));
+        Assert.False(Boot.Open(DriveGiftUI.Instance));
         DriveGiftUI.Show();
         Assert.Equal("已购买", DriveGiftUI.Instance.btnText.text);
     }
@@ -214,7 +207,7 @@ public class MenuATests
     [Fact]
     public void MountGiftModelsTakeTurnsShowingTheirEffect()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DriveGiftUI.Show();
         var effects = DriveGiftUI.Instance.modelEffectDic;
         Assert.True(effects[0][0].activeSelf);
@@ -229,10 +222,10 @@ public class MenuATests
     [Fact]
     public void RatingBubbleOpensTheCommentPanelAndAComplaintNeverAsksAgain()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         RoleUI.Instance.EvaluteBubble.SetActive(true);
         Boot.Click<BubbleEvaluateUI>("OnClickEvalute");
-        Assert.True(Open(GPCommentUI.Instance));
+        Assert.True(Boot.Open(GPCommentUI.Instance));
         Assert.Equal(1, UPlayerUtils.GetInt("isDisplayEvaluate", 0));
         Boot.Click<GPCommentUI>("OnClickAdvice");
         Boot.Click<EvaluateComplaintUI>("OnClickFiveStar", 3);
@@ -241,14 +234,14 @@ public class MenuATests
         Boot.Click<EvaluateComplaintUI>("OnClickSubmit");
         EngineHost.Frames(30);
         Assert.Equal(1, UPlayerUtils.GetInt("NeverRateAgain", 0));
-        Assert.False(Open(GPCommentUI.Instance));
+        Assert.False(Boot.Open(GPCommentUI.Instance));
     }
 
     [Fact]
     public void GymExerciseWalksToAMachineThenSavesTheEndTime()
     {
-        ToRoleUI();
-        Assert.True(Open(EvolveSportUI.Instance));
+        Boot.ToRoleUI();
+        Assert.True(Boot.Open(EvolveSportUI.Instance));
         Boot.Click<EvolveSportUI>("OnExercise");
         EngineHost.Frames(150);
         Assert.NotEqual("", UPlayerUtils.GetString("EXERCISETIMEKEY2", ""));
@@ -274,7 +267,7 @@ public class MenuATests
     [Fact]
     public void ParkPageIsLockedUntilItsSceneIsOwned()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickNextBtn");
         Assert.Equal(3, RoleUI.Instance.pageID);
         Assert.True(EvolveSportUI.Instance.lockPanel.gameObject.activeSelf);
@@ -288,7 +281,7 @@ public class MenuATests
     [Fact]
     public void UpgradeBannerShowsTheNextPriceOrTheMaxBadge()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickBuildBtn");
         EngineHost.Frames(10);
         var banner = FitnessUpgradeUI.Instance.banners[0];
@@ -304,23 +297,23 @@ public class MenuATests
     [Fact]
     public void BuildPanelOpensOnceAnUpgradeIsBuiltAndCloses()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.setCount(2, 5000);
         Boot.Click<RoleUI>("OnClickBuildBtn");
         EngineHost.Frames(10);
         Boot.Click<FitnessUpgradeUI>("OnAnimaOver");
         Boot.Click<FitnessUpgradeUI>("OnClickUpgrade", 0);
-        Assert.False(Open(BuildUI.Instance));
+        Assert.False(Boot.Open(BuildUI.Instance));
         EngineHost.Frames(600);
-        Assert.True(Open(BuildUI.Instance));
+        Assert.True(Boot.Open(BuildUI.Instance));
         Boot.Click<BuildUI>("OnClose");
-        Assert.False(Open(BuildUI.Instance));
+        Assert.False(Boot.Open(BuildUI.Instance));
     }
 
     [Fact]
     public void RoleButtonBadgeShowsWhenCoinsCoverTheCheapestUpgradeAndLotteryBadgeForAFreeDraw()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         UPlayerUtils.Save("ROLEUPMINCOSTC", 500);
         UPlayerUtils.Save("ROLEUPMINCOSTD", 50);
         DataManager.setCount(1, 40);

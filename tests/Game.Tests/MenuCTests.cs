@@ -6,16 +6,10 @@ public class MenuCTests
 {
     static bool IsOpen<T>() where T : Component { return Object.FindObjectOfType<T>() != null; }
 
-    static void OpenRoleHub()
-    {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
-        EngineHost.Frames(30);
-    }
 
     static void EnterRun()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStartGameBtn");
         EngineHost.Frames(60);
         Boot.Click<RoleUI>("OpenAniOver");
@@ -25,7 +19,7 @@ public class MenuCTests
     [Fact]
     public void FirstLaunchGivesTheFirstRoleAndStartOpensTheRoleHubWhichBackLeaves()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Assert.Equal("ID: " + USDKUtils.UUser.UID, MainUI.Instance.userId.text);
         Assert.Equal(1, DataManager.getCount(1000));
         Assert.True(IsOpen<RoleUI>() && IsOpen<ModelShow>());
@@ -40,7 +34,7 @@ public class MenuCTests
     [Fact]
     public void RolesWrapFromFirstToLastAndTheShownRoleIsSaved()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnCickPreRole");
         Assert.Equal(1006, DataManager.getDataCurrent(UDataType.ROLE));
         Assert.Equal("Wolf", RoleUI.Instance.roleName.text);
@@ -52,7 +46,7 @@ public class MenuCTests
     [Fact]
     public void BuyingARoleNeedsItsDiamondsAndThenOwnsIt()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickNextRole");          // Tiger, sold for diamonds
         int price = DataManager.getPayItem(DataManagerRole.getDataByID(1001), UDealPayReason.UP, 1).priceInDiamond;
         DataManager.setCount(1, price - 1);
@@ -79,7 +73,7 @@ public class MenuCTests
     [Fact]
     public void StartingWithARoleNotOwnedAsksToBuyItFirst()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickNextRole");
         Boot.Click<RoleUI>("OnClickStartGameBtn");
         Assert.True(IsOpen<TwiceConfirmUI>());
@@ -94,7 +88,7 @@ public class MenuCTests
     [Fact]
     public void TheVideoRoleIsGivenAfterEnoughWatchedVideos()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         for (int i = 0; i < 5; i++) Boot.Click<RoleUI>("OnClickNextRole");
         Assert.Equal(1005, RoleUI.Instance.curRoleId);
         int needed = LTUIInterface.instance.lookVideoCount;
@@ -108,7 +102,7 @@ public class MenuCTests
     [Fact]
     public void RoleUpgradesFirstHpIsFreeThenCoinsPayAndCloseReturnsToTheHub()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRoleBtn");
         Assert.True(IsOpen<RoleSelectUI>());
         Assert.False(IsOpen<RoleUI>());
@@ -128,7 +122,7 @@ public class MenuCTests
     [Fact]
     public void BonusUpgradeWithoutScoreCoinsOffersTheLotteryAndChangesNothing()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRoleBtn");
         UDataRole bear = DataManagerRole.getDataByID(1000);
         int bonus = bear.GetBuffLevel(19101);
@@ -144,7 +138,7 @@ public class MenuCTests
     [Fact]
     public void BuyingARoleOnTheUpgradeScreenShowsTheNewRole()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRoleBtn");
         Boot.Click<RoleSelectUI>("OnClickRightRoleBtn");  // Tiger
         Assert.Equal(1001, RoleSelectUI.Instance.curRoleId);
@@ -162,7 +156,7 @@ public class MenuCTests
     [Fact]
     public void RankPagesThroughTheBoardAndANameOfUpToTenLettersIsSaved()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRank");
         Assert.True(IsOpen<RankShowUI>() && IsOpen<RankNameUI>());
         RankNameUI.Instance.inputCode.text = "ElevenChars";
@@ -182,7 +176,7 @@ public class MenuCTests
     [Fact]
     public void PetsAreBoughtWithCoinsAndUpgradedALevel()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         PetUI.Show(false);
         EngineHost.Frames(5);
         UDataPetConfig pet = PetUI.Instance.petData;
@@ -235,7 +229,7 @@ public class MenuCTests
     [Fact]
     public void TheHubButtonsOpenTheLotteryTheAchievementsTheShopAndTheBackKeyLeavesTheHub()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickOpenLotteryUI");
         Assert.True(IsOpen<LotteryUI>());
         Boot.Click<RoleUI>("OnClickTaskBtn");
@@ -250,7 +244,7 @@ public class MenuCTests
     [Fact]
     public void OnlyAReachedAchievementChestOpensAndGivesItsReward()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         DataManager.addCount(100, 60);
         Boot.Click<RoleUI>("OnClickTaskBtn");
         EngineHost.Frames(30);
@@ -268,7 +262,7 @@ public class MenuCTests
     [Fact]
     public void RankUpShowsThePlacesGainedFromTheOldScore()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         UPlayerUtils.Save("HIGHSCORE", 40000);
         RankUpUI.Show(1000, 40000);
         LocalRankManager rank = LocalRankManager.instance;
@@ -354,7 +348,7 @@ public class MenuCTests
     [Fact]
     public void AnOwnedPetEvolvesToItsNextStageWhichGoesToFight()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         PetUI.Show(false);
         EngineHost.Frames(5);
         DataManager.addCount(2, 10000);
@@ -371,7 +365,7 @@ public class MenuCTests
     [Fact]
     public void TheUpgradeScreenGuideLeadsToTheFreeHpUpgradeOnce()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRoleBtn");
         Boot.Click<RoleSelectUI>("OnAnimaOver");
         Assert.True(IsOpen<UIGuide>());
@@ -386,7 +380,7 @@ public class MenuCTests
     [Fact]
     public void OneKeyUpgradeTakesTheRoleToItsTopLevelOnce()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         UDataRole bear = DataManagerRole.getDataByID(1000);
         DataManager.setCount(1, DataManager.getPayItem(bear, UDealPayReason.UPGRADE).priceInDiamond);
         Boot.Click<RoleUI>("OnOneKeyUpGradeBtnClick");
@@ -400,7 +394,7 @@ public class MenuCTests
     [Fact]
     public void PetBrowsingWrapsAroundTheFiveGroupsBothWays()
     {
-        OpenRoleHub();
+        Boot.ToRoleUI();
         PetUI.Show(false);
         EngineHost.Frames(5);
         int first = PetUI.Instance.curPetId;

@@ -6,14 +6,7 @@ using Xunit;
 // Part 004-d: the shop, daily tasks, video and pack panels, wings, level items, guide and help, and the speech bubble.
 public class MenuDTests
 {
-    static void ToRoleUI()
-    {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
-        EngineHost.Frames(30);
-    }
 
-    static bool Open(Component panel) { return panel != null && panel.gameObject.activeInHierarchy; }
 
     static ShopItem Good(int id)
     {
@@ -25,10 +18,10 @@ public class MenuDTests
     [Fact]
     public void ShopListsEveryGoodWithItsPriceAndPagesStopAtTheEnds()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStoreBtn");
         ShopUI shop = UPanelBase<ShopUI>.Instance;
-        Assert.True(Open(shop));
+        Assert.True(Boot.Open(shop));
         Assert.Equal("100", shop.dimonCountText.text);
         Assert.Equal(DataManagerShop.getDataByCondition(s => true).Count, shop.shopGridParent.GetComponentsInChildren<ShopItem>().Length);
         Assert.Equal("$4.99", Good(5001).priceText.text);
@@ -39,13 +32,13 @@ public class MenuDTests
         Assert.Equal(-800f, shop.shopGridParent.localPosition.x, 1);
         Boot.Click<ShopUI>("OnCloseBtnClick");
         EngineHost.Frames(30);
-        Assert.False(Open(shop));
+        Assert.False(Boot.Open(shop));
     }
 
     [Fact]
     public void AnUnpaidShopBuyGivesNothingAndAPaidVipBuyGivesDiamondsAndShowsOwned()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         ShopUI.Show();
         EngineHost.Frame();
         Good(5001).OnStoreItemBtnClick();
@@ -63,12 +56,12 @@ public class MenuDTests
     [Fact]
     public void DailyTasksShowThreeRowsAndOnceAllAreDoneTheRewardPaysCoinsOnce()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         UPlayerUtils.Save("speak_system_level13004", 1);
         Boot.Click<RoleUI>("OnClickTaskBtn");
         Boot.Click<AchivementUI>("OnClickDailyTask");
         TaskPanelUI panel = TaskPanelUI.Instance;
-        Assert.True(Open(panel));
+        Assert.True(Boot.Open(panel));
         Assert.Equal(3, panel.tasks.GetComponentsInChildren<TaskItem>().Length);
         Assert.True(panel.collectBtn.activeSelf);
         Assert.False(panel.rewardBtn.activeSelf);
@@ -91,24 +84,24 @@ public class MenuDTests
     [Fact]
     public void TheRabbitIsWonByFiveWatchedVideos()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         for (int i = 0; i < 5; i++) Boot.Click<RoleUI>("OnClickNextRole");
         Boot.Click<RoleUI>("OnClickStartGameBtn");
         Boot.Click<TwiceConfirmUI>("OnClickOK");
         EngineHost.Frames(150);
-        Assert.True(Open(UPanelBase<VideoRoleUI>.Instance));
+        Assert.True(Boot.Open(UPanelBase<VideoRoleUI>.Instance));
         for (int i = 0; i < 5; i++) { Boot.Click<VideoRoleUI>("OnClickVideo"); EngineHost.Frames(2); }
         Assert.Equal(0, DataManager.getCount(1005));
         Assert.Equal("You can get me Now!", UPanelBase<VideoRoleUI>.Instance.tipText.text);
         Boot.Click<VideoRoleUI>("OnClickVideo");
         Assert.Equal(1, DataManager.getCount(1005));
-        Assert.True(Open(UPanelBase<NewRoleUI>.Instance));
+        Assert.True(Boot.Open(UPanelBase<NewRoleUI>.Instance));
     }
 
     [Fact]
     public void TheBoxVideoPaysShardsCoinsAndDiamondsAndUsesABox()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         DataManager.addCount(120, 1);
         BoxVideoUI.Show();
         EngineHost.Frame();
@@ -119,7 +112,7 @@ public class MenuDTests
         Assert.Equal(8000, DataManager.getCount(2));
         Assert.Equal(115, DataManager.getCount(1));
         Assert.Equal(0, DataManager.getCount(120));
-        Assert.False(Open(UPanelBase<BoxVideoUI>.Instance));
+        Assert.False(Boot.Open(UPanelBase<BoxVideoUI>.Instance));
     }
 
     [Fact]
@@ -127,43 +120,43 @@ public class MenuDTests
     {
         Boot.Start();
         Boot.Click<MainUI>("OnSetHelpClick");
-        Assert.True(Open(UPanelBase<UIHelp>.Instance));
+        Assert.True(Boot.Open(UPanelBase<UIHelp>.Instance));
         Assert.Equal(USDKUtils.UUser.UID, UPanelBase<UIHelp>.Instance.uidText.text);
         Boot.Click<UIHelp>("OnClose");
-        Assert.False(Open(UPanelBase<UIHelp>.Instance));
+        Assert.False(Boot.Open(UPanelBase<UIHelp>.Instance));
     }
 
     [Fact]
     public void AGuideShowsOnlyItsPictureIgnoresTheBackKeyAndCallsBackOnClose()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         bool closed = false;
         UIGuide.Show(1, () => closed = true);
         EngineHost.Frame();
         Assert.Equal(new[] { false, true, false }, UIGuide.instance.showObjs.Select(o => o.activeSelf));
         USingletonMono<UPanelManager>.Instance.OnBackKey();
-        Assert.True(Open(UIGuide.instance));
+        Assert.True(Boot.Open(UIGuide.instance));
         Boot.Click<UIGuide>("OnCloseBtn");
         Assert.True(closed);
-        Assert.False(Open(UIGuide.instance));
+        Assert.False(Boot.Open(UIGuide.instance));
     }
 
     [Fact]
     public void ASpeechLineShowsItsSpeakerAndTextAndTheLastTapSavesItHeard()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         UISpeak speak = UPanelBase<UISpeak>.Instance;
-        Assert.True(Open(speak));
+        Assert.True(Boot.Open(speak));
         Assert.Equal("Bear", speak.roleNameText.text);
-        for (int i = 0; i < 5 && Open(speak); i++) Boot.Click<UISpeak>("OnClickNext");
-        Assert.False(Open(speak));
+        for (int i = 0; i < 5 && Boot.Open(speak); i++) Boot.Click<UISpeak>("OnClickNext");
+        Assert.False(Boot.Open(speak));
         Assert.Equal(1, UPlayerUtils.GetInt("speak_system_level13002", 0));
     }
 
     [Fact]
     public void AWingIsBoughtWithDiamondsThenUpgradedWithCoins()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         WarWingUI.Show();
         EngineHost.Frames(30);
         WarWingUI ui = UPanelBase<WarWingUI>.Instance;
@@ -183,7 +176,7 @@ public class MenuDTests
     [Fact]
     public void ANextWingMovesTheRoleAlongAndCloseGoesBackToTheRoleScreen()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         WarWingUI.Show();
         EngineHost.Frames(30);
         int role = RoleUI.Instance.curRoleId;
@@ -193,14 +186,14 @@ public class MenuDTests
         Boot.Click<WarWingUI>("OnCloseBtnClick");
         Assert.True(UPanelBase<WarWingUI>.Instance.selfAnim.GetBool("WarWingMoveOut"));
         Boot.Click<WarWingUI>("OnClose");     // the move-out animation's end event
-        Assert.False(Open(UPanelBase<WarWingUI>.Instance));
-        Assert.True(Open(RoleUI.Instance));
+        Assert.False(Boot.Open(UPanelBase<WarWingUI>.Instance));
+        Assert.True(Boot.Open(RoleUI.Instance));
     }
 
     [Fact]
     public void ALevelTileSavesItsLevelAndStartsTheRun()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         LevelBuilderUI.Show(false);
         EngineHost.Frames(10);
         UILevelItem first = UPanelBase<LevelBuilderUI>.Instance.levelItemParent.GetComponentsInChildren<UILevelItem>()[0];
@@ -209,60 +202,60 @@ public class MenuDTests
         EngineHost.Frames(60);
         Assert.Equal(1, UGameDataManager.getVali(GameData.GameLevel_Id));
         Assert.True(GameHelper.isGame);
-        Assert.False(Open(UPanelBase<LevelBuilderUI>.Instance));
+        Assert.False(Boot.Open(UPanelBase<LevelBuilderUI>.Instance));
         Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
     public void TheRoleGiftCostsFiveThousandCoinsAndGivesTheRoleAndDiamondsThenCloses()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         UIPackageRole.Show();
         EngineHost.Frame();
         Boot.Click<UIPackageRole>("OnBuyBtnClick");
         Assert.Equal(0, DataManager.getCount(1001));
-        Assert.True(Open(UIPackageRole.instance));
+        Assert.True(Boot.Open(UIPackageRole.instance));
         DataManager.setCount(2, 6000);
         Boot.Click<UIPackageRole>("OnBuyBtnClick");
         Assert.Equal(1, DataManager.getCount(1001));
         Assert.Equal(150, DataManager.getCount(1));
         Assert.Equal(1000, DataManager.getCount(2));
-        Assert.False(Open(UIPackageRole.instance));
+        Assert.False(Boot.Open(UIPackageRole.instance));
     }
 
     [Fact]
     public void ANoticeCancelledPicksAnOwnedRoleAgain()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         for (int i = 0; i < 5; i++) Boot.Click<RoleUI>("OnClickNextRole");
         Boot.Click<RoleUI>("OnClickStartGameBtn");
-        Assert.True(Open(UPanelBase<TwiceConfirmUI>.Instance));
+        Assert.True(Boot.Open(UPanelBase<TwiceConfirmUI>.Instance));
         Boot.Click<TwiceConfirmUI>("OnClose");
         EngineHost.Frames(30);
-        Assert.False(Open(UPanelBase<TwiceConfirmUI>.Instance));
+        Assert.False(Boot.Open(UPanelBase<TwiceConfirmUI>.Instance));
         Assert.Equal(1000, RoleUI.Instance.curRoleId);
     }
 
     [Fact]
     public void TheArmorHeroPackIsRealMoneyAndOnlyAPaidBuyGivesTheRoleAndWeapons()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         UIPackageArmorHero.Show();
         EngineHost.Frame();
         Boot.Click<UIPackageArmorHero>("OnBuyBtnClick");
         Assert.Equal(0, DataManager.getCount(1001));
-        Assert.True(Open(UPanelBase<UIPackageArmorHero>.Instance));
+        Assert.True(Boot.Open(UPanelBase<UIPackageArmorHero>.Instance));
         Sdk.BillingService.TestSetResult(true);
         try { Boot.Click<UIPackageArmorHero>("OnBuyBtnClick"); }
         finally { Sdk.BillingService.TestSetResult(false); }
         Assert.Equal(new[] { 1, 1, 1 }, new[] { 1001, 4003, 4004 }.Select(DataManager.getCount));
-        Assert.False(Open(UPanelBase<UIPackageArmorHero>.Instance));
+        Assert.False(Boot.Open(UPanelBase<UIPackageArmorHero>.Instance));
     }
 
     [Fact]
     public void StartPlaysTheRolesOpeningAndItsEndEventEntersTheRun()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStartGameBtn");
         Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         Animator model = ModelShow.Instance.roleAnim.GetComponentInChildren<Animator>();
@@ -275,7 +268,7 @@ public class MenuDTests
     [Fact]
     public void TheResultPaysTheRunsScoreAndCoinsKeepsTheBestAndRestartGoesBackToTheMenu()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStartGameBtn");
         Boot.Click<UIPlayerAniListener>("OnOpenShowOver");
         EngineHost.Frames(400);
@@ -290,13 +283,13 @@ public class MenuDTests
         Boot.Click<TaskSuccessUI>("OnRestartBtnClick");
         EngineHost.Frames(60);
         Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
-        Assert.False(Open(UPanelBase<UIGameResult>.Instance));
+        Assert.False(Boot.Open(UPanelBase<UIGameResult>.Instance));
     }
 
     [Fact]
     public void ASwipeLeftShowsTheNextPageAndASwipeDuringTheMoveIsIgnored()
     {
-        ToRoleUI();
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStoreBtn");
         SlideShopPage page = UPanelBase<ShopUI>.Instance.GetComponentInChildren<SlideShopPage>();
         System.Action<float, float> swipe = (from, to) =>
