@@ -86,12 +86,14 @@ public static class DataManager
         return pay;
     }
 
-    // The price of a row for a reason at a level (0 = its current level); null when the row is not sold so.
+    // The price of a row for a reason at its current level, or at `level` where the caller names a higher one
+    // (RoleSelectUI names a role buff's level, which is kept apart from the row's; the screens pass 1 for the
+    // row's own level); null when the row is not sold so.
     public static UPayItem getPayItem(UDataBase row, UDealPayReason reason = UDealPayReason.无, int level = 0)
     {
         UDataPayConfig pay = FindPay(row, reason);
         if (pay == null) return null;
-        int i = (level > 0 ? level : getLevel(row)) - 1;
+        int i = Math.Max(level, getLevel(row)) - 1;
         UPayItem item = new UPayItem { itemId = row.id, itemCount = 1, reason = reason, priceInFragments = new List<UInternalItem>() };
         item.priceInCoin = (int)AtLevel(pay.coin, i);
         item.priceInDiamond = (int)AtLevel(pay.diamond, i);

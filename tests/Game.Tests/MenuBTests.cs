@@ -27,6 +27,17 @@ public class FitnessUpgradeTests
         Assert.Equal(coins - 100, DataManager.GetCoinCount());
         Assert.Equal(2, DataManager.getLevel(201));
         Assert.Equal(multiply + 1, UPlayerUtils.GetInt("SCOREMULITYPLYKEY", 0));
+        // The next upgrades show and charge the pay table's price at the gear's new level.
+        foreach (int price in new[] { 200, 400 })
+        {
+            coins = DataManager.GetCoinCount();
+            Boot.Click<RoleUI>("OnClickBuildBtn");
+            Boot.Click<FitnessUpgradeUI>("OnAnimaOver");
+            Assert.Equal(price.ToString(), ui.banners[0].priceObj.priceLabel.text);
+            Boot.Click<FitnessUpgradeUI>("OnClickUpgrade", 0);
+            EngineHost.Frames(600);
+            Assert.Equal(coins - price, DataManager.GetCoinCount());
+        }
     }
 
     [Fact]
