@@ -1,4 +1,4 @@
-// The UIInterface LTUIInterface uses while no game scene runs (the menu): no run in progress, so zeros, false, empty and no-ops.
+// The UIInterface LTUIInterface uses while no game scene runs (the menu): no run in progress, so zeros, false, empty and no-ops; the previews show as GameInterfaceForUI shows them.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -76,6 +76,6 @@ public class TestUIInterface : UIInterface
     public bool isShoot(int levelType) { return false; }
     public bool isTouchEnemyUI() { return false; }
     public bool isRun() { return false; }
-    public void ShowSmallVideo(GameObject vedioRenderer, int itemId) { }
-    public void Show(GameObject objVideo, int playerItemID, int petItemID, int driverItemID, UDataType type = UDataType.PLACE_HOLDER) { }
+    public void ShowSmallVideo(GameObject vedioRenderer, int itemId) { PreviewSkillScene.Show(vedioRenderer, itemId); }
+    public void Show(GameObject objVideo, int playerItemID, int petItemID, int driverItemID, UDataType type = UDataType.PLACE_HOLDER) { PreviewPushScene.Show(objVideo, playerItemID, petItemID, driverItemID, type); }
 }
