@@ -86,11 +86,13 @@ public static class Scenes
             ui.markPos = new[] { 0.25f, 0.5f, 0.75f, 1f };
             ui.pointSlider.handleRect = (RectTransform)Obj("Handle", ui.pointSlider.gameObject).transform;
         }, typeof(AchivementUI), typeof(Popup), typeof(Canvas));
-        EngineHost.RegisterPrefab("DriverUI", go =>           // one model turn delay a mount
+        EngineHost.RegisterPrefab("DriverUI", go =>           // one model turn delay a mount; the feed rows in the order of the level texts
         {
             var delays = go.GetComponent<DriverUI>().delayDotweenAnimTime;
             delays.Clear();
             foreach (var m in UDataManager.Find<UDataMountConfig>()) delays.Add(0.5f);
+            var kinds = new[] { AddAttrType.Life, AddAttrType.Defense, AddAttrType.Attack };
+            for (int i = 0; i < kinds.Length; i++) go.GetComponent<DriverUI>().driverFeedItemLst[i].addType = kinds[i];
         }, typeof(DriverUI));
         foreach (var n in new[] { "coinParticle", "diamondParticle" }) EngineHost.RegisterPrefab(n, typeof(ParticleSystem), typeof(Renderer));
         EngineHost.RegisterPrefab("DriveGiftUI", go =>        // the gift's five mount models, each with its effect; their animation cycles the effects
