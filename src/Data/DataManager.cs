@@ -35,7 +35,13 @@ public static class DataManager
 
     // Levels start at 1; a row's levelMax (when set) caps addLevel.
     public static int getLevel(int id) { return UPlayerUtils.GetInt("Level" + id, 1); }
-    public static int getLevel(UDataBase row) { return getLevel(row.id); }
+    // A mount's level is the level all three of its fed stats have reached (see isMaxLevel).
+    public static int getLevel(UDataBase row)
+    {
+        UDataMountConfig mount = row as UDataMountConfig;
+        if (mount != null) return Math.Min(mount.getProperty(DataManagerMount.TypeProperty.MountHPLevel), Math.Min(mount.getProperty(DataManagerMount.TypeProperty.MountAttackLevel), mount.getProperty(DataManagerMount.TypeProperty.MountDefenseLevel)));
+        return getLevel(row.id);
+    }
     public static void setLevel(int id, int level) { UPlayerUtils.Save("Level" + id, level); Notify(id); }
     public static void setLevel(UDataBase row, int level) { setLevel(row.id, level); }
     public static void addLevel(int id, int n = 1)
@@ -146,15 +152,32 @@ public static class DataManager
         if (done != null) done(false);
     }
 
+    // A wing's stats (DataManagerWing) rise with its level: one increment a level, their tops at max.
     static void Apply(UDataBase row, string kind)
     {
-        if (kind == "level") addLevel(row, 1);
+        UDataWingsConfig wing = row as UDataWingsConfig;
+        if (kind == "level")
+        {
+            if (wing != null)
+            {
+                wing.addHP(wing.hpInc);
+                wing.addAttack(wing.attackInc);
+                wing.addDefense(wing.deftendInc);
+            }
+            addLevel(row, 1);
+        }
         else if (kind == "max")
         {
             UDataMountConfig mount = row as UDataMountConfig;
             if (mount != null)
                 foreach (DataManagerMount.TypeProperty t in Enum.GetValues(typeof(DataManagerMount.TypeProperty)))
                     if ((int)t % 2 == 0) mount.setProperty(t, mount.levelMax);
+            if (wing != null)
+            {
+                wing.setHP(wing.HpMax);
+                wing.setAttack(wing.attackMax);
+                wing.setDefense(wing.deftendMax);
+            }
             setLevel(row, row.levelMax);
         }
         else if (kind == "buy")
