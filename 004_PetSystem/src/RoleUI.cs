@@ -714,6 +714,31 @@ public class RoleUI : UPanelBase<RoleUI> {
         HidePanelSelf(true);
     }
 
+    // The mirrors of the screens' closes (ModelShow moved back, RoleUI.Show); RoleUI stays loaded, as they read it.
+    public void OnClickPetBtn() {
+        modelShow.MoveLeft();
+        PetUI.Show();
+        HidePanelSelf(false);
+    }
+
+    public void OnClickWeaponBtn() {
+        modelShow.MoveLeft();
+        WeaponUI.Show();
+        HidePanelSelf(false);
+    }
+
+    public void OnClickMountBtn() {
+        modelShow.MoveRight();
+        DriverUI.Show();
+        HidePanelSelf(false);
+    }
+
+    public void OnClickWingBtn() {
+        modelShow.MoveRight();
+        WarWingUI.Show();
+        HidePanelSelf(false);
+    }
+
     public void OnClickStartGameBtn() {
         // Starting with a role not yet owned first asks to buy or to watch videos; the run starts
         // only after that succeeds.

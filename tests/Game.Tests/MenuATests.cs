@@ -12,8 +12,7 @@ public class MenuATests
     {
         Boot.ToRoleUI();
         DataManager.setCount(2, 2000);
-        WeaponUI.Show();
-        EngineHost.Frame();
+        Boot.Click<RoleUI>("OnClickWeaponBtn");
         Assert.Equal(0, DataManager.getCount(4001));
         Boot.Click<WeaponUI>("OnCurBuyBtnClick");
         Assert.Equal(1, DataManager.getCount(4001));
@@ -28,8 +27,7 @@ public class MenuATests
         Boot.ToRoleUI();
         DataManager.setCount(4001, 1);
         DataManager.setCount(2, 0);
-        WeaponUI.Show();
-        EngineHost.Frame();
+        Boot.Click<RoleUI>("OnClickWeaponBtn");
         Boot.Click<WeaponUI>("OnUpGradeBtnClick");
         Assert.Equal(1, DataManager.getLevel(4001));
         DataManager.setCount(2, 3200);
@@ -47,8 +45,7 @@ public class MenuATests
         Boot.ToRoleUI();
         DataManager.setCount(4001, 1);
         DataManager.setCount(1, 50);
-        WeaponUI.Show();
-        EngineHost.Frame();
+        Boot.Click<RoleUI>("OnClickWeaponBtn");
         Boot.Click<WeaponUI>("OnOneKeyUpGradeBtnClick");
         Assert.Equal(5, DataManager.getLevel(4001));
         Assert.Equal(0, DataManager.getCount(1));
@@ -60,8 +57,7 @@ public class MenuATests
     public void WeaponNextMovesRoleAndWeaponTogetherAndCloseReturnsToRoleUI()
     {
         Boot.ToRoleUI();
-        WeaponUI.Show();
-        EngineHost.Frame();
+        Boot.Click<RoleUI>("OnClickWeaponBtn");
         Boot.Click<WeaponUI>("OnNextWeaponBtnClick");
         Assert.Equal(4003, WeaponUI.Instance.curWeaponId);
         Assert.Equal(1001, RoleUI.Instance.curRoleId);
@@ -70,8 +66,9 @@ public class MenuATests
         USingletonMono<UPanelManager>.Instance.OnBackKey();
         EngineHost.Frames(30);
         Assert.False(Boot.Open(ShopUI.Instance));
+        Assert.False(Boot.Open(RoleUI.Instance));
         USingletonMono<UPanelManager>.Instance.OnBackKey();
-        Boot.Click<WeaponUI>("OnClose");
+        Boot.Click<WeaponUI>("OnClose");      // the move-out animation's end event
         Assert.False(Boot.Open(WeaponUI.Instance));
         Assert.True(Boot.Open(RoleUI.Instance));
     }
@@ -117,8 +114,7 @@ public class MenuATests
     {
         Boot.ToRoleUI();
         DataManager.setCount(2, 0);
-        DriverUI.Show();
-        EngineHost.Frame();
+        Boot.Click<RoleUI>("OnClickMountBtn");
         int id = DriverUI.Instance.curMountId;
         Boot.Click<DriverUI>("OnClickBuyBtn");
         Assert.Equal(0, DataManager.getCount(id));
@@ -130,24 +126,21 @@ public class MenuATests
     }
 
     [Fact]
-    public void MountFeedSpendsFoodOrOpensTheLackOfFoodPanel()
+    public void MountFeedSpendsEachRowsFoodAndAllThreeStatsRaiseItsFightLevel()
     {
         Boot.ToRoleUI();
-        DataManager.setCount(8001, 1);
-        DriverUI.Show();
-        EngineHost.Frame();
-        var feed = DriverUI.Instance.driverFeedItemLst[0];
-        UDataMountConfig mount = DriverUI.Instance.curMountData;
-        int food = feed.addType == AddAttrType.Attack ? mount.atkFood : feed.addType == AddAttrType.Defense ? mount.defFood : mount.hpFood;
-        DataManager.setCount(food, 1);
-        feed.OnClickFeedBtn();
-        Assert.True(Boot.Open(DriverLackFoodUI.Instance));
-        DriverLackFoodUI.Instance.OnCloseBtnClick();
-        DataManager.setCount(food, 10);
-        feed.OnClickFeedBtn();
-        Assert.Equal(8, DataManager.getCount(food));
-        Assert.Equal(5, DataManagerMount.getProperty(mount, feed.addType == AddAttrType.Attack ? DataManagerMount.TypeProperty.MountAttackProgress
-            : feed.addType == AddAttrType.Defense ? DataManagerMount.TypeProperty.MountDefenseProgress : DataManagerMount.TypeProperty.MountHPProgress));
+        foreach (var m in DataManagerMount.getDataByCondition(x => true)) DataManager.setCount(m, 1);     // all owned (the mount gift): the screen opens on the first
+        Boot.Click<RoleUI>("OnClickMountBtn");
+        DriverUI ui = DriverUI.Instance;
+        UDataMountConfig mount = ui.curMountData;
+        foreach (var feed in ui.driverFeedItemLst) { feed.OnClickFeedBtn(); feed.OnClickFeedBtn(); }
+        Assert.Equal(1, DataManager.getCount(mount.hpFood));
+        Assert.Equal(1, DataManager.getCount(mount.atkFood));
+        Assert.Equal(1, DataManager.getCount(mount.defFood));
+        Assert.Equal(new[] { "2", "2", "2" }, ui.curLevelTextLst.Select(t => t.text));
+        Boot.Click<DriverUI>("OnClickNextMount");
+        Boot.Click<DriverUI>("OnClickPreMount");
+        Assert.Equal(((600 + 100 * 2) * DataController.instance.FightValue).ToString(), ui.fightText.text);
     }
 
     [Fact]
@@ -156,8 +149,7 @@ public class MenuATests
         Boot.ToRoleUI();
         DataManager.setCount(8007, 1);
         DataManager.setDataCurrent(UDataType.MOUNT, 8001);
-        DriverUI.Show();
-        EngineHost.Frame();
+        Boot.Click<RoleUI>("OnClickMountBtn");
         Boot.Click<DriverUI>("OnClickPreMount");
         Assert.Equal(8007, DriverUI.Instance.curMountId);
         Assert.True(DriverUI.Instance.fightBtnOBj.activeSelf);
@@ -171,17 +163,20 @@ public class MenuATests
     public void LackOfFoodPanelFeedsAllForDiamondsOrSendsToALevel()
     {
         Boot.ToRoleUI();
-        DataManager.setCount(8001, 1);
-        DriverUI.Show();
-        EngineHost.Frame();
+        foreach (var m in DataManagerMount.getDataByCondition(x => true)) DataManager.setCount(m, 1);     // all owned (the mount gift): the screen opens on the first
+        Boot.Click<RoleUI>("OnClickMountBtn");
         UDataMountConfig mount = DriverUI.Instance.curMountData;
-        DriverLackFoodUI.Show(DataManagerItem.getDataByID(mount.defFood), mount);   // stage 1 gives it
+        DataManager.setCount(mount.defFood, 1);
+        DriverUI.Instance.driverFeedItemLst[1].OnClickFeedBtn();     // the defence row: its food short
+        Assert.True(Boot.Open(DriverLackFoodUI.Instance));
+        Assert.Equal(1, DataManager.getCount(mount.defFood));
         DataManager.setCount(1, 100);
         Boot.Click<DriverLackFoodUI>("OnOneKeyFeedBtnClick");
         Assert.True(DataManager.isMaxLevel(mount));
+        Assert.Equal(mount.levelMax, DataManager.getLevel(mount));
         Assert.Equal(0, DataManager.getCount(1));
         Assert.False(DriverUI.Instance.driverFeedItemLst[0].feedBtn.enabled);
-        Boot.Click<DriverLackFoodUI>("MoveToLevel");
+        Boot.Click<DriverLackFoodUI>("MoveToLevel");     // stage 1 gives the defence food
         EngineHost.Frames(30);
         Assert.True(Boot.Open(LevelDetailUI.Instance));
         Assert.False(Boot.Open(DriverUI.Instance));

@@ -278,6 +278,19 @@ public class LevelMapTests
         return UPanelBase<LevelBuilderUI>.Instance;
     }
 
+    // A mount's feed row (0 grass, 1 fish) short of its food, then the level that gives the food.
+    static void OpenDetailByFood(int row)
+    {
+        Boot.ToRoleUI();
+        foreach (var m in DataManagerMount.getDataByCondition(x => true)) DataManager.setCount(m, 1);     // all owned (the mount gift): the screen opens on the first
+        Boot.Click<RoleUI>("OnClickMountBtn");
+        UDataMountConfig mount = DriverUI.Instance.curMountData;
+        DataManager.setCount(mount.hpFood, 0);
+        DataManager.setCount(mount.defFood, 0);
+        DriverUI.Instance.driverFeedItemLst[row].OnClickFeedBtn();
+        Boot.Click<DriverLackFoodUI>("MoveToLevel");
+    }
+
     [Fact]
     public void TheMapListsEveryLevelSpeaksAndClosesBackToRoleUI()
     {
@@ -293,11 +306,10 @@ public class LevelMapTests
     [Fact]
     public void ALockedLevelOpensNoDetailAndAnOpenOneStartsItsRun()
     {
-        OpenMap();
-        LevelDetailUI.Show(DataManagerLevel.getDataByLevel(2));
+        OpenDetailByFood(0);     // stage 2, not yet open
         Assert.Null(UnityEngine.Object.FindObjectOfType<LevelDetailUI>());
         var level = DataManagerLevel.getDataByLevel(1);
-        LevelDetailUI.Show(level);
+        OpenDetailByFood(1);
         Assert.Equal(level.name, LevelDetailUI.Instance.levelNumText.text);
         Boot.Click<LevelDetailUI>("OnStartBtnClick");
         EngineHost.Frames(10);
@@ -309,10 +321,9 @@ public class LevelMapTests
     [Fact]
     public void TheBuyButtonBuysTheItemTheDetailScreenPushes()
     {
-        OpenMap();
+        OpenDetailByFood(1);
         DataManager.setCount((int)UResourceType.Cash, 100000);
         DataManager.setCount((int)UResourceType.Diamond, 100000);
-        LevelDetailUI.Show(DataManagerLevel.getDataByLevel(1));
         string pushed = LevelDetailUI.Instance.pushItemNameText.text;
         var rows = UDataManager.Find<UDataPetConfig>().Cast<UDataBase>().Concat(UDataManager.Find<UDataMountConfig>())
             .Concat(UDataManager.Find<UDataWingsConfig>()).Concat(UDataManager.Find<UDataEquip>()).Where(r => Name(r) == pushed).ToList();

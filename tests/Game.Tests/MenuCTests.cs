@@ -177,9 +177,11 @@ public class MenuCTests
     public void PetsAreBoughtWithCoinsAndUpgradedALevel()
     {
         Boot.ToRoleUI();
-        PetUI.Show(false);
+        Boot.Click<RoleUI>("OnClickPetBtn");
         EngineHost.Frames(5);
         UDataPetConfig pet = PetUI.Instance.petData;
+        Assert.False(IsOpen<RoleUI>());
+        Assert.Same(PetUI.Instance.rendererObj, PreviewSkillScene.screen);     // the menu shows the pet's skill clip
         Assert.Equal(0, DataManager.getCount(pet));
         DataManager.addCount(2, 5000);
         int coins = DataManager.getCount(2);
@@ -349,7 +351,7 @@ public class MenuCTests
     public void AnOwnedPetEvolvesToItsNextStageWhichGoesToFight()
     {
         Boot.ToRoleUI();
-        PetUI.Show(false);
+        Boot.Click<RoleUI>("OnClickPetBtn");
         EngineHost.Frames(5);
         DataManager.addCount(2, 10000);
         DataManager.addCount(1, 1000);
@@ -395,7 +397,7 @@ public class MenuCTests
     public void PetBrowsingWrapsAroundTheFiveGroupsBothWays()
     {
         Boot.ToRoleUI();
-        PetUI.Show(false);
+        Boot.Click<RoleUI>("OnClickPetBtn");
         EngineHost.Frames(5);
         int first = PetUI.Instance.curPetId;
         for (int i = 0; i < 5; i++) Boot.Click<PetUI>("OnNextPetClick");

@@ -157,7 +157,7 @@ public class MenuDTests
     public void AWingIsBoughtWithDiamondsThenUpgradedWithCoins()
     {
         Boot.ToRoleUI();
-        WarWingUI.Show();
+        Boot.Click<RoleUI>("OnClickWingBtn");
         EngineHost.Frames(30);
         WarWingUI ui = UPanelBase<WarWingUI>.Instance;
         UDataWingsConfig wing = DataManagerRole.getWing(DataManagerRole.getDataByID(RoleUI.Instance.curRoleId));
@@ -171,13 +171,20 @@ public class MenuDTests
         Boot.Click<WarWingUI>("OnUpGradeBtnClick");
         Assert.Equal(level + 1, DataManager.getLevel(wing));
         Assert.Equal(2700, DataManager.getCount(2));
+        Assert.Equal("等级.1", ui.lifeLevelText.text);
+        Assert.Equal("1/4", ui.lifeAttrLevelItem.levelText.text);
+        Assert.Equal(wing.attack + wing.attackInc, DataManagerWing.getAttack(wing));
+        DataManager.setCount(1, 100);
+        Boot.Click<WarWingUI>("OnOnekeyUpGradeBtnClick");
+        Assert.Equal("4/4", ui.AttackAttrLevelItem.levelText.text);
+        Assert.Equal(1f, ui.defenseSlider.value);
     }
 
     [Fact]
     public void ANextWingMovesTheRoleAlongAndCloseGoesBackToTheRoleScreen()
     {
         Boot.ToRoleUI();
-        WarWingUI.Show();
+        Boot.Click<RoleUI>("OnClickWingBtn");
         EngineHost.Frames(30);
         int role = RoleUI.Instance.curRoleId;
         Boot.Click<WarWingUI>("OnNextWingClick");
