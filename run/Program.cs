@@ -82,6 +82,7 @@ static class Program
             Console.WriteLine(panel.name);
             foreach (var c in panel.GetComponentsInChildren<Component>())
             {
+                if (c is UI_SpriteLabel digits && digits.mText != "") Console.WriteLine("  " + digits.mText);
                 var prop = c.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.Public);
                 if (prop == null || prop.PropertyType != typeof(string) || c is Behaviour b && !b.enabled) continue;
                 if (prop.GetValue(c) is string text && text != "") Console.WriteLine("  " + text.Replace("\n", " "));

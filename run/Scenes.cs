@@ -119,6 +119,11 @@ public static class Scenes
             for (int i = 0; i < UDataManager.Find<UDataWingsConfig>().Count; i++)
                 ui.wingObjLst.Add(Obj("Wing_" + (i + 1), Obj("Body", Obj("Wing_" + (i + 1) + "_UI", go)), typeof(Animator)).transform.parent.parent.gameObject);
         }, typeof(WarWingUI));
+        EngineHost.RegisterPrefab("GameRunUI", go =>   // the HUD's digit numbers
+        {
+            var hud = go.GetComponent<GameRunUI>().m_normalUI;
+            Digits(hud.scoreNum, hud.coinNum, hud.taskItemNum, hud.taskItemTotalNum);
+        }, typeof(GameRunUI));
     }
 
     // RoleUI's task button breathes, its new-role tip starts hidden, its bubble asks for a rating; its pages are the gym (2, scene item 301) and the park (3, scene item 302).
@@ -128,6 +133,7 @@ public static class Scenes
         ui.taskBtn.AddComponent<BreathBtn>();
         ui.EvaluteBubble.AddComponent<BubbleEvaluateUI>();
         ui.newRoleTip.SetActive(false);
+        Digits(ui.scoreMultiplyNum);
         ui.isTom = true;        // this build is the bear's gym: its build button opens FitnessUpgradeUI
         ui.evolveUIs = new EvolveBaseUI[2];
         for (int i = 0; i < 2; i++)
@@ -150,6 +156,12 @@ public static class Scenes
         Obj("Image", item, typeof(UnityEngine.UI.Image));
         Obj("Text", item, typeof(UnityEngine.UI.Text));
         Obj("fangsheguang", slot);
+    }
+
+    // A digit-sprite number copies one Image prefab a character.
+    static void Digits(params HowinImageNum[] nums)
+    {
+        foreach (var num in nums) num.imagePrefab = Resources.Load<UnityEngine.UI.Image>("UIPrefabs/NumImage").gameObject;
     }
 
     // A template object of a prefab gets the component its copies are asked for.
@@ -186,7 +198,7 @@ public static class Scenes
     }
 
     // The run: the player (runner, flower power-up, skills, ships with its model containers), the managers,
-    // the camera, the game's UIInterface and the UI scene with the fade cover and the tip root.
+    // the camera, the game's UIInterface and the UI scene with the fade's root and the tip root.
     static void Game()
     {
         var player = Filled("Player", null, typeof(PlayerControl), typeof(SkillControl), typeof(AutoHealthy));
@@ -206,7 +218,7 @@ public static class Scenes
         Filled("Main Camera", null, typeof(Camera), typeof(CameraFollow)).tag = "MainCamera";
         Obj("GameInterfaceForUI", null, typeof(GameInterfaceForUI));
         var canvas = Obj("Canvas", Obj("UIScene", null), typeof(Canvas));
-        Obj("_CameraFade", canvas).SetActive(false);
+        Obj("_CameraFade", canvas);
         Obj("_TipRoot", canvas);
         Filled("HitMonsterUI", canvas, typeof(HitMonsterUI));
     }

@@ -9,7 +9,7 @@ public class UIModelManager : MonoBehaviour
 	public bool m_isMusicUpgrade = true;
 	public bool m_isMusicModel = true;
 	//  默认模型
-	protected GameObject m_model;
+	public GameObject m_model;
 	public Transform m_modelParent;
 	
 	/// <summary>

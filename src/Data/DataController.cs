@@ -18,6 +18,6 @@ public class DataController
     }
 
     public bool isShowFinger() { return !DataManagerSpeak.IsGuideOver; }
-    public string GetBuyButtonText() { return "Buy"; }
+    public string GetBuyButtonText() { return UIUtil.getBuyBtnText(); }
     public void SaveGameData(bool a, bool b) { PlayerPrefs.Save(); }
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The game's helper for ads, pay, analytics and objects; ads, billing and logs go to the stand-ins of stubs/Sdk.
+// The game's helper for ads, pay, analytics, remote switches and objects; ads, billing, logs and remote switches go
+// to the stand-ins of stubs/Sdk.
 public static class GameHelper
 {
     public const int VipItemId = 5001;
@@ -18,10 +19,10 @@ public static class GameHelper
     // VIP is owning the VIP shop pack.
     public static bool isVIP { get { return DataManager.getCount(VipItemId) > 0; } }
 
-    // A remote switch; with no network the default holds.
+    // A remote switch, from the remote-settings service (stubs/Sdk).
     public static int GetIntParamNet(string key, int def)
     {
-        return def;
+        return Sdk.RemoteSettings.GetInt(key, def);
     }
 
     // Plays a rewarded video; done(true) once it was watched to the end.
@@ -53,7 +54,11 @@ public static class GameHelper
     // The random reward of a watched video: diamonds or coins.
     public static void AddRdmReward()
     {
-        if (UnityEngine.Random.Range(0, 2) == 0) { AddVideoReward(); return; }
+        if (UnityEngine.Random.Range(0, 2) == 0)
+        {
+            AddVideoReward();
+            return;
+        }
         DataManager.addCount((int)UResourceType.Cash, VideoRewardCoins);
         USingletonMono<UPanelManager>.Instance.ShowTips("Congratulations you get " + VideoRewardCoins + " coins");
     }

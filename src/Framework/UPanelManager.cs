@@ -1,13 +1,13 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 // Opens panels by name from Resources/UI/Panels/<name> under its own object (the UI root, kept across
 // scenes), hides them, shows fading tips and handles the back key.
 public class UPanelManager : USingletonMono<UPanelManager>
 {
     public const string PanelFolder = "UI/Panels/";
+    public const string TipPrefab = "UI/TipBox";
     public const float TipSeconds = 2f;
     readonly Dictionary<string, GameObject> m_panels = new Dictionary<string, GameObject>();
 
@@ -73,26 +73,25 @@ public class UPanelManager : USingletonMono<UPanelManager>
         }
     }
 
-    // A "Tip" Text in front of everything, logged, fading out over TipSeconds and then destroyed.
+    // The game's tip view (TipBox, from Resources/UI/TipBox) in front of everything, its text logged and fading out
+    // over TipSeconds, then destroyed.
     public void ShowTips(string text)
     {
-        Debug.Log("Tip: " + text);
-        GameObject go = new GameObject("Tip");
-        go.transform.SetParent(transform, false);
-        Text label = go.AddComponent<Text>();
-        label.text = text;
-        StartCoroutine(FadeTip(label));
+        TipBox tip = Instantiate(Resources.Load<GameObject>(TipPrefab), transform, false).GetComponent<TipBox>();
+        tip.SetText(text);
+        Debug.Log("Tip: " + tip.tipText.text);
+        StartCoroutine(FadeTip(tip));
     }
 
-    IEnumerator FadeTip(Text label)
+    IEnumerator FadeTip(TipBox tip)
     {
-        for (float t = 0; t < TipSeconds && label != null; t += Time.deltaTime)
+        for (float t = 0; t < TipSeconds && tip != null; t += Time.deltaTime)
         {
-            Color c = label.color;
+            Color c = tip.tipText.color;
             c.a = 1f - t / TipSeconds;
-            label.color = c;
+            tip.tipText.color = c;
             yield return null;
         }
-        if (label != null) Destroy(label.gameObject);
+        if (tip != null) Destroy(tip.gameObject);
     }
 }

@@ -10,11 +10,12 @@ public class GroundManager : MonoBehaviour
     public static GroundManager instance;
     public float groundLength = 50;
     public int groundCount = 6;
-    public float showDistance = 100, hideDistance = 20, fadeTime = 0.5f;
+    public float showDistance = 100, hideDistance = 20;
     [HideInInspector] public bool isCameraFade;
     [HideInInspector] public int mapId;
     [System.NonSerialized] public List<Ground> grounds = new List<Ground>();
     bool ended;
+    RoadEnterCameraFade cameraFade;
 
     void Awake() { instance = this; }
 
@@ -59,7 +60,8 @@ public class GroundManager : MonoBehaviour
         }
     }
 
-    // Covers the screen, switches the road still to come to mapID, calls onIn, uncovers, calls onOutEnd.
+    // Covers the screen (the game's RoadEnterCameraFade), switches the road still to come to mapID, calls onIn,
+    // uncovers, calls onOutEnd.
     public void FadeInLevel(int mapID, Action onIn, Action onOutEnd)
     {
         StartCoroutine(Fade(mapID, onIn, onOutEnd));
@@ -68,15 +70,12 @@ public class GroundManager : MonoBehaviour
     IEnumerator Fade(int mapID, Action onIn, Action onOutEnd)
     {
         isCameraFade = true;
-        GameObject canvas = GameObject.Find("UIScene/Canvas");
-        Transform fade = canvas != null ? canvas.transform.Find("_CameraFade") : null;
-        if (fade != null) fade.gameObject.SetActive(true);
-        yield return new WaitForSeconds(fadeTime);
+        if (cameraFade == null) cameraFade = new RoadEnterCameraFade();
+        yield return cameraFade.Play(HowinCameraFadeType.Fade_In, cameraFade.GetDuration());
         mapId = mapID;
         for (int i = 0; i < grounds.Count; i++) if (!grounds[i].shown) grounds[i].mapId = mapID;
         if (onIn != null) onIn();
-        yield return new WaitForSeconds(fadeTime);
-        if (fade != null) fade.gameObject.SetActive(false);
+        yield return cameraFade.Play(HowinCameraFadeType.Fade_Out, cameraFade.GetDuration());
         isCameraFade = false;
         if (onOutEnd != null) onOutEnd();
     }

@@ -1,17 +1,15 @@
-// The game's menu model slot: Init puts the model of an item (its prefab from Resources, by tag) under this
-// object; a role model gets its Animator and UIPlayerModelController; fitness items keep one model each.
+// The game's menu model slot, a UIModelManager whose Init puts the model of an item (its prefab from Resources,
+// by tag) under this object at once; a role model gets its Animator and UIPlayerModelController; fitness items
+// keep one model each.
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIModelHelper : MonoBehaviour
+public class UIModelHelper : UIModelManager
 {
     // Set by the ready screen when its model's transparency must follow the drag.
     public static bool isNeedSetAlphaValue;
-    public PosInfo rolePos = new PosInfo();
     // One place per fitness type 0..5.
     public PosInfo[] fitnessPos = { new PosInfo(), new PosInfo(), new PosInfo(), new PosInfo(), new PosInfo(), new PosInfo() };
-    public GameObject m_model;
-    GameObject effect;
     int curId = -1;
     string curTag;
     readonly Dictionary<int, GameObject> fitness = new Dictionary<int, GameObject>();
@@ -30,7 +28,7 @@ public class UIModelHelper : MonoBehaviour
     }
 
     // The same model stays unless forced; a fitness item is built anew each time.
-    public void Init(int id, string tag, bool isForced = false)
+    public new void Init(int id, string tag, bool isForced = false)
     {
         if (tag != "fitness" && !isForced && m_model && id == curId && tag == curTag) return;
         GameObject old = tag == "fitness" ? GetFitnessObject(id) : m_model;
@@ -85,20 +83,20 @@ public class UIModelHelper : MonoBehaviour
 
     public void InitEffect()
     {
-        if (effect) return;
-        effect = Instantiate(Resources.Load<GameObject>("Effect/UI_UpGrade"), transform);
-        effect.SetActive(false);
+        if (roleUpgradeEffect) return;
+        roleUpgradeEffect = Instantiate(Resources.Load<GameObject>("Effect/UI_UpGrade"), transform);
+        roleUpgradeEffect.SetActive(false);
     }
 
     public void ResetEffect()
     {
-        if (effect) effect.SetActive(false);
+        if (roleUpgradeEffect) roleUpgradeEffect.SetActive(false);
     }
 
     public void PlayUpGradeEffect()
     {
         InitEffect();
-        effect.SetActive(false);
-        effect.SetActive(true);
+        roleUpgradeEffect.SetActive(false);
+        roleUpgradeEffect.SetActive(true);
     }
 }

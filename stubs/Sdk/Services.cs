@@ -1,4 +1,5 @@
-// Stand-in for the ad, billing and analytics services under the game's GameHelper: videos count as watched, payments fail, events print.
+// Stand-in for the ad, billing, analytics and remote-settings services under the game's GameHelper: videos count as
+// watched, payments fail, events print, every remote switch keeps the default the game gives (no server here).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,7 +15,11 @@ namespace Sdk
         public static void ShowVideo(Action<bool> done)
         {
             Debug.Log("[Ads] video shown (stand-in: watched to the end)");
-            if (!hooked) { hooked = true; EngineHost.AddTicker(Flush); }
+            if (!hooked)
+            {
+                hooked = true;
+                EngineHost.AddTicker(Flush);
+            }
             due.Add(() => done?.Invoke(true));
         }
         public static void ShowBanner() { }
@@ -52,5 +57,11 @@ namespace Sdk
     {
         public static void Log(string evt, params object[] args)
             => Debug.Log("[Analytics] " + evt + (args == null || args.Length == 0 ? "" : " " + string.Join(", ", args)));
+    }
+
+    public static class RemoteSettings
+    {
+        // The server's integer value for key; with no server, the default.
+        public static int GetInt(string key, int def) => def;
     }
 }

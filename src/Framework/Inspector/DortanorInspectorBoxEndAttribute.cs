@@ -1,7 +1,4 @@
-using System;
-
-// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
-public class DortanorInspectorBoxEndAttribute : Attribute
+// The second family's name for HowinInspectorBoxEndAttribute.
+public class DortanorInspectorBoxEndAttribute : HowinInspectorBoxEndAttribute
 {
 }

@@ -1,9 +1,5 @@
-using System;
-
-// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
-public class DortanorInspectorBoxStartAttribute : Attribute
+// The second family's name for HowinInspectorBoxStartAttribute.
+public class DortanorInspectorBoxStartAttribute : HowinInspectorBoxStartAttribute
 {
-    public readonly bool foldout;
-    public DortanorInspectorBoxStartAttribute(bool foldout) { this.foldout = foldout; }
+    public DortanorInspectorBoxStartAttribute(bool foldout) : base(foldout) { }
 }

@@ -1,10 +1,5 @@
-using System;
-
-// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
-public class DortanorInspectorButtonAttribute : Attribute
+// The second family's name for HowinInspectorButtonAttribute.
+public class DortanorInspectorButtonAttribute : HowinInspectorButtonAttribute
 {
-    public readonly string label, method;
-    public int order;
-    public DortanorInspectorButtonAttribute(string label, string method) { this.label = label; this.method = method; }
+    public DortanorInspectorButtonAttribute(string label, string method) : base(label, method) { }
 }

@@ -1,7 +1,4 @@
-using System;
-
-// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
-public class DortanorInspectorHideAttribute : Attribute
+// The second family's name for HowinInspectorHideAttribute.
+public class DortanorInspectorHideAttribute : HowinInspectorHideAttribute
 {
 }

@@ -1,9 +1,5 @@
-using System;
-
-// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
-public class DortanorInspectorLabelAttribute : Attribute
+// The second family's name for HowinInspectorLabelAttribute.
+public class DortanorInspectorLabelAttribute : HowinInspectorLabelAttribute
 {
-    public readonly string label;
-    public DortanorInspectorLabelAttribute(string label) { this.label = label; }
+    public DortanorInspectorLabelAttribute(string label) : base(label) { }
 }

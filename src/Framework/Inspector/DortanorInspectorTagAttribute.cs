@@ -1,9 +1,5 @@
-using System;
-
-// Inspector hint of the game's editor tools; carries its arguments, changes nothing at run time.
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
-public class DortanorInspectorTagAttribute : Attribute
+// The second family's name for HowinInspectorTagAttribute.
+public class DortanorInspectorTagAttribute : HowinInspectorTagAttribute
 {
-    public readonly string tag;
-    public DortanorInspectorTagAttribute(string tag) { this.tag = tag; }
+    public DortanorInspectorTagAttribute(string tag) : base(tag) { }
 }

@@ -5,5 +5,10 @@ using System;
 public class HowinInspectorButtonAttribute : Attribute
 {
     public readonly string label, method;
-    public HowinInspectorButtonAttribute(string label, string method) { this.label = label; this.method = method; }
+    public int order;
+    public HowinInspectorButtonAttribute(string label, string method)
+    {
+        this.label = label;
+        this.method = method;
+    }
 }
