@@ -17,7 +17,12 @@ public static class DataManagerRole {
             mount = DataManagerMount.getDataByID(role.mount);
             wing = DataManagerWing.getDataByID(role.wings);
             equips = new List<UDataEquip>();
-            foreach (string s in role.equipment.Split('/')) { int n; UDataEquip e = int.TryParse(s, out n) ? DataManagerEquip.getDataByID(n) : null; if (e != null) equips.Add(e); }
+            foreach (string s in role.equipment.Split('/'))
+            {
+                int n;
+                UDataEquip e = int.TryParse(s, out n) ? DataManagerEquip.getDataByID(n) : null;
+                if (e != null) equips.Add(e);
+            }
             fitLevels = new List<UDataFitLevelConfig>();
             roleBuffs = new List<UDataRoleBuffConfig>();
         }

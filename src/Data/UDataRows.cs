@@ -1,5 +1,9 @@
 // The game's table rows: one class a table, loaded by UDataManager from Resources/Data/<class name>.
-public class UDataItem : UDataBase { public string icon = ""; public int value; }
+public class UDataItem : UDataBase
+{
+    public string icon = "";
+    public int value;
+}
 
 public class UDataRole : UDataBase
 {
@@ -68,7 +72,11 @@ public class UDataLevelConfig : UDataBase
 public class UDataLotteryConfig : UDataBase { public int type, rewardid, weights, minreward, maxreward; }
 
 // goodsId: the item shown; items: what a purchase gives, "id_count" joined by ','.
-public class UDataShop : UDataBase { public int tag; public string goodsId = "", items = ""; }
+public class UDataShop : UDataBase
+{
+    public int tag;
+    public string goodsId = "", items = "";
+}
 
 public class UDataPackageConfig : UDataBase
 {

@@ -8,8 +8,18 @@ public class UPanelBase : MonoBehaviour
     public UnityAction specialBackFunction;
     bool m_hiding;
 
-    protected virtual void Awake() { SetInstance(); _Awake(); }
-    protected virtual void OnEnable() { SetInstance(); _OnEnable(); }
+    protected virtual void Awake()
+    {
+        SetInstance();
+        _Awake();
+    }
+
+    protected virtual void OnEnable()
+    {
+        SetInstance();
+        _OnEnable();
+    }
+
     protected virtual void OnDisable() { _OnDisable(); }
 
     protected virtual void SetInstance() { }

@@ -64,20 +64,30 @@ public class CharacterControl : MonoBehaviour
         switch (dir)
         {
             case SwipeDir.Left:
-                if (character.trackId > -1) { character.trackId--; OnTurnLeft(false); }
+                if (character.trackId > -1)
+                {
+                    character.trackId--;
+                    OnTurnLeft(false);
+                }
                 break;
             case SwipeDir.Right:
-                if (character.trackId < 1) { character.trackId++; OnTurnRight(false); }
+                if (character.trackId < 1)
+                {
+                    character.trackId++;
+                    OnTurnRight(false);
+                }
                 break;
             case SwipeDir.Up:
                 if (character.isJump) break;
-                character.isJump = true; character.isRoll = false;
+                character.isJump = true;
+                character.isRoll = false;
                 running.StartAction();
                 OnJump();
                 break;
             case SwipeDir.Down:
                 if (character.isRoll) break;
-                character.isRoll = true; character.isJump = false;
+                character.isRoll = true;
+                character.isJump = false;
                 running.StartAction();
                 OnRoll();
                 break;

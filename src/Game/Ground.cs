@@ -18,7 +18,10 @@ public class Ground : MonoBehaviour, IRoad
         go.transform.parent = parent;
         go.transform.position = new Vector3(0, 0, start);
         Ground g = go.AddComponent<Ground>();
-        g.index = index; g.start = start; g.length = length; g.mapId = mapId;
+        g.index = index;
+        g.start = start;
+        g.length = length;
+        g.mapId = mapId;
         g.obstacles = go.AddComponent<Obstacles>();
         return g;
     }
@@ -52,9 +55,14 @@ public class Ground : MonoBehaviour, IRoad
     void AddPleb()
     {
         PlebData d = new PlebData();
-        d.plebId = 0; d.isIn = true; d.isHitPlayer = true; d.hitDistance = 25;
-        d.isChangeSpeed = true; d.speedScale = 0.5f;
-        d.isSelfProp = true; d.selfSpawnDataList = new PickupData[] { new PickupData(PickUpType.积分, 100) };
+        d.plebId = 0;
+        d.isIn = true;
+        d.isHitPlayer = true;
+        d.hitDistance = 25;
+        d.isChangeSpeed = true;
+        d.speedScale = 0.5f;
+        d.isSelfProp = true;
+        d.selfSpawnDataList = new PickupData[] { new PickupData(PickUpType.积分, 100) };
         d.points = new Vector3[] { new Vector3(0, 0, 15) };
         d.localPosition = new Vector3(0, 0, 5);
         // What the NPC carries comes from its prefab (PlebControl.InitPickList at Awake).

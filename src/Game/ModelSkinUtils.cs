@@ -7,7 +7,11 @@ public static class ModelSkinUtils
     static string PathOf(Transform root, Transform t)
     {
         string path = t.name;
-        while (t.parent != null && t.parent != root) { t = t.parent; path = t.name + "/" + path; }
+        while (t.parent != null && t.parent != root)
+        {
+            t = t.parent;
+            path = t.name + "/" + path;
+        }
         return path;
     }
 

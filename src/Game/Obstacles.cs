@@ -38,7 +38,11 @@ public class Obstacles : MonoBehaviour
             if (s == null || !s.gameObject.activeSelf) continue;
             Vector3 pos = s.transform.position;
             if (PlebManager.Instance != null && PlebManager.Instance.HitItem(pos, s.spawnID, s.pickupDatas)) s.gameObject.SetActive(false);
-            else if (Near(p, pos)) { s.gameObject.SetActive(false); PickUp(player, s); }
+            else if (Near(p, pos))
+            {
+                s.gameObject.SetActive(false);
+                PickUp(player, s);
+            }
         }
         for (int i = 0; i < obstacles.Count; i++)
         {

@@ -23,7 +23,11 @@ public class PathRunState : CharacterState
 
     public override void Move()
     {
-        if (interp.Duration <= 0) { owner.ResetRunning(); return; }
+        if (interp.Duration <= 0)
+        {
+            owner.ResetRunning();
+            return;
+        }
         time += Time.deltaTime;
         Vector3 next = interp.GetHermiteAtTime(time);
         Vector3 dir = next - owner.trans.position;

@@ -6,6 +6,15 @@ public class PickupData
     public int num;
 
     public PickupData() { }
-    public PickupData(PickupData src) { type = src.type; num = src.num; }
-    public PickupData(PickUpType type, int num) { this.type = type; this.num = num; }
+    public PickupData(PickupData src)
+    {
+        type = src.type;
+        num = src.num;
+    }
+
+    public PickupData(PickUpType type, int num)
+    {
+        this.type = type;
+        this.num = num;
+    }
 }

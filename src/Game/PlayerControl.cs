@@ -46,7 +46,11 @@ public class PlayerControl : CharacterControl
     {
         bool running = Master.GameState == GameState.Running;
         if (!running && Master.GameState != GameState.LevelComplete) return;
-        if (currentSwipe.HasValue) { HandleControl(currentSwipe.Value); currentSwipe = null; }
+        if (currentSwipe.HasValue)
+        {
+            HandleControl(currentSwipe.Value);
+            currentSwipe = null;
+        }
         if (running && currentSpeed < maxSpeed)
             currentSpeed = speed = Mathf.Min(maxSpeed, currentSpeed + acceleration * Time.deltaTime);
         if (invincibleTime > 0 && (invincibleTime -= Time.deltaTime) <= 0) character.isInvicinble = false;

@@ -27,17 +27,40 @@ public class PlebData
 
     public void SetData(PlebData d)
     {
-        plebId = d.plebId; isIn = d.isIn; isOut = d.isOut; isHitNpc = d.isHitNpc; isHitPlayer = d.isHitPlayer;
-        isChangeSpeed = d.isChangeSpeed; isDropProp = d.isDropProp; isSelfProp = d.isSelfProp; isHitSpawn = d.isHitSpawn;
-        isShake = d.isShake; isSpline = d.isSpline; hitDistance = d.hitDistance; soundName = d.soundName; runState = d.runState;
-        speedScale = d.speedScale; animName = d.animName; points = (Vector3[])d.points.Clone(); splineTime = d.splineTime;
-        localPosition = d.localPosition; localRotation = d.localRotation; localScale = d.localScale;
-        selfSpawnId = d.selfSpawnId; hitSpawnIdList = (int[])d.hitSpawnIdList.Clone();
+        plebId = d.plebId;
+        isIn = d.isIn;
+        isOut = d.isOut;
+        isHitNpc = d.isHitNpc;
+        isHitPlayer = d.isHitPlayer;
+        isChangeSpeed = d.isChangeSpeed;
+        isDropProp = d.isDropProp;
+        isSelfProp = d.isSelfProp;
+        isHitSpawn = d.isHitSpawn;
+        isShake = d.isShake;
+        isSpline = d.isSpline;
+        hitDistance = d.hitDistance;
+        soundName = d.soundName;
+        runState = d.runState;
+        speedScale = d.speedScale;
+        animName = d.animName;
+        points = (Vector3[])d.points.Clone();
+        splineTime = d.splineTime;
+        localPosition = d.localPosition;
+        localRotation = d.localRotation;
+        localScale = d.localScale;
+        selfSpawnId = d.selfSpawnId;
+        hitSpawnIdList = (int[])d.hitSpawnIdList.Clone();
         selfSpawnDataList = new PickupData[d.selfSpawnDataList.Length];
         for (int i = 0; i < selfSpawnDataList.Length; i++) selfSpawnDataList[i] = new PickupData(d.selfSpawnDataList[i]);
-        shakeIntensity = d.shakeIntensity; shakeLength = d.shakeLength; shakeTimeDelay = d.shakeTimeDelay;
-        shakeTimeGap = d.shakeTimeGap; shakeCount = d.shakeCount;
-        dropPropType = d.dropPropType; dropPropId = (int[])d.dropPropId.Clone();
-        dropPropGapTime = d.dropPropGapTime; dropPropCountTotal = d.dropPropCountTotal; dropPropDelayTime = d.dropPropDelayTime;
+        shakeIntensity = d.shakeIntensity;
+        shakeLength = d.shakeLength;
+        shakeTimeDelay = d.shakeTimeDelay;
+        shakeTimeGap = d.shakeTimeGap;
+        shakeCount = d.shakeCount;
+        dropPropType = d.dropPropType;
+        dropPropId = (int[])d.dropPropId.Clone();
+        dropPropGapTime = d.dropPropGapTime;
+        dropPropCountTotal = d.dropPropCountTotal;
+        dropPropDelayTime = d.dropPropDelayTime;
     }
 }

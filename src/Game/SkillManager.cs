@@ -21,9 +21,15 @@ public class SkillManager : SkillInterface
         if (p == null || !GameControl.instance.canUseSkill) return false;
         switch (propType)
         {
-            case TypeProp.Double: p.character.isDoubleCoin = true; break;
-            case TypeProp.Shield: p.character.isInvicinble = true; break;
-            case TypeProp.Clear: ObstacleClearControl.Play(""); return true;
+            case TypeProp.Double:
+                p.character.isDoubleCoin = true;
+                break;
+            case TypeProp.Shield:
+                p.character.isInvicinble = true;
+                break;
+            case TypeProp.Clear:
+                ObstacleClearControl.Play("");
+                return true;
         }
         activeProp = propType;
         propActive = true;
@@ -46,7 +52,10 @@ public class SkillManager : SkillInterface
 
     public void InitSkillPrefab(int roleIndex, int petIndex, int driverID, bool isDriver)
     {
-        this.roleIndex = roleIndex; this.petIndex = petIndex; driverId = driverID; this.isDriver = isDriver;
+        this.roleIndex = roleIndex;
+        this.petIndex = petIndex;
+        driverId = driverID;
+        this.isDriver = isDriver;
     }
 
     public void ChangePetSkillPrefab(int petIndex) { this.petIndex = petIndex; }

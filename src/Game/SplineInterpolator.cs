@@ -12,12 +12,16 @@ public class SplineInterpolator : MonoBehaviour
 
     public void Reset()
     {
-        pos.Clear(); rot.Clear(); times.Clear();
+        pos.Clear();
+        rot.Clear();
+        times.Clear();
     }
 
     public void AddPoint(Vector3 p, Quaternion q, float time, Vector2 easeInOut)
     {
-        pos.Add(p); rot.Add(q); times.Add(time);
+        pos.Add(p);
+        rot.Add(q);
+        times.Add(time);
     }
 
     public void StartInterpolation(bool rotations, eWrapMode mode)
@@ -33,8 +37,16 @@ public class SplineInterpolator : MonoBehaviour
     {
         float end = Duration;
         if (loop && end > 0) t = Mathf.Repeat(t, end);
-        if (t <= times[0]) { t = 0; return 0; }
-        if (t >= end) { t = 1; return times.Count - 2; }
+        if (t <= times[0])
+        {
+            t = 0;
+            return 0;
+        }
+        if (t >= end)
+        {
+            t = 1;
+            return times.Count - 2;
+        }
         int i = 0;
         while (i < times.Count - 2 && t >= times[i + 1]) i++;
         float span = times[i + 1] - times[i];

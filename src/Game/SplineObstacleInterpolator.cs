@@ -13,6 +13,8 @@ public class SplineObstacleInterpolator : SplineInterpolator
     public void SetAutoCloseMode(float joinTime)
     {
         if (pos.Count == 0) return;
-        pos.Add(pos[0]); rot.Add(rot[0]); times.Add(joinTime);
+        pos.Add(pos[0]);
+        rot.Add(rot[0]);
+        times.Add(joinTime);
     }
 }

@@ -104,7 +104,11 @@ public static class USoundManager
     public static void UnLoadScene()
     {
         foreach (AudioSource src in sources.Values)
-            if (src) { src.Stop(); UnityEngine.Object.Destroy(src); }
+            if (src)
+            {
+                src.Stop();
+                UnityEngine.Object.Destroy(src);
+            }
         sources.Clear();
         playing.Clear();
     }

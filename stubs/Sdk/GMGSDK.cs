@@ -30,8 +30,18 @@ namespace GMGSDK
         static SDKCallback callback;
         public static bool IsVIP { get; private set; }
 
-        public static void SetCallback(SDKCallback cb) { callback = cb; Debug.Log("[GMGSDK] game callback registered"); }
-        public static void SetIsVIP(bool isVIP) { IsVIP = isVIP; Debug.Log("[GMGSDK] VIP = " + isVIP); }
+        public static void SetCallback(SDKCallback cb)
+        {
+            callback = cb;
+            Debug.Log("[GMGSDK] game callback registered");
+        }
+
+        public static void SetIsVIP(bool isVIP)
+        {
+            IsVIP = isVIP;
+            Debug.Log("[GMGSDK] VIP = " + isVIP);
+        }
+
         // The SDK's exit dialog; it reports the player's level and best score with it, asked through the callback.
         public static void ExitGame()
             => Debug.Log("[GMGSDK] exit dialog asked for" + (callback == null ? "" : " (level " + callback.GetGameLevel(true) + ", best score " + callback.GetMaxScore() + ")"));

@@ -13,7 +13,12 @@ namespace USDKUtils
             get
             {
                 string id = PlayerPrefs.GetString("USDK_UID", "");
-                if (id == "") { id = new System.Random().Next(10000000, 99999999).ToString(); PlayerPrefs.SetString("USDK_UID", id); PlayerPrefs.Save(); }
+                if (id == "")
+                {
+                    id = new System.Random().Next(10000000, 99999999).ToString();
+                    PlayerPrefs.SetString("USDK_UID", id);
+                    PlayerPrefs.Save();
+                }
                 return id;
             }
         }
