@@ -8,28 +8,29 @@ using Xunit;
 // Starts every test as a first launch of the player would: a fresh engine, an empty save file, the player's scenes.
 static class Boot
 {
-    public static void Fresh()
+    public static void Fresh(string saveFile = null)
     {
         DG.Tweening.DOTween.KillAll();
         // The guide's progress is cached for a session in statics that a new launch starts without.
         typeof(DataManagerSpeak).GetField("isGuideOver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         typeof(DataManagerSpeak).GetField("lastStep", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
-        EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N") + ".json"));
+        EngineHost.Reset(saveFile ?? Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N") + ".json"));
     }
 
-    // Boots scene 0 (the game's own start) and runs the frames a player would before typing.
-    public static void Start(int frames = 120)
+    // Boots scene 0 (the game's own start) and runs the frames a player would before typing; a save file given is
+    // the one an earlier launch left.
+    public static void Start(int frames = 120, string saveFile = null)
     {
-        Fresh();
+        Fresh(saveFile);
         Scenes.Register();
         EngineHost.Boot();
         EngineHost.Frames(frames);
     }
 
     // The role screen, as a player reaches it from the cover.
-    public static void ToRoleUI()
+    public static void ToRoleUI(string saveFile = null)
     {
-        Start();
+        Start(120, saveFile);
         Click<MainUI>("OnStartGameClick");
         EngineHost.Frames(30);
     }

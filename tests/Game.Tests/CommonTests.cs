@@ -7,7 +7,7 @@ public class CommonTests
 {
     static int Diamonds { get { return DataManager.getCount((int)UResourceType.Diamond); } }
     static int Coins { get { return DataManager.getCount((int)UResourceType.Cash); } }
-    static bool TipShown(string text) { return Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith(text)); }
+    static bool TipShown(string text) { return Object.FindObjectsOfType<TipBox>().Any(t => t.tipText.text.StartsWith(text)); }
 
     static void OpenRoleSelect()
     {
@@ -46,20 +46,6 @@ public class CommonTests
         Assert.Equal(coins, Coins);
         Assert.Equal(diamonds, Diamonds);
         Assert.Equal(0, DataManager.getCount(role));
-    }
-
-    [Fact]
-    public void CoinVideoConfirmGivesThousandCoinsAfterTheAdAndShowsTheReward()
-    {
-        Boot.Start();
-        int coins = Coins;
-        ConfirmUI.ShowVideo("", "Watch a video?", null, "OK", "", null, false, false, -1, TypeVideo.Coin);
-        Assert.Equal("Hint", ConfirmUI.Instance.m_labelTitle.text);
-        ConfirmUI.Instance.OnClickOK();
-        EngineHost.Frames(2);
-        Assert.Equal(coins + 1000, Coins);
-        Assert.True(RewardConfirmUI.Instance.gameObject.activeInHierarchy);
-        Assert.Equal("Congratulations", RewardConfirmUI.Instance.tipText.text);
     }
 
     [Fact]

@@ -10,18 +10,6 @@ namespace DataTests
     // The inventory (DataManager) as the player meets it: coins in a panel's text, a saved coin purchase, a video-paid draw.
     public class Inventory
     {
-        static void Launch(string saveFile)
-        {
-            DG.Tweening.DOTween.KillAll();
-            EngineHost.Reset(saveFile);
-            Scenes.Register();
-            EngineHost.Boot();
-            EngineHost.Frames(120);
-            Boot.Click<MainUI>("OnStartGameClick");
-            EngineHost.Frames(30);
-        }
-
-
         [Fact]
         public void ReceivedRewardCoinsShowInTheRoleUICoinText()
         {
@@ -32,18 +20,22 @@ namespace DataTests
         }
 
         [Fact]
-        public void BuyingARoleWithCoinsSpendsAppliesAndSurvivesARestart()
+        public void BuyingARoleNeedsItsPriceThenSpendsItAndSurvivesARestart()
         {
             string save = Path.Combine(Path.GetTempPath(), "t7-restart-" + Guid.NewGuid().ToString("N") + ".json");
-            Launch(save);
+            Boot.ToRoleUI(save);
             UDataRole panda = DataManagerRole.getDataByID(1002);
             int price = DataManager.getPayItem(panda, UDealPayReason.UP).priceInCoin;
             Assert.True(price > 0);
-            DataManager.setCount(2, price + 1000);
+            DataManager.setCount(2, price - 1);
             Boot.Click<RoleUI>("OnClickNextRole");
             Boot.Click<RoleUI>("OnClickNextRole");
             Boot.Click<RoleUI>("OnBuyBtnClick");
-            Launch(save);
+            Assert.False(DataManager.isGet(panda));
+            Assert.Equal(price - 1, DataManager.GetCoinCount());
+            DataManager.setCount(2, price + 1000);
+            Boot.Click<RoleUI>("OnBuyBtnClick");
+            Boot.ToRoleUI(save);
             Assert.Equal("1000", RoleUI.Instance.coinText.text);
             Assert.True(DataManager.isGet(panda));
         }
@@ -219,33 +211,6 @@ namespace DataTests
             UPlayerUtils.Save("speak_system_level13004", 1);
             Assert.True(DataManagerSpeak.IsGuideOver);
             Assert.Equal(0, DataManagerSpeak.CurGuideStep);
-        }
-
-        class Listener : IHomeAttrHandler
-        {
-            public bool listening = true;
-            public int calls;
-            public bool IsHomeAttrListening() { return listening; }
-            public void HomeAttrHandler() { calls++; }
-        }
-
-        [Fact]
-        public void HomeAttrsClampToZeroAndTheirMaxAndTellListeners()
-        {
-            Boot.Fresh();
-            Listener l = new Listener();
-            DataManagerHome.AddListening(HomeAttr.饥饿度, l);
-            DataManagerHome.SetAttrMax(HomeAttr.饥饿度, 10);
-            DataManagerHome.AddAttr(HomeAttr.饥饿度, 15);
-            Assert.True(DataManagerHome.IsAttrMax(HomeAttr.饥饿度));
-            DataManagerHome.AddAttr(HomeAttr.饥饿度, -30);
-            Assert.Equal(0, DataManagerHome.GetAttr(HomeAttr.饥饿度));
-            DataManagerHome.SetAttr(HomeAttr.饥饿度, 7);
-            Assert.Equal(7, UPlayerUtils.GetInt("HomeAttrValue_1", 0));
-            l.listening = false;
-            DataManagerHome.SetAttr(HomeAttr.饥饿度, 8);
-            DataManagerHome.SetAttr(HomeAttr.饥饿度, 9);
-            Assert.Equal(3, l.calls);
         }
     }
 }

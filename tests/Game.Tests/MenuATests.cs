@@ -238,7 +238,7 @@ public class MenuATests
     }
 
     [Fact]
-    public void GymExerciseWalksToAMachineThenSavesTheEndTime()
+    public void GymExerciseWalksToAMachineSavesTheEndTimeAndItsCoinsFlyAway()
     {
         Boot.ToRoleUI();
         Assert.True(Boot.Open(EvolveSportUI.Instance));
@@ -246,6 +246,10 @@ public class MenuATests
         EngineHost.Frames(150);
         Assert.NotEqual("", UPlayerUtils.GetString("EXERCISETIMEKEY2", ""));
         Assert.Equal(FitnessState.锻炼中, EvolveSportUI.Instance.curState);
+        var coins = UnityEngine.Object.FindObjectsOfType<FlyCoin2DManager>();
+        Assert.NotEmpty(coins);
+        EngineHost.Frames(80);
+        Assert.All(coins, c => Assert.True(c == null));
     }
 
     [Fact]
@@ -292,22 +296,6 @@ public class MenuATests
         Boot.Click<FitnessUpgradeUI>("OnClickPreBtn");
         Assert.True(banner.maxObj.activeSelf);
         Assert.False(banner.priceObj.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void BuildPanelOpensOnceAnUpgradeIsBuiltAndCloses()
-    {
-        Boot.ToRoleUI();
-        DataManager.setCount(2, 5000);
-        Boot.Click<RoleUI>("OnClickBuildBtn");
-        EngineHost.Frames(10);
-        Boot.Click<FitnessUpgradeUI>("OnAnimaOver");
-        Boot.Click<FitnessUpgradeUI>("OnClickUpgrade", 0);
-        Assert.False(Boot.Open(BuildUI.Instance));
-        EngineHost.Frames(600);
-        Assert.True(Boot.Open(BuildUI.Instance));
-        Boot.Click<BuildUI>("OnClose");
-        Assert.False(Boot.Open(BuildUI.Instance));
     }
 
     [Fact]

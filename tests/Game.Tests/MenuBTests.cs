@@ -9,24 +9,26 @@ public class FitnessUpgradeTests
 {
     static FitnessUpgradeUI Open(bool introOver = true)
     {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
-        EngineHost.Frames(30);
+        Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickBuildBtn");
         if (introOver) Boot.Click<FitnessUpgradeUI>("OnAnimaOver");
         return FitnessUpgradeUI.Instance;
     }
 
     [Fact]
-    public void UpgradePaysCoinsLevelsTheItemAndRaisesTheScoreMultiplier()
+    public void UpgradePaysCoinsLevelsTheItemRaisesTheScoreMultiplierAndOpensTheBuildPanel()
     {
         var ui = Open();
         int coins = DataManager.GetCoinCount(), multiply = GameData.scoreMultiply;
         ui.OnClickUpgrade(0);
+        Assert.False(Boot.Open(BuildUI.Instance));
         EngineHost.Frames(600);
         Assert.Equal(coins - 100, DataManager.GetCoinCount());
         Assert.Equal(2, DataManager.getLevel(201));
         Assert.Equal(multiply + 1, UPlayerUtils.GetInt("SCOREMULITYPLYKEY", 0));
+        Assert.True(Boot.Open(BuildUI.Instance));
+        Boot.Click<BuildUI>("OnClose");
+        Assert.False(Boot.Open(BuildUI.Instance));
     }
 
     [Fact]
@@ -186,8 +188,7 @@ public class RatingTests
     [Fact]
     public void RatingOpensTheStoreOnceHidesTheBubbleAndTheBackKeyCloses()
     {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
+        Boot.ToRoleUI();
         var bubble = RoleUI.Instance.EvaluteBubble;
         bubble.SetActive(true);
         GPCommentUI.Show(bubble);
@@ -219,12 +220,13 @@ public class RunHudTests
     public void TheHudCountsOnlyThisRunsCoinsAndScore()
     {
         var hud = EnterLevel(500, 700);
-        Assert.Equal("0", hud.coinNum.value);
+        Assert.Equal("0", hud.coinNum.mText);
         EngineHost.Frames(400);
         int coins = UGameDataManager.getVali(GameData.PickUp_Id) - 500, score = (int)DynamicData.RunScore - 700;
         Assert.True(coins > 0 && score > 0);
-        Assert.Equal(coins.ToString(), hud.coinNum.value);
-        Assert.Equal(score.ToString(), hud.scoreNum.value);
+        Assert.Equal(coins.ToString(), hud.coinNum.mText);
+        Assert.Equal(score.ToString(), hud.scoreNum.mText);
+        Assert.Equal(score.ToString().Length, hud.scoreNum.GetComponentsInChildren<UnityEngine.UI.Image>().Length);
     }
 
     [Fact]
@@ -247,7 +249,7 @@ public class RunHudTests
         Assert.Equal(1, DataManager.getCount(120));
         Assert.Equal(1, hud.itemParent.childCount);
         EngineHost.Frames(60);
-        Assert.Equal("1", hud.taskItemNum.value);
+        Assert.Equal("1", hud.taskItemNum.mText);
         Assert.Equal(0, hud.itemParent.childCount);
     }
 
@@ -272,8 +274,7 @@ public class LevelMapTests
 {
     static LevelBuilderUI OpenMap()
     {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
+        Boot.ToRoleUI();
         LevelBuilderUI.Show(true, -1);
         return UPanelBase<LevelBuilderUI>.Instance;
     }
@@ -326,24 +327,6 @@ public class LevelMapTests
     static string Name(UDataBase r)
     {
         return (string)r.GetType().GetField("name").GetValue(r);
-    }
-}
-
-// A workout in the gym page of RoleUI sends coins flying (FlyCoin2DManager).
-public class WorkoutCoinTests
-{
-    [Fact]
-    public void WorkoutCoinsFlyThenRemoveThemselves()
-    {
-        Boot.Start();
-        Boot.Click<MainUI>("OnStartGameClick");
-        EngineHost.Frames(30);
-        Boot.Click<EvolveSportUI>("OnExercise");
-        EngineHost.Frames(150);
-        var coins = UnityEngine.Object.FindObjectsOfType<FlyCoin2DManager>();
-        Assert.NotEmpty(coins);
-        EngineHost.Frames(80);
-        Assert.All(coins, c => Assert.True(c == null));
     }
 }
 

@@ -44,33 +44,6 @@ public class MenuCTests
     }
 
     [Fact]
-    public void BuyingARoleNeedsItsDiamondsAndThenOwnsIt()
-    {
-        Boot.ToRoleUI();
-        Boot.Click<RoleUI>("OnClickNextRole");          // Tiger, sold for diamonds
-        int price = DataManager.getPayItem(DataManagerRole.getDataByID(1001), UDealPayReason.UP, 1).priceInDiamond;
-        DataManager.setCount(1, price - 1);
-        Boot.Click<RoleUI>("OnBuyBtnClick");
-        Assert.Equal(0, DataManager.getCount(1001));
-        Assert.Equal(price - 1, DataManager.getCount(1));
-        DataManager.setCount(1, price);
-        Boot.Click<RoleUI>("OnBuyBtnClick");
-        Assert.Equal(1, DataManager.getCount(1001));
-        Assert.Equal(0, DataManager.getCount(1));
-    }
-
-    [Fact]
-    public void StartingWithAnOwnedRoleEntersTheRunWithItsLevelAndRole()
-    {
-        EnterRun();
-        Assert.True(GameHelper.isGame);
-        Assert.Equal(1000, UGameDataManager.getVali(GameData.Role_Id));
-        Assert.Equal(DataManagerLevel.getDataByID(11003).level, UGameDataManager.getVali(GameData.GameLevel_Id));
-        Assert.False(IsOpen<RoleUI>() || IsOpen<MainUI>());
-        Assert.True(IsOpen<GameRunUI>());
-    }
-
-    [Fact]
     public void StartingWithARoleNotOwnedAsksToBuyItFirst()
     {
         Boot.ToRoleUI();
@@ -211,19 +184,6 @@ public class MenuCTests
         Boot.Click<PushUI>("OnClickContinue");
         Assert.Equal(2, UPlayerUtils.GetInt("KaiJiaResurrection", 0));
         Assert.True(DataManager.getCount(1) < diamonds);
-    }
-
-    [Fact]
-    public void PauseMenuEndsTheRunIntoTheResult()
-    {
-        EnterRun();
-        PauseUI.Show(true);
-        EngineHost.Frames(5);
-        Assert.True(IsOpen<PauseUI>());
-        Boot.Click<PauseUI>("OnClickMenu");
-        EngineHost.Frames(10);
-        Assert.False(IsOpen<PauseUI>());
-        Assert.True(IsOpen<UIGameResult>());
     }
 
     [Fact]

@@ -253,7 +253,7 @@ public class MenuDTests
     }
 
     [Fact]
-    public void StartPlaysTheRolesOpeningAndItsEndEventEntersTheRun()
+    public void StartPlaysTheRolesOpeningAndItsEndEventEntersTheRunWithItsLevelAndRole()
     {
         Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStartGameBtn");
@@ -263,10 +263,16 @@ public class MenuDTests
         Boot.Click<UIPlayerAniListener>("OnOpenShowOver");     // the opening animation's end event
         EngineHost.Frames(30);
         Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.True(GameHelper.isGame);
+        Assert.Equal(1000, UGameDataManager.getVali(GameData.Role_Id));
+        Assert.Equal(DataManagerLevel.getDataByID(11003).level, UGameDataManager.getVali(GameData.GameLevel_Id));
+        Assert.Null(Object.FindObjectOfType<RoleUI>());
+        Assert.Null(Object.FindObjectOfType<MainUI>());
+        Assert.True(Boot.Open(UPanelBase<GameRunUI>.Instance));
     }
 
     [Fact]
-    public void TheResultPaysTheRunsScoreAndCoinsKeepsTheBestAndRestartGoesBackToTheMenu()
+    public void ThePauseMenuEndsTheRunIntoAResultThatPaysTheScoreAndCoinsKeepsTheBestAndRestartGoesBackToTheMenu()
     {
         Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickStartGameBtn");
@@ -277,6 +283,9 @@ public class MenuDTests
         Assert.True(score > 0 && picked > 0);
         PauseUI.Show(true);
         Boot.Click<PauseUI>("OnClickMenu");
+        EngineHost.Frames(10);
+        Assert.False(Boot.Open(PauseUI.Instance));
+        Assert.True(Boot.Open(UPanelBase<UIGameResult>.Instance));
         Assert.Equal(score, DataManager.getCount(DataManagerAchivement.GetIdByType("积分")));
         Assert.Equal(score, UPlayerUtils.GetInt("HIGHSCORE", 0));
         Assert.Equal(coins + (int)(picked * (DataManagerRole.GetBuffByRole(DataManagerRole.getDataByID(1000), 19102) * 0.01f + 1)), DataManager.getCount(2));

@@ -90,17 +90,11 @@ public class RunTests
     }
 
     [Fact]
-    public void DecliningTheReviveEndsTheRunAndOpensNoNextLevel()
+    public void DecliningTheReviveEndsTheRunAndTheTutorialAndOpensNoNextLevel()
     {
         LoseLevelOne();
         Assert.True(UIGameResult.Instance.gameObject.activeSelf);
         Assert.Equal(1, DataManagerLevel.getLevel());
-    }
-
-    [Fact]
-    public void TheFirstRunsEndEndsTheTutorial()
-    {
-        LoseLevelOne();
         Assert.Equal(0, PlayerPrefs.GetInt("IsTutorial", 1));
         Assert.False(TutorialUI.Instance.gameObject.activeSelf);
     }
