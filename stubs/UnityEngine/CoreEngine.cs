@@ -388,12 +388,13 @@ namespace UnityEngine
             foreach (var f in Fields(target.GetType(), false))
             {
                 var cur = f.GetValue(target);
+                int n = f.IsDefined(typeof(HideInInspector), true) ? 0 : 3;     // a hidden field holds what no one set in the editor: no elements, no object
                 if (f.FieldType.IsArray)
                 {
                     if (cur is Array ca && ca.Length > 0) continue;
                     var et = f.FieldType.GetElementType();
-                    var arr = Array.CreateInstance(et, 3);
-                    for (int i = 0; i < 3; i++) arr.SetValue(Blank(et, f.Name + i, owner, depth) ?? (et.IsValueType ? Activator.CreateInstance(et) : null), i);
+                    var arr = Array.CreateInstance(et, n);
+                    for (int i = 0; i < n; i++) arr.SetValue(Blank(et, f.Name + i, owner, depth) ?? (et.IsValueType ? Activator.CreateInstance(et) : null), i);
                     f.SetValue(target, arr);
                 }
                 else if (IsList(f.FieldType))
@@ -401,9 +402,10 @@ namespace UnityEngine
                     if (cur is IList cl && cl.Count > 0) continue;
                     var et = f.FieldType.GetGenericArguments()[0];
                     var list = (IList)(cur ?? Activator.CreateInstance(f.FieldType));
-                    for (int i = 0; i < 3; i++) list.Add(Blank(et, f.Name + i, owner, depth) ?? (et.IsValueType ? Activator.CreateInstance(et) : null));
+                    for (int i = 0; i < n; i++) list.Add(Blank(et, f.Name + i, owner, depth) ?? (et.IsValueType ? Activator.CreateInstance(et) : null));
                     f.SetValue(target, list);
                 }
+                else if (n == 0 && typeof(Object).IsAssignableFrom(f.FieldType)) continue;
                 else if (cur == null || cur is Object uo && !uo) { var b = Blank(f.FieldType, f.Name, owner, depth); if (b != null) f.SetValue(target, b); }
                 else if (IsPlainSerializable(cur.GetType()) && depth < 3) Fill(cur, owner, depth + 1);
             }
@@ -453,6 +455,8 @@ namespace UnityEngine
         public static void Frame() => Engine.Frame();
         public static void Frames(int n) { for (int i = 0; i < n && !QuitRequested; i++) Engine.Frame(); }
         public static void Fill(Component c) => Engine.Fill(c, c.gameObject, 0);
+        // Takes an object out of its parent into a prefab asset of its own (in no scene), as a template a panel copies.
+        public static GameObject Asset(GameObject go) { go.prefab = true; go.tr.SetParentRaw(null); return go; }
         public static void Reset(string prefsFile)
         {
             Engine.ClearAll();
