@@ -20,10 +20,10 @@ static class Program
             switch (p[0])
             {
                 case "frames": Guard(() => EngineHost.Frames(p.Length > 1 && int.TryParse(p[1], out var n) ? n : 1)); break;
-                case "click": if (p.Length < 3) Console.WriteLine("Error: usage: click Class Method [arg]"); else Click(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null); break;
+                case "click": if (p.Length < 3) Console.WriteLine("Error: usage: click Class[#N] Method [arg]"); else Click(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null); break;
                 case "screen": Screen(); break;
                 case "quit": return 0;
-                default: Console.WriteLine("Error: unknown command '" + p[0] + "' (frames N | click Class Method [arg] | screen | quit)"); break;
+                default: Console.WriteLine("Error: unknown command '" + p[0] + "' (frames N | click Class[#N] Method [arg] | screen | quit)"); break;
             }
         }
         return 0;
@@ -38,14 +38,16 @@ static class Program
 
     static void Click(string cls, string method, string arg)
     {
-        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == cls);
-        if (target == null) { Console.WriteLine("Error: no active object carries " + cls); return; }
+        var at = cls.Split('#');     // Class#N: the N-th active carrier (1, the first, by default)
+        int n = at.Length > 1 && int.TryParse(at[1], out var k) ? k : 1;
+        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c.GetType().Name == at[0]).Skip(n - 1).FirstOrDefault();
+        if (target == null) { Console.WriteLine("Error: no active object #" + n + " carries " + at[0]); return; }
         MethodInfo m = null;
         for (var t = target.GetType(); t != null && m == null; t = t.BaseType)
             m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                 .Where(x => x.Name == method && x.GetParameters().Length <= (arg == null ? 0 : 1))
                 .OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
-        if (m == null) { Console.WriteLine("Error: " + cls + " has no method " + method + (arg == null ? "()" : "(arg)")); return; }
+        if (m == null) { Console.WriteLine("Error: " + at[0] + " has no method " + method + (arg == null ? "()" : "(arg)")); return; }
         Guard(() =>
         {
             var ps = m.GetParameters();
@@ -79,7 +81,9 @@ static class Program
         }
         foreach (var panel in panels)
         {
-            Console.WriteLine(panel.name);
+            var popup = panel.GetComponent<Popup>();     // a popup's backdrop: the dimming Image behind it
+            bool dimmed = popup != null && popup.m_background != null && popup.m_background.activeInHierarchy && popup.m_background.GetComponent<UnityEngine.UI.Image>() != null;
+            Console.WriteLine(panel.name + (dimmed ? " (over its backdrop)" : ""));
             foreach (var c in panel.GetComponentsInChildren<Component>())
             {
                 var prop = c.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.Public);
