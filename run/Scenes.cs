@@ -24,7 +24,7 @@ public static class Scenes
         EngineHost.RegisterPrefab("LevelBuilderUI", go =>     // a level is a UILevelItem; a step shows its locked sprite
         {
             var ui = go.GetComponent<LevelBuilderUI>();
-            Carry(ui.levelItemObj, typeof(UILevelItem));
+            Template(ui.levelItemObj, typeof(UILevelItem));
             foreach (var step in ui.levelStepItemLst)
             {
                 var sprite = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
@@ -33,8 +33,25 @@ public static class Scenes
             }
         }, typeof(LevelBuilderUI));
         EngineHost.RegisterPrefab("RoleUI", RoleUIPrefab, typeof(RoleUI));
-        EngineHost.RegisterPrefab("RewardConfirmUI", go => Carry(go.GetComponent<RewardConfirmUI>().rewardPrefab, typeof(RewardItem)),
+        EngineHost.RegisterPrefab("RewardConfirmUI", go => Template(go.GetComponent<RewardConfirmUI>().rewardPrefab, typeof(RewardItem)),
             typeof(RewardConfirmUI), typeof(Popup), typeof(Canvas));     // a reward is a RewardItem; its particles sort above its canvas
+        EngineHost.RegisterPrefab("RankShowUI", go =>     // a page of rows
+        {
+            var ui = go.GetComponent<RankShowUI>();
+            for (int i = ui.showItems.Count; i < ui.rankPageCount; i++)
+            {
+                var row = Filled("showItems" + i, go, typeof(UIRankItem));
+                row.transform.SetSiblingIndex(ui.showItems[i - 1].transform.GetSiblingIndex() + 1);
+                ui.showItems.Add(row.GetComponent<UIRankItem>());
+            }
+        }, typeof(RankShowUI));
+        EngineHost.RegisterPrefab("UIGuide", go =>        // a picture a guide, the callers' 0..11
+        {
+            var ui = go.GetComponent<UIGuide>();
+            int n = ui.showObjs.Length;
+            System.Array.Resize(ref ui.showObjs, 12);
+            for (int i = n; i < 12; i++) ui.showObjs[i] = Obj("showObjs" + i, go);
+        }, typeof(UIGuide));
         // A role's models (menu and run) are animated.
         for (int i = 1; i <= UDataManager.Find<UDataRole>().Count; i++)
         {
@@ -60,7 +77,8 @@ public static class Scenes
             ui.decoraInfos = new ModelTypeInfo[6];
             for (int i = 0; i < 6; i++)
                 ui.decoraInfos[i] = new ModelTypeInfo { type = 6 + i, gameObj = Filled("Decoration" + (6 + i), Obj("Holder" + (6 + i), go), typeof(VertTween)), levelTex = new Texture[6], pos = new Vector3[6] };
-            Carry(ui.ADBox, typeof(IosADBox));   // the chest a run brought: its tap (OnClickVideo) offers a video
+            var box = (IosADBox)Carry(ui.ADBox, typeof(IosADBox));   // the chest a run brought: its tap (OnClickVideo) offers a video
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(box.clickAction, box.OnClickVideo);
         }, typeof(ModelShow));
         EngineHost.RegisterPrefab("PetUI", go =>   // one appear effect (its delay and life) per pet group of three: five groups
         {
@@ -79,8 +97,8 @@ public static class Scenes
         EngineHost.RegisterPrefab("AchivementUI", go =>       // four chests along the slider, at its quarter marks
         {
             var ui = go.GetComponent<AchivementUI>();
-            Carry(ui.achiveItemPrefab, typeof(AcheivementItem));
-            var chest = (PointItem)Carry(ui.pointPrefab, typeof(PointItem));
+            Template(ui.achiveItemPrefab, typeof(AcheivementItem));
+            var chest = (PointItem)Template(ui.pointPrefab, typeof(PointItem));
             Carry(chest.closePara, typeof(UnityEngine.UI.Image));
             Carry(chest.closePara, typeof(UnityEngine.UI.Button));
             ui.markPos = new[] { 0.25f, 0.5f, 0.75f, 1f };
@@ -104,11 +122,11 @@ public static class Scenes
         {
             var ui = go.GetComponent<ShopUI>();
             ui.itemNum = 3;
-            Carry(ui.potObj, typeof(UnityEngine.UI.Image));
-            Carry(ui.storeItemObj, typeof(ShopItem));
+            Template(ui.potObj, typeof(UnityEngine.UI.Image));
+            Template(ui.storeItemObj, typeof(ShopItem));
             Obj("SlidePage", go, typeof(SlideShopPage));      // the pages' swipe area
         }, typeof(ShopUI), typeof(Popup));
-        EngineHost.RegisterPrefab("TaskPanelUI", go => Carry(go.GetComponent<TaskPanelUI>().taskItemPrefab, typeof(TaskItem)),   // a row is a TaskItem
+        EngineHost.RegisterPrefab("TaskPanelUI", go => Template(go.GetComponent<TaskPanelUI>().taskItemPrefab, typeof(TaskItem)),   // a row is a TaskItem
             typeof(TaskPanelUI), typeof(Popup), typeof(Animator), typeof(Canvas));
         EngineHost.RegisterPrefab("BoxVideoUI", go => go.GetComponent<BoxVideoUI>().rewardIds = new[] { 4, 2, 1 },   // shards, coins, diamonds
             typeof(BoxVideoUI), typeof(Popup));
@@ -129,12 +147,18 @@ public static class Scenes
         ui.EvaluteBubble.AddComponent<BubbleEvaluateUI>();
         ui.newRoleTip.SetActive(false);
         ui.isTom = true;        // this build is the bear's gym: its build button opens FitnessUpgradeUI
+        ui.buyConfig.transform.SetParent(ui.buyBtn.transform, false);           // the price shows and hides with its button
+        ui.videoTipText.transform.SetParent(ui.videoRoleBtn.transform, false);
+        Carry(ui.coinTrans.gameObject, typeof(DG.Tweening.DOTweenAnimation));   // the coin counter bounces as a workout's coins land
         ui.evolveUIs = new EvolveBaseUI[2];
         for (int i = 0; i < 2; i++)
         {
             var page = Filled("EvolveSportUI" + (i + 2), go, typeof(EvolveSportUI)).GetComponent<EvolveSportUI>();
             page.pageId = i + 2;
             page.sceneId = 301 + i;
+            page.fitnessPos = new PosInfo[5];     // the workout spots: the gym's 0..2, the park's 3 and 4
+            for (int j = 0; j < 5; j++) page.fitnessPos[j] = new PosInfo();
+            page.pocket.AddComponent<Animator>();     // the coin pocket hides by its animation
             page.flyCoin.AddComponent<UnityEngine.UI.Image>();     // a workout's coins fly to the pocket
             Carry(page.flyCoin, typeof(FlyCoin2DManager));
             page.flyCoin.SetActive(false);
@@ -159,6 +183,9 @@ public static class Scenes
         EngineHost.Fill(c);
         return c;
     }
+
+    // A row template: out of the panel into a prefab asset of its own (in no screen), that the panel copies.
+    static Component Template(GameObject blank, Type t) => Carry(EngineHost.Asset(blank), t);
 
     // An object under parent carrying these components, with their defaults (a scene object's lists start empty).
     static GameObject Obj(string name, GameObject parent, params Type[] types)

@@ -85,7 +85,7 @@ public class GameStart : MonoBehaviour
         r.lanuageConfig = new System.Collections.Generic.List<NameLanguageConfig> { new NameLanguageConfig { FileName = "Rank/Names", selectPer = 100 } };
         r.frontNamArry = new System.Collections.Generic.List<string>();
         r.iconArray = new System.Collections.Generic.List<string>();
-        for (int i = 1; i <= 12; i++) r.iconArray.Add("head_" + i);
+        for (int i = 1; i <= 12; i++) r.iconArray.Add("head" + i.ToString("00"));     // as LocalRankManager names its default: head01
         r.npcConfigs = new[] { new RankNpcConfig() };
     }
 
