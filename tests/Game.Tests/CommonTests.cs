@@ -22,6 +22,7 @@ public class CommonTests
         OpenRoleSelect();
         Boot.Click<RoleSelectUI>("OnClickLockArea");
         Assert.True(ConfirmUI.Instance.gameObject.activeInHierarchy);
+        Assert.NotNull(ConfirmUI.Instance.GetComponent<Popup>().m_background.GetComponent<Image>());     // its first open dims the screen behind it
         Assert.Equal("提示", ConfirmUI.Instance.m_labelTitle.text);
         Assert.StartsWith("是否购买", ConfirmUI.Instance.m_labelInfo.text);
         Assert.Equal("取 消", ConfirmUI.Instance.m_labelCancel.text);

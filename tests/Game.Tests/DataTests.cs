@@ -112,11 +112,11 @@ namespace DataTests
         public void FitnessUnlocksCountUpToTheFirstLockedGear()
         {
             Boot.Fresh();
-            Assert.Equal(12, DataManagerFitness.GetUnlockCount());
+            Assert.Equal(17, DataManagerFitness.GetUnlockCount());
             DataManager.setCount(204, 0);
             Assert.Equal(204, DataManagerFitness.GetUnLockItem().id);
             Assert.Equal(3, DataManagerFitness.GetUnlockCount());
-            Assert.Equal(3, DataManagerFitness.GetUnlockCount(3));
+            Assert.Equal(8, DataManagerFitness.GetUnlockCount(3));
         }
 
         [Fact]

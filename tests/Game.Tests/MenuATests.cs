@@ -85,11 +85,11 @@ public class MenuATests
         Assert.True(Boot.Open(AchivementUI.Instance));
         var rows = AchivementUI.Instance.content.GetComponentsInChildren<AcheivementItem>();
         Assert.Equal(DataManagerAchivement.AchivesList.Count(a => a.Target != "成就"), rows.Length);
-        rows[0].OnClickReward();
+        Boot.Click<AcheivementItem>("OnClickReward");     // the first row
         Assert.Equal(0, DataManager.getCount(100));
         DataManagerAchivement.RecordAchieve(2, 1000);
         int coins = DataManager.getCount(2);
-        rows[0].OnClickReward();
+        Boot.Click<AcheivementItem>("OnClickReward");
         EngineHost.Frames(30);
         Assert.Equal(coins + 200, DataManager.getCount(2));
         Assert.Equal(10, DataManager.getCount(100));
@@ -262,6 +262,32 @@ public class MenuATests
         EngineHost.Frames(120);
         Assert.Equal(coins + DataManagerFitness.GetUpgraeTime(DataManagerFitness.GetFitnessLevel(EvolveSportUI.Instance.fitnessId)) * 6, DataManager.getCount(2));
         Assert.Equal("", UPlayerUtils.GetString("EXERCISETIMEKEY2", ""));
+    }
+
+    [Fact]
+    public void AParkWorkoutStartsAtAParkSpotAndItsCoinsAreCollectedWithoutAnError()
+    {
+        Boot.ToRoleUI();
+        DataManager.setCount(302, 1);     // the park is bought
+        Boot.Click<RoleUI>("OnClickNextBtn");
+        var log = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            Boot.Click<EvolveSportUI>("OnExercise");
+            EngineHost.Frames(150);
+            Assert.Contains(EvolveSportUI.Instance.curFitnessIndex, new[] { 3, 4 });
+            UPlayerUtils.Save("EXERCISETIMEKEY3", System.DateTime.Now.AddSeconds(-5).Ticks.ToString());     // its time is up
+            Boot.Click<RoleUI>("OnClickNextBtn");
+            Boot.Click<RoleUI>("OnClickNextBtn");
+            int coins = DataManager.getCount(2);
+            Boot.Click<EvolveSportUI>("OnExercise");
+            EngineHost.Frames(300);
+            Assert.True(DataManager.getCount(2) > coins);
+        }
+        finally { System.Console.SetOut(console); }
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]

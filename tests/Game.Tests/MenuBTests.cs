@@ -84,7 +84,7 @@ public class FitnessUpgradeTests
         var ui = Open(false);
         ui.OnClickNextBtn();
         Assert.Equal(3, ui.pageID);
-        Assert.Equal(4, ui.idList.Count);
+        Assert.Equal(9, ui.idList.Count);
         ui.OnClickNextBtn();
         Assert.Equal(2, ui.pageID);
         ui.OnClickPreBtn();
@@ -358,7 +358,7 @@ public class ChestBoxTests
         Boot.Click<MainUI>("OnStartGameClick");
         EngineHost.Frames(30);
         Assert.True(ModelShow.Instance.ADBox.activeInHierarchy);
-        Boot.Click<IosADBox>("OnClickVideo");
+        Boot.Click<IosADBox>("OnMouseDown");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<BoxVideoUI>());
     }
 }

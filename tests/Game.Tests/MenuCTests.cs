@@ -48,6 +48,7 @@ public class MenuCTests
     {
         Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickNextRole");          // Tiger, sold for diamonds
+        Assert.True(RoleUI.Instance.buyConfig.gameObject.activeInHierarchy);
         int price = DataManager.getPayItem(DataManagerRole.getDataByID(1001), UDealPayReason.UP, 1).priceInDiamond;
         DataManager.setCount(1, price - 1);
         Boot.Click<RoleUI>("OnBuyBtnClick");
@@ -57,6 +58,7 @@ public class MenuCTests
         Boot.Click<RoleUI>("OnBuyBtnClick");
         Assert.Equal(1, DataManager.getCount(1001));
         Assert.Equal(0, DataManager.getCount(1));
+        Assert.False(RoleUI.Instance.buyConfig.gameObject.activeInHierarchy);     // an owned role shows no price
     }
 
     [Fact]
@@ -159,6 +161,7 @@ public class MenuCTests
         Boot.ToRoleUI();
         Boot.Click<RoleUI>("OnClickRank");
         Assert.True(IsOpen<RankShowUI>() && IsOpen<RankNameUI>());
+        Assert.True(RankNameUI.Instance.icons[0].isSelect);     // the default head is the first
         RankNameUI.Instance.inputCode.text = "ElevenChars";
         Boot.Click<RankNameUI>("OnClickConfirm");
         Assert.Equal("myName", LocalRankManager.instance.MyNickName);
@@ -166,11 +169,10 @@ public class MenuCTests
         Boot.Click<RankNameUI>("OnClickConfirm");
         Assert.Equal("Runner", LocalRankManager.instance.MyNickName);
         Assert.False(IsOpen<RankNameUI>());
-        string first = RankShowUI.Instance.showItems[0].GetComponentInChildren<UnityEngine.UI.Text>().text;
         Assert.False(RankShowUI.Instance.leftBtn.activeSelf);
         Boot.Click<RankShowUI>("OnClickRight");
         Assert.True(RankShowUI.Instance.leftBtn.activeSelf);
-        Assert.NotEqual(first, RankShowUI.Instance.showItems[0].GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("10", RankShowUI.Instance.showItems[4].rankText.text);     // five a page
     }
 
     [Fact]
@@ -253,10 +255,12 @@ public class MenuCTests
         PointItem first = System.Array.Find(chests, c => c.targetNum.text == "50");
         Assert.True(first.closePara.GetComponent<UnityEngine.UI.Button>().enabled);
         Assert.False(System.Array.Find(chests, c => c.targetNum.text == "100").closePara.GetComponent<UnityEngine.UI.Button>().enabled);
-        first.OnClickReward();
-        EngineHost.Frame();
+        int coins = DataManager.getCount(2);
+        Boot.Click<PointItem>("OnClickReward");     // the first chest
         Assert.True(DataManagerAchivement.RewardIsGotByLv(1));
         Assert.True(IsOpen<RewardConfirmUI>());
+        Boot.Click<RewardConfirmUI>("OnClickRecieve");
+        Assert.Equal(coins + 500, DataManager.getCount(2));
     }
 
     [Fact]

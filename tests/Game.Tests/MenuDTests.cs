@@ -41,7 +41,7 @@ public class MenuDTests
         Boot.ToRoleUI();
         ShopUI.Show();
         EngineHost.Frame();
-        Good(5001).OnStoreItemBtnClick();
+        Boot.Click<ShopItem>("OnStoreItemBtnClick");     // the first good: the VIP
         Assert.False(GameHelper.isVIP);
         Assert.Equal(100, DataManager.getCount(1));
         Sdk.BillingService.TestSetResult(true);
@@ -131,9 +131,9 @@ public class MenuDTests
     {
         Boot.ToRoleUI();
         bool closed = false;
-        UIGuide.Show(1, () => closed = true);
+        UIGuide.Show(11, () => closed = true);
         EngineHost.Frame();
-        Assert.Equal(new[] { false, true, false }, UIGuide.instance.showObjs.Select(o => o.activeSelf));
+        Assert.Equal(new[] { UIGuide.instance.showObjs[11] }, UIGuide.instance.showObjs.Where(o => o.activeSelf));
         USingletonMono<UPanelManager>.Instance.OnBackKey();
         Assert.True(Boot.Open(UIGuide.instance));
         Boot.Click<UIGuide>("OnCloseBtn");
@@ -198,7 +198,7 @@ public class MenuDTests
         EngineHost.Frames(10);
         UILevelItem first = UPanelBase<LevelBuilderUI>.Instance.levelItemParent.GetComponentsInChildren<UILevelItem>()[0];
         Assert.Equal("1", first.levelCountText.text);
-        first.OnLevelBtnClick();
+        Boot.Click<UILevelItem>("OnLevelBtnClick");
         EngineHost.Frames(60);
         Assert.Equal(1, UGameDataManager.getVali(GameData.GameLevel_Id));
         Assert.True(GameHelper.isGame);
