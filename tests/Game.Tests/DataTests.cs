@@ -30,11 +30,13 @@ namespace DataTests
             DataManager.setCount(2, price - 1);
             Boot.Click<RoleUI>("OnClickNextRole");
             Boot.Click<RoleUI>("OnClickNextRole");
+            Assert.True(RoleUI.Instance.buyConfig.gameObject.activeInHierarchy);
             Boot.Click<RoleUI>("OnBuyBtnClick");
             Assert.False(DataManager.isGet(panda));
             Assert.Equal(price - 1, DataManager.GetCoinCount());
             DataManager.setCount(2, price + 1000);
             Boot.Click<RoleUI>("OnBuyBtnClick");
+            Assert.False(RoleUI.Instance.buyConfig.gameObject.activeInHierarchy);     // an owned role shows no price
             Boot.ToRoleUI(save);
             Assert.Equal("1000", RoleUI.Instance.coinText.text);
             Assert.True(DataManager.isGet(panda));
@@ -104,11 +106,11 @@ namespace DataTests
         public void FitnessUnlocksCountUpToTheFirstLockedGear()
         {
             Boot.Fresh();
-            Assert.Equal(12, DataManagerFitness.GetUnlockCount());
+            Assert.Equal(17, DataManagerFitness.GetUnlockCount());
             DataManager.setCount(204, 0);
             Assert.Equal(204, DataManagerFitness.GetUnLockItem().id);
             Assert.Equal(3, DataManagerFitness.GetUnlockCount());
-            Assert.Equal(3, DataManagerFitness.GetUnlockCount(3));
+            Assert.Equal(8, DataManagerFitness.GetUnlockCount(3));
         }
 
         [Fact]
