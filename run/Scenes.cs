@@ -112,6 +112,9 @@ public static class Scenes
             typeof(TaskPanelUI), typeof(Popup), typeof(Animator), typeof(Canvas));
         EngineHost.RegisterPrefab("BoxVideoUI", go => go.GetComponent<BoxVideoUI>().rewardIds = new[] { 4, 2, 1 },   // shards, coins, diamonds
             typeof(BoxVideoUI), typeof(Popup));
+        EngineHost.RegisterPrefab("DriverPrefab", typeof(DriverModelController));     // the run's mount: its model goes under it
+        EngineHost.RegisterPrefab(LoadingUI.c_name, typeof(LoadingUI));
+        EngineHost.RegisterPrefab("UIGameResult", typeof(UIGameResult), typeof(ResulrBottomBtn), typeof(EvaluationUI));   // the page's bottom buttons and its rating prompt
         EngineHost.RegisterPrefab("WarWingUI", go =>   // one wing model a wing id from 9001, its mesh (with an animator) two levels down
         {
             var ui = go.GetComponent<WarWingUI>();
@@ -195,6 +198,7 @@ public static class Scenes
         ships.GetComponent<ShipsControl>().healthy = ships.GetComponent<Healthy>();
         var managers = Obj("Managers", null, typeof(GameControl), typeof(GroundManager), typeof(LevelModelManager), typeof(AssetManager),
             typeof(QualityManager), typeof(TutorialManager));
+        managers.GetComponent<LevelModelManager>().allowMount = true;     // the run's levels are ridden on the chosen mount
         Obj("PlebManager", managers, typeof(PlebManager));
         // Coins of the gold lines turn into the daily task's item and into a chest (id 120), each line with its defaults.
         Obj("GoldLineManager", managers, typeof(GoldLineManager)).GetComponent<GoldLineManager>().lineData = new[] {

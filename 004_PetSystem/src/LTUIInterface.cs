@@ -333,6 +333,7 @@ public class LTUIInterface : MonoBehaviour {
         // Waits one more frame after the load finishes, so the new scene's objects have run their
         // startup before the tutorial and audio listener are changed.
         yield return null;
+        USingletonMono<UPanelManager>.Instance.HidePanel(LoadingUI.c_name);
 
         if (PlayerPrefs.GetInt("IsTutorial", 1) == 1)
         {

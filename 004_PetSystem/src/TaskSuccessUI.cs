@@ -104,6 +104,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         coinText.init(finalCoin);
         //金币
         DataManager.addCount(2, finalCoin);
+        DataManagerAchivement.RecordAchieve(2, finalCoin);
 
         //排名
         float tempScore = UPlayerUtils.GetInt("HIGHSCORE", 0);

@@ -182,6 +182,7 @@ public static class DataManagerTask {
         int taskID = GetCurTaskID();
         if (taskID != -1)
             DataManager.addCount(taskID,1);
+        DataManagerAchivement.RecordAchieve(taskID, 1);
     }
 
     public static int GetRewards(this UDataTaskConfig data,int curLevel) {

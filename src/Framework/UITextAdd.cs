@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Counts a shown number up (or down) from originNum to the target over duration seconds, on the object's
-// Text or HowinImageNum.
+// Text (which it requires) or HowinImageNum.
+[RequireComponent(typeof(Text))]
 public class UITextAdd : MonoBehaviour
 {
     public int originNum;

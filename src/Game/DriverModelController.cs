@@ -20,6 +20,7 @@ public class DriverModelController : MonoBehaviour
         Animator animator = GetComponentInChildren<Animator>();
         if (animator == null) animator = gameObject.AddComponent<Animator>();
         aniControl = new AnimatorControl(animator);
+        DortanorLog.Log("createDriver:" + name);
     }
 
     public void SetDriverScale(int id)
@@ -30,5 +31,6 @@ public class DriverModelController : MonoBehaviour
     public void startDriver()
     {
         if (aniControl != null) aniControl.Play("Run");
+        DortanorLog.Log("startDriver: riding");
     }
 }

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Game core: the in-run screen: the HUD (score, coins, health), the flower bar and the small
+// Game core: the in-run screen: the HUD (score, coins, health, pause), the flower bar and the small
 // overlays (water, prop, trail, task finished).
 public class GameRunUI : UPanelBase<GameRunUI>
 {
@@ -18,6 +18,21 @@ public class GameRunUI : UPanelBase<GameRunUI>
         Instance.m_normalUI.InitNpcItem();
         Instance.m_normalUI.Show();
         Instance.flowerUI.Show(false);
+    }
+
+    // The back key pauses the run, as the pause button does.
+    public override void _Awake()
+    {
+        base._Awake();
+        specialBackFunction = OnClickPauseBtn;
+    }
+
+    // The pause button: the run stops and the pause screen opens (with the current task above it); PauseUI's close resumes.
+    public void OnClickPauseBtn()
+    {
+        if (!LTUIInterface.instance.PauseGame()) return;
+        SetState(false);
+        TaskPanelUI_pause.Show();
     }
 
     public static void Hide(bool isDestroy)
