@@ -217,8 +217,7 @@ public class MenuCTests
     public void PauseMenuEndsTheRunIntoTheResult()
     {
         EnterRun();
-        PauseUI.Show(true);
-        EngineHost.Frames(5);
+        Boot.Click<GameRunUI>("OnClickPauseBtn");
         Assert.True(IsOpen<PauseUI>());
         Boot.Click<PauseUI>("OnClickMenu");
         EngineHost.Frames(10);
@@ -298,16 +297,25 @@ public class MenuCTests
         Assert.True(IsOpen<UIGameResult>());
     }
 
+    // The HUD's pause button (and the back key) freeze the run; closing the pause (or the back key on it) resumes it.
     [Fact]
-    public void ClosingThePauseResumesTheRun()
+    public void PausingFreezesTheRunAndClosingThePauseResumesIt()
     {
         EnterRun();
-        Assert.True(LTUIInterface.instance.PauseGame());
-        PauseUI.Show(true);
-        EngineHost.Frames(5);
+        Boot.Click<GameRunUI>("OnClickPauseBtn");
+        Assert.True(IsOpen<PauseUI>());
+        float distance = DynamicData.RunDistance;
+        EngineHost.Frames(100);
+        Assert.Equal(distance, DynamicData.RunDistance);
         Boot.Click<PauseUI>("OnClose");
         EngineHost.Frames(5);
         Assert.False(IsOpen<PauseUI>());
+        Assert.True(DynamicData.RunDistance > distance);
+        for (int i = 0; i < 3 && !IsOpen<PauseUI>(); i++) { USingletonMono<UPanelManager>.Instance.OnBackKey(); EngineHost.Frame(); }
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(IsOpen<GameRunUI>());
+        USingletonMono<UPanelManager>.Instance.OnBackKey();     // on the pause screen it resumes
+        EngineHost.Frame();
         Assert.Equal(GameState.Running, Master.GameState);
     }
 

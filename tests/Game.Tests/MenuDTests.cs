@@ -275,7 +275,7 @@ public class MenuDTests
         int score = (int)DynamicData.RunScore - GameData.curGamePickScore, coins = DataManager.getCount(2);
         int picked = UGameDataManager.getVali(GameData.PickUp_Id) - GameData.curGamePickCoin;
         Assert.True(score > 0 && picked > 0);
-        PauseUI.Show(true);
+        Boot.Click<GameRunUI>("OnClickPauseBtn");
         Boot.Click<PauseUI>("OnClickMenu");
         Assert.Equal(score, DataManager.getCount(DataManagerAchivement.GetIdByType("积分")));
         Assert.Equal(score, UPlayerUtils.GetInt("HIGHSCORE", 0));

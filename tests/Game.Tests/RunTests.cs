@@ -25,6 +25,11 @@ public class RunTests
     static void DieInLevelOne()
     {
         EnterLevel(1);
+        Die();
+    }
+
+    static void Die()
+    {
         Boot.Click<PlayerControl>("HandleControl", SwipeDir.Left);
         EngineHost.Frames(600);
     }
@@ -43,12 +48,19 @@ public class RunTests
         Assert.Equal(GameState.Running, Master.GameState);
         EngineHost.Frames(400);
         Assert.True(DynamicData.RunDistance > 50 && DynamicData.RunScore - GameData.curGamePickScore >= 50);
-        Assert.True(Health.HealthyValue < Health.maxHealthy);
         Assert.True(UGameDataManager.getVali(GameData.PickUp_Id) > 0);
         EngineHost.Frames(2200);
         // One point a metre plus the 100 the roadside pleb carries when it reaches the player.
-        Assert.Equal(Mathf.FloorToInt(DynamicData.RunDistance) + 100, (int)DynamicData.RunScore - GameData.curGamePickScore);
+        int score = (int)DynamicData.RunScore - GameData.curGamePickScore;
+        Assert.Equal(Mathf.FloorToInt(DynamicData.RunDistance) + 100, score);
         Assert.True(UIGameResult.Instance.gameObject.activeSelf);
+        // The page shows the score, the coins it paid (which count toward the coin achievement) and the rank.
+        TaskSuccessUI page = UIGameResult.Instance.taskSuccessUI;
+        Assert.Equal(score.ToString(), page.gradeText.GetComponent<UnityEngine.UI.Text>().text);
+        int coins = int.Parse(page.coinText.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.True(coins > 0);
+        Assert.Equal(coins, DataManager.getCount(DataManagerAchivement.GetIdByType("金币")));
+        Assert.Equal(LocalRankManager.instance.GetRankIdByScore(score).ToString(), page.rankText.GetComponent<UnityEngine.UI.Text>().text);
         Assert.True(ModelLevelManager.instance.isWin);
         Assert.Equal(2, DataManagerLevel.getLevel());
         Assert.True(DataManager.getCount(120) > 0);
@@ -73,6 +85,47 @@ public class RunTests
         Enter(1);
         EngineHost.Frames(1200);
         Assert.True(DataManager.getCount(DataManagerTask.GetCurTaskID()) > 0);
+        Assert.Equal(DataManager.getCount(DataManagerTask.GetCurTaskID()), DataManager.getCount(DataManagerAchivement.GetIdByType("玩具")));
+    }
+
+    [Fact]
+    public void TheLoadingScreenShowsUntilTheLevelIsLoaded()
+    {
+        Boot.Start();
+        Boot.Click<MainUI>("OnStartGameClick");
+        LevelDetailUI.Show(DataManagerLevel.getDataByLevel(1));
+        Boot.Click<LevelDetailUI>("OnStartBtnClick");
+        Assert.True(Boot.Open(LoadingUI.Instance));
+        EngineHost.Frames(10);
+        Assert.False(Boot.Open(LoadingUI.Instance));
+        Assert.Equal(GameState.Running, Master.GameState);
+    }
+
+    // The first run is the tutorial: no health drains for 20 s; once the tutorial is over it does.
+    [Fact]
+    public void OnlyTheTutorialRunKeepsFullHealth()
+    {
+        EnterLevel(1);
+        EngineHost.Frames(1000);
+        Assert.Equal(Health.maxHealthy, Health.HealthyValue);
+        Boot.Start();
+        PlayerPrefs.SetInt("IsTutorial", 0);
+        Enter(1);
+        EngineHost.Frames(1000);
+        Assert.True(Health.HealthyValue < Health.maxHealthy);
+    }
+
+    // A mount owned and chosen (as the mount screen saves it) is ridden in the run.
+    [Fact]
+    public void TheChosenMountIsRidden()
+    {
+        Boot.Start();
+        DataManager.setCount(8001, 1);
+        DataManager.setDataCurrent(UDataType.MOUNT, 8001);
+        UGameDataManager.setVal(GameData.Driver_Id, 8001);
+        Enter(1);
+        Assert.True(PlayerControl.Instance.shipsContrl.isHaveDriver);
+        Assert.True(PlayerControl.Instance.character.isRide);
     }
 
     [Fact]
@@ -103,6 +156,38 @@ public class RunTests
         LoseLevelOne();
         Assert.Equal(0, PlayerPrefs.GetInt("IsTutorial", 1));
         Assert.False(TutorialUI.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheResultsRoleButtonGoesBackToTheMenu()
+    {
+        LoseLevelOne();
+        Boot.Click<RankUpUI>("OnClose");
+        Boot.Click<ResulrBottomBtn>("OnClickRoleSelect");
+        EngineHost.Frames(60);
+        Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.True(Boot.Open(UPanelBase<RoleSelectUI>.Instance));
+        Assert.False(Boot.Open(UIGameResult.Instance));
+    }
+
+    // After the tutorial and more than four runs, a result asks for a rating, once within the hour.
+    [Fact]
+    public void TheFifthRunsResultAsksForARatingOnce()
+    {
+        Boot.Start();
+        UPlayerUtils.Save("EnterGameTimes", 4);
+        Enter(1);
+        Die();
+        Boot.Click<PushUI>("OnClose");
+        Assert.True(Boot.Open(GPCommentUI.Instance));
+        Assert.Equal(1, UPlayerUtils.GetInt("EvaluteUIShowCount", 0));
+        Boot.Click<GPCommentUI>("OnClose");
+        Boot.Click<RankUpUI>("OnClose");
+        Boot.Click<ResulrBottomBtn>("OnStartGame");
+        EngineHost.Frames(10);
+        Die();
+        Boot.Click<PushUI>("OnClose");
+        Assert.False(Boot.Open(GPCommentUI.Instance));
     }
 
     [Fact]
