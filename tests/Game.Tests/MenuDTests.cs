@@ -288,7 +288,7 @@ public class MenuDTests
         int score = (int)DynamicData.RunScore - GameData.curGamePickScore, coins = DataManager.getCount(2);
         int picked = UGameDataManager.getVali(GameData.PickUp_Id) - GameData.curGamePickCoin;
         Assert.True(score > 0 && picked > 0);
-        PauseUI.Show(true);
+        Boot.Click<GameRunUI>("OnClickPauseBtn");
         Boot.Click<PauseUI>("OnClickMenu");
         EngineHost.Frames(10);
         Assert.False(Boot.Open(PauseUI.Instance));
