@@ -35,6 +35,19 @@ static class Boot
         EngineHost.Frames(30);
     }
 
+    // From RoleUI to the level that gives a mount's food, as a player gets there: the mount screen, a feed row short
+    // of its food (0 grass: stage 2, 1 fish: stage 1), the lack-of-food panel's way to the level (the map and its detail).
+    public static void ToFoodLevel(int row)
+    {
+        foreach (var m in DataManagerMount.getDataByCondition(x => true)) DataManager.setCount(m, 1);     // all owned (the mount gift): the screen opens on the first
+        Click<RoleUI>("OnClickMountBtn");
+        UDataMountConfig mount = DriverUI.Instance.curMountData;
+        DataManager.setCount(mount.hpFood, 0);
+        DataManager.setCount(mount.defFood, 0);
+        DriverUI.Instance.driverFeedItemLst[row].OnClickFeedBtn();
+        Click<DriverLackFoodUI>("MoveToLevel");
+    }
+
     public static bool Open(Component panel) { return panel != null && panel.gameObject.activeInHierarchy; }
 
     // What the player's `click Class Method [arg]` does: the method on the active object carrying Class, then a frame.

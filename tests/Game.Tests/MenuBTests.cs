@@ -221,7 +221,8 @@ public class RunHudTests
         Boot.Start();
         UGameDataManager.setVal(GameData.PickUp_Id, earlierCoins);
         DynamicData.RunScore = earlierScore;
-        LevelDetailUI.Show(DataManagerLevel.getDataByLevel(1));
+        Boot.Click<MainUI>("OnStartGameClick");
+        Boot.ToFoodLevel(1);
         Boot.Click<LevelDetailUI>("OnStartBtnClick");
         EngineHost.Frames(10);
         return GameRunUI.Instance.m_normalUI;
@@ -290,19 +291,6 @@ public class LevelMapTests
         return UPanelBase<LevelBuilderUI>.Instance;
     }
 
-    // A mount's feed row (0 grass, 1 fish) short of its food, then the level that gives the food.
-    static void OpenDetailByFood(int row)
-    {
-        Boot.ToRoleUI();
-        foreach (var m in DataManagerMount.getDataByCondition(x => true)) DataManager.setCount(m, 1);     // all owned (the mount gift): the screen opens on the first
-        Boot.Click<RoleUI>("OnClickMountBtn");
-        UDataMountConfig mount = DriverUI.Instance.curMountData;
-        DataManager.setCount(mount.hpFood, 0);
-        DataManager.setCount(mount.defFood, 0);
-        DriverUI.Instance.driverFeedItemLst[row].OnClickFeedBtn();
-        Boot.Click<DriverLackFoodUI>("MoveToLevel");
-    }
-
     [Fact]
     public void TheMapListsEveryLevelSpeaksAndClosesBackToRoleUI()
     {
@@ -318,10 +306,12 @@ public class LevelMapTests
     [Fact]
     public void ALockedLevelOpensNoDetailAndAnOpenOneStartsItsRun()
     {
-        OpenDetailByFood(0);     // stage 2, not yet open
+        Boot.ToRoleUI();
+        Boot.ToFoodLevel(0);     // stage 2, not yet open
         Assert.Null(UnityEngine.Object.FindObjectOfType<LevelDetailUI>());
         var level = DataManagerLevel.getDataByLevel(1);
-        OpenDetailByFood(1);
+        Boot.ToRoleUI();
+        Boot.ToFoodLevel(1);
         Assert.Equal(level.name, LevelDetailUI.Instance.levelNumText.text);
         Boot.Click<LevelDetailUI>("OnStartBtnClick");
         EngineHost.Frames(10);
@@ -333,7 +323,8 @@ public class LevelMapTests
     [Fact]
     public void TheBuyButtonBuysTheItemTheDetailScreenPushes()
     {
-        OpenDetailByFood(1);
+        Boot.ToRoleUI();
+        Boot.ToFoodLevel(1);
         DataManager.setCount((int)UResourceType.Cash, 100000);
         DataManager.setCount((int)UResourceType.Diamond, 100000);
         string pushed = LevelDetailUI.Instance.pushItemNameText.text;

@@ -201,7 +201,7 @@ public class MenuDTests
     public void ALevelTileSavesItsLevelAndStartsTheRun()
     {
         Boot.ToRoleUI();
-        LevelBuilderUI.Show(false);
+        Boot.ToFoodLevel(0);     // stage 2 is not open yet: the map alone
         EngineHost.Frames(10);
         UILevelItem first = UPanelBase<LevelBuilderUI>.Instance.levelItemParent.GetComponentsInChildren<UILevelItem>()[0];
         Assert.Equal("1", first.levelCountText.text);

@@ -6,17 +6,17 @@ public class RunTests
 {
     static Healthy Health { get { return PlayerControl.Instance.character.healthy; } }
 
-    static void EnterLevel(int level)
+    static void EnterLevel()
     {
         Boot.Start();
-        Enter(level);
+        Enter();
     }
 
-    // From the role page (which sets the current role), the level's detail screen and its start button.
-    static void Enter(int level)
+    // From the role page (which sets the current role), stage 1's detail screen (the fish's level) and its start button.
+    static void Enter()
     {
         Boot.Click<MainUI>("OnStartGameClick");
-        LevelDetailUI.Show(DataManagerLevel.getDataByLevel(level));
+        Boot.ToFoodLevel(1);
         Boot.Click<LevelDetailUI>("OnStartBtnClick");
         EngineHost.Frames(10);
     }
@@ -24,7 +24,7 @@ public class RunTests
     // Steers into the left lane, where the even road pieces hold their obstacles, until the player dies.
     static void DieInLevelOne()
     {
-        EnterLevel(1);
+        EnterLevel();
         Die();
     }
 
@@ -44,7 +44,7 @@ public class RunTests
     [Fact]
     public void ALevelRunsToItsEndAndItsResult()
     {
-        EnterLevel(1);
+        EnterLevel();
         Assert.Equal(GameState.Running, Master.GameState);
         EngineHost.Frames(400);
         Assert.True(DynamicData.RunDistance > 50 && DynamicData.RunScore - GameData.curGamePickScore >= 50);
@@ -71,7 +71,7 @@ public class RunTests
     {
         Boot.Start();
         DataManager.addCount(120, 1);
-        Enter(1);
+        Enter();
         EngineHost.Frames(1200);
         Assert.Equal(1, DataManager.getCount(120));
         Assert.Equal(0, UPlayerUtils.GetInt(System.DateTime.Now.ToShortDateString() + "TodayBoxCount", 0));
@@ -82,7 +82,7 @@ public class RunTests
     {
         Boot.Start();
         UPlayerUtils.Save("speak_system_level13004", 1);
-        Enter(1);
+        Enter();
         EngineHost.Frames(1200);
         Assert.True(DataManager.getCount(DataManagerTask.GetCurTaskID()) > 0);
         Assert.Equal(DataManager.getCount(DataManagerTask.GetCurTaskID()), DataManager.getCount(DataManagerAchivement.GetIdByType("玩具")));
@@ -93,7 +93,7 @@ public class RunTests
     {
         Boot.Start();
         Boot.Click<MainUI>("OnStartGameClick");
-        LevelDetailUI.Show(DataManagerLevel.getDataByLevel(1));
+        Boot.ToFoodLevel(1);
         Boot.Click<LevelDetailUI>("OnStartBtnClick");
         Assert.True(Boot.Open(LoadingUI.Instance));
         EngineHost.Frames(10);
@@ -105,12 +105,12 @@ public class RunTests
     [Fact]
     public void OnlyTheTutorialRunKeepsFullHealth()
     {
-        EnterLevel(1);
+        EnterLevel();
         EngineHost.Frames(1000);
         Assert.Equal(Health.maxHealthy, Health.HealthyValue);
         Boot.Start();
         PlayerPrefs.SetInt("IsTutorial", 0);
-        Enter(1);
+        Enter();
         EngineHost.Frames(1000);
         Assert.True(Health.HealthyValue < Health.maxHealthy);
     }
@@ -123,7 +123,7 @@ public class RunTests
         DataManager.setCount(8001, 1);
         DataManager.setDataCurrent(UDataType.MOUNT, 8001);
         UGameDataManager.setVal(GameData.Driver_Id, 8001);
-        Enter(1);
+        Enter();
         Assert.True(PlayerControl.Instance.shipsContrl.isHaveDriver);
         Assert.True(PlayerControl.Instance.character.isRide);
     }
@@ -170,7 +170,7 @@ public class RunTests
     {
         Boot.Start();
         UPlayerUtils.Save("EnterGameTimes", 4);
-        Enter(1);
+        Enter();
         Die();
         Boot.Click<PushUI>("OnClose");
         Assert.True(Boot.Open(GPCommentUI.Instance));
