@@ -410,6 +410,7 @@ public class LTUIInterface : MonoBehaviour {
                 }
 				break;
             case 1: { ModelShow.Show();
+				RoleUI.Show();
 				// Waits until the end of the frame so ModelShow is set up before the upgrade panel
 				// opens over it.
 				yield return Yielders.EndOfFrame;

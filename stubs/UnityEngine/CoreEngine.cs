@@ -167,6 +167,7 @@ namespace UnityEngine
                 if (!more) { c.stack.Pop(); if (c.stack.Count == 0) { Finish(c); return; } continue; }
                 var y = e.Current;
                 c.frame = Time.frameCount;
+                routines.Remove(c); routines.Add(c);    // routines waiting for the same point resume in the order they yielded
                 switch (y)
                 {
                     case IEnumerator inner: c.stack.Push(inner); continue;

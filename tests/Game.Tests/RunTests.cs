@@ -164,6 +164,27 @@ public class RunTests
         Assert.False(Boot.Open(UIGameResult.Instance));
     }
 
+    // The gym opens over the role page, which it hands back to when it closes.
+    [Fact]
+    public void TheResultsBuildingButtonOpensTheGymOverTheRolePage()
+    {
+        LoseLevelOne();
+        Boot.Click<RankUpUI>("OnClose");
+        Boot.Click<ResulrBottomBtn>("OnClickBuilding");
+        EngineHost.Frames(120);
+        Assert.False(Boot.Open(UIGameResult.Instance));
+        Assert.True(Boot.Open(FitnessUpgradeUI.Instance));
+        int coins = DataManager.GetCoinCount();
+        Boot.Click<FitnessUpgradeUI>("OnAnimaOver");
+        Boot.Click<FitnessUpgradeUI>("OnClickUpgrade", 0);
+        EngineHost.Frames(300);
+        Assert.Equal(coins - 100, DataManager.GetCoinCount());
+        Boot.Click<FitnessUpgradeUI>("OnClose");
+        EngineHost.Frames(60);
+        Assert.True(Boot.Open(RoleUI.Instance));
+        Assert.False(Boot.Open(FitnessUpgradeUI.Instance));
+    }
+
     // After the tutorial and more than four runs, a result asks for a rating, once within the hour.
     [Fact]
     public void TheFifthRunsResultAsksForARatingOnce()
