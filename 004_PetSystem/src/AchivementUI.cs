@@ -192,6 +192,6 @@ public class AchivementUI : UPanelBase<AchivementUI>
     {
         // Adds test points to item 100 and rebuilds the panel.
         DataManager.addCount(100, test);
-        Init();
+        StartCoroutine("Init", false);
     }
 }

@@ -137,14 +137,10 @@ public class FitnessUpgradeUI : UPanelBase<FitnessUpgradeUI>
         base._OnEnable();
         specialBackFunction = OnClose;
         transform.setLocalZ(-2000);
+        DataManager.addListener(listener);
 
         GameHelper.ShowDomobAd(TypeVideoAD.升级体能);
         GameHelper.ShowIOSVideo(TypeVideoIOS.体能升级弹窗);
-    }
-
-    private void Start()
-    {
-        DataManager.addListener(listener);
     }
 
     public override void _OnDisable()
@@ -336,8 +332,7 @@ public class FitnessUpgradeUI : UPanelBase<FitnessUpgradeUI>
                     ShowAnim("PlayUIout");
                     StartCoroutine("ShowUpgradeAnim", index);
                     InitUI();
-                    // The ad path grants the next-scene item only if it is not already owned; the
-                    // pay path adds it without this check.
+                    // The next-scene item is granted only if it is not already owned.
                     if (DataManagerFitness.isAllObjectUnlockTommy(EvolveSportUI.Instance.pageId) && DataManager.getCount(EvolveSportUI.Instance.sceneId + 1) < 1)
                     {
                         DataManager.addCount(EvolveSportUI.Instance.sceneId + 1,1);
@@ -370,7 +365,7 @@ public class FitnessUpgradeUI : UPanelBase<FitnessUpgradeUI>
                     ShowAnim("PlayUIout");
                     StartCoroutine("ShowUpgradeAnim", index);
                     InitUI();
-                    if (DataManagerFitness.isAllObjectUnlockTommy(EvolveSportUI.Instance.pageId))
+                    if (DataManagerFitness.isAllObjectUnlockTommy(EvolveSportUI.Instance.pageId) && DataManager.getCount(EvolveSportUI.Instance.sceneId + 1) < 1)
                     {
                         DataManager.addCount(EvolveSportUI.Instance.sceneId + 1, 1);
                     }

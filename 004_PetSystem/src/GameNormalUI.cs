@@ -184,6 +184,7 @@ public class GameNormalUI : MonoBehaviour
         {
             DortanorLog.Log("HP",_curRoleHp,curRoleHp,curHpImPro);
         }
+        bool wasInAnim = inAnim;
         for (int i = 0; i < hpImgList.Length; i++)
         {
             //不是自动掉血
@@ -203,8 +204,8 @@ public class GameNormalUI : MonoBehaviour
             else
             {
                 // inAnim keeps a refill from restarting while one is playing; calls in that window
-                // change no fill.
-                if (!inAnim)
+                // change no fill. It is read once per call so every bar gets the refill.
+                if (!wasInAnim)
                 {
                     inAnim = true;
                     // The red bar's pending drain tween is killed first so it cannot pull the bar

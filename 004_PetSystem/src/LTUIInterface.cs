@@ -379,6 +379,8 @@ public class LTUIInterface : MonoBehaviour {
     {
 		print ("enterCoroutine");
 		loadScene = 1;
+		// The menu scene loads without an async operation, so the earlier, finished one is dropped.
+		async = null;
 		// Set again inside the coroutine, because the WaitForSeconds(0.2f) further down only runs
 		// while timeScale is above zero.
 		Time.timeScale = 1;
@@ -498,9 +500,10 @@ public class LTUIInterface : MonoBehaviour {
     public float GetLevelLoadProgress()
     {
         // The async operation is only read while loadScene is 1; LoadMenuScene sets it to 1 and
-        // the game-scene loader sets it to 2. If no load has run yet, async is still unset here.
+        // the game-scene loader sets it to 2. Before any async load, or while the menu loads, it
+        // is unset and the progress is 0.
         if (loadScene == 1) {
-			return async.progress;
+			return async != null ? async.progress : 0;
 		}
 
         return LTUIInterface.instance.mInf.getLoadAssetPercent();

@@ -786,9 +786,9 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
                 MusicManager.instance.PlayerRoleSound(curRoleId - DataManagerRole.getIDStart());
                 break;
             case UDataType.PET:
-                // The pet sound index is half of the id offset. For example, with an offset of 6
-                // it is 3.
-                MusicManager.instance.PlaySelectPet((curPetId - DataManagerPetConfig.getIDStart()) / 2);
+                // Pet ids come in groups of three, one sound a group. For example, with an offset
+                // of 6 it is 2.
+                MusicManager.instance.PlaySelectPet((curPetId - DataManagerPetConfig.getIDStart()) / 3);
                 break;
             case UDataType.EQUIP:
                 if (equipData.evolution == 1)

@@ -20,7 +20,7 @@ public class LockPanel : MonoBehaviour
         int start = 301;
         ImageUtil.SetSprite(img, imgNames[sceneId - start - 1]);
         ImageUtil.SetSprite(textImg, textImgNames[sceneId - start - 1]);
-        text.text = "Complete the last building to unlock.";
+        text.text = texts[sceneId - start - 1];
 
         sceneData = DataManagerItem.getDataByID(sceneId);
         // The lambda decides whether the scene can still be bought, so it returns false once the

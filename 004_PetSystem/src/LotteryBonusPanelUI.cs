@@ -252,11 +252,12 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
         }
     }
     /// <summary>
-    /// The reveal starts one second after the panel opens. isAnima is only set back to true when
-    /// the final tween completes, which keeps Again and Close blocked until then.
+    /// The reveal starts one second after the panel opens. isAnima is cleared here and only set
+    /// back to true when the final tween completes, which keeps Again and Close blocked until then.
     /// </summary>
     public static void ShowAnim()
     {
+        Instance.isAnima = false;
         DOVirtual.DelayedCall(1, () =>
         {
             LibaocaidaiParticleSystem.Play();

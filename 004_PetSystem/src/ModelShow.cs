@@ -364,7 +364,7 @@ public class ModelShow : UPanelBase<ModelShow>
             case "Driver":
                 // Any lookup of "Driver", including ClearModel and PlayUpgradeEffect, also resets
                 // this rotation and pauses the driver tween.
-                driverUIModel.gameObject.transform.localRotation=new Quaternion(0,190,0,0);
+                driverUIModel.gameObject.transform.localRotation=Quaternion.Euler(0,190,0);
                 driverDotween.DOPause();
                 return driverUIModel;
             case "fitness":

@@ -225,10 +225,16 @@ public class PetUI : UPanelBase<PetUI>
         if (isNeedRefeshModel)
         {
             // Evolution 1 that is owned shows the model with the next id instead of its own, and
-            // returns before PlayEffect, so no particle effect plays for that case.
+            // returns before PlayEffect, so no particle effect plays for that case; the earlier
+            // pet's effects, shown or pending, are cleared as PlayEffect would.
             if (petData.evolution == 1 && DataManager.isGet(petData))
             {
                 modelShow.ShowModel(petData.id + 1, "pet", true);
+                if (isEffect)
+                {
+                    StopAllCoroutines();
+                    HidePetEffectt();
+                }
                 return;
             }
             else

@@ -110,8 +110,8 @@ public class PoolUI : UPanelBase<PoolUI>
         }
 
         /// <summary>
-        /// Scans from curI to the end, then wraps from 0 up to startI. Inactive copies count as
-        /// free, including ones hidden only because a parent is inactive. A destroyed entry is
+        /// Scans from curI to the end, then wraps from 0 up to startI. Copies hidden themselves
+        /// count as free; one shown under an inactive parent is still in use. A destroyed entry is
         /// rebuilt and returned. If every copy is in use, the list grows by one and curI restarts
         /// at 0.
         /// </summary>
@@ -122,7 +122,7 @@ public class PoolUI : UPanelBase<PoolUI>
             {
                 if (spawnObjs[curI] != null)
                 {
-                    if (!spawnObjs[curI].activeInHierarchy)
+                    if (!spawnObjs[curI].activeSelf)
                     {
                         curI++;
                         return spawnObjs[curI - 1];
@@ -141,7 +141,7 @@ public class PoolUI : UPanelBase<PoolUI>
                 if (curI >= spawnObjs.Count) break;
                 if (spawnObjs[curI] != null)
                 {
-                    if (!spawnObjs[curI].activeInHierarchy)
+                    if (!spawnObjs[curI].activeSelf)
                     {
                         curI++;
                         return spawnObjs[curI - 1];
@@ -321,7 +321,7 @@ public class PoolUI : UPanelBase<PoolUI>
             {
                 if (targets[i].spawnObjs[j] != null)
                 {
-                    if (targets[i].spawnObjs[j].activeInHierarchy)
+                    if (targets[i].spawnObjs[j].activeSelf)
                         targets[i].spawnObjs[j].SetActive(false);
                 }
                 else

@@ -46,13 +46,14 @@ public class RankUpUI : UPanelBase<RankUpUI>
 
         var lastSocreRankId = LocalRankManager.instance.GetRankIdByScore(lastScore);
         var rankDis = LocalRankManager.instance.GetRankIdByScore(lastScore) - myInfo.randkId;
-        // When the old score was already at or above the top score, the gain shown is forced to 1.
+        // When the old score was already at or above the top score, the old rank shown and the
+        // gain are forced to 1.
         if (lastScore >= LocalRankManager.instance.GetTopScore())
         {
             lastSocreRankId = 1;
             rankDis = 1;
         }
-        lastRankText.text = LocalRankManager.instance.GetRankIdByScore(lastScore).ToString();
+        lastRankText.text = lastSocreRankId.ToString();
 
         myRank.Init(myInfo);
         rankAdd.init(rankDis);

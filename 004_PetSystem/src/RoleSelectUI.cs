@@ -412,6 +412,7 @@ public class RoleSelectUI : UPanelBase<RoleSelectUI>
     private void RefreshUpgradeBtn(int bonusLevel, int coinLevel)
     {
         int index = 0;
+        costDic.Clear();
         // No upgrade prices or MAX markers are shown for a role that is not owned.
         if (!DataManager.isGet(curRoleData))
         {
@@ -991,8 +992,8 @@ public class RoleSelectUI : UPanelBase<RoleSelectUI>
     {
         if (costDic.ContainsKey(type))
         {
-            // Keeps the smallest cost seen per currency. The dictionary is never cleared, so the
-            // value is the cheapest upgrade met on any role shown since this panel was created.
+            // Keeps the smallest cost seen per currency. The dictionary is cleared on each
+            // refresh, so the value is the cheapest current upgrade of the role shown.
             // For example, costs 300 and then 150 leave 150; a later 400 leaves it at 150.
             costDic[type] = costCount < costDic[type] ? costCount : costDic[type];
         }

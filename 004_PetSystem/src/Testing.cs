@@ -253,9 +253,9 @@ public class Testing : MonoBehaviour
         HowinLog.Log("read string:" + br.ReadString());
 
         byte b = 0;
-        // A byte is never below 0, so this loop only ends when ReadByte throws at end of stream,
-        // and the readers below are never closed.
-        while ((b = br.ReadByte()) >= 0) {
+        // Reads up to the end of the stream, so the readers below are closed.
+        while (br.BaseStream.Position < br.BaseStream.Length) {
+            b = br.ReadByte();
             HowinLog.Log("b == " + b);
         }
 

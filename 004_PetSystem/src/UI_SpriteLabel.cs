@@ -47,9 +47,9 @@ public class UI_SpriteLabel : MonoBehaviour {
             }
             else if (alignment == AlignmentType.center)
             {
-                // Centre offset uses (length + 0.5) / 2; for 4 characters the first sits at -2.25
-                // widths.
-                image.transform.localPosition = new Vector3((i - (chars.Length + 0.5f) / 2) * (xSpace + image.rectTransform.rect.width), 0, 0);
+                // Centre offset uses (length - 1) / 2; for 4 characters the first sits at -1.5
+                // widths and the last at 1.5.
+                image.transform.localPosition = new Vector3((i - (chars.Length - 1) / 2f) * (xSpace + image.rectTransform.rect.width), 0, 0);
             }
             else if (alignment == AlignmentType.right)
             {
