@@ -190,7 +190,7 @@ public static class DataManagerAchivement
     public static int GetRewardNumByLv(this UDataAchievementConfig data)
     {
         int lv = data.GetLevel() < data.MaxLevel() ? data.GetLevel() : data.MaxLevel();
-        return int.Parse(data.Award.Split(',')[lv].Split('_')[1]);
+        return int.Parse(data.Award.Split(',')[lv].Split('/')[0].Split('_')[1]);
     }
 
     public static int GetTargetNumByLv(this UDataAchievementConfig data)
@@ -224,7 +224,7 @@ public static class DataManagerAchivement
     }
     public static int GetRewardNumByLv(this UDataAchievementConfig data, int level)
     {
-        return int.Parse(data.Award.Split(',')[level].Split('_')[1]);
+        return int.Parse(data.Award.Split(',')[level].Split('/')[0].Split('_')[1]);
     }
     public static int GetTargetNumByLv(this UDataAchievementConfig data, int level)
     {

@@ -101,8 +101,8 @@ public static class DataManagerFitness
     /// <returns></returns>
     public static bool isRoleHPMaxLevel()
     {
-        // Uses role 301, and fitLevelList is read without Init, so it needs a prior call that
-        // loaded the tables.
+        // Uses role 301.
+        Init();
         return GetFitnessLevel(301) >= fitLevelList.Count;
     }
 
@@ -137,10 +137,11 @@ public static class DataManagerFitness
     }
 
     /// <summary>
-    /// This method and the ones below read fitnessList directly, so Init has to have run first.
+    /// Unlocked configs whose sceneIndex is pageId.
     /// </summary>
     public static int GetUnlockCount(int pageId)
     {
+        Init();
         int result = 0;
         for (int i = 0; i < fitnessList.Count; i++)
         {
@@ -160,6 +161,7 @@ public static class DataManagerFitness
     /// <returns></returns>
     public static bool isAllObjectUnlockTommy(int pageId)
     {
+        Init();
         int totalLevel = 0;
         int objectCount = 0;
         for (int i = 0; i < fitnessList.Count; i++)
@@ -178,6 +180,7 @@ public static class DataManagerFitness
 
     public static List<UDataFitnessConfig> GetTypeFitnessObj(int type)
     {
+        Init();
         List<UDataFitnessConfig> result = new List<UDataFitnessConfig>();
         for (int i = 0; i < fitnessList.Count; i++)
         {
@@ -192,6 +195,7 @@ public static class DataManagerFitness
 
     public static UDataFitnessConfig GetFitnessObj(int type, int level)
     {
+        Init();
         for (int i = 0; i < fitnessList.Count; i++)
         {
             if (fitnessList[i].type == type && fitnessList[i].modelLevel == level)

@@ -275,9 +275,8 @@ public static class DataManagerRole {
     public static UDataEquip getEquipmentNext(this UDataRole role) {
         init();
         List<UDataEquip> listEquip = getEquips(role);
-        // Scans from the end, so it returns the last unowned equip, not the first one after the
-        // current equip.
-        for (int i = listEquip.Count - 1; i >= 0; i--) {
+        // The first unowned equip after the current (highest owned) one.
+        for (int i = getEquipCurrentIndex(role) + 1; i < listEquip.Count; i++) {
             if (!DataManager.isGet(listEquip[i])) {
                 return listEquip[i];
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UTools;
 
 public static class DataManagerSkill {
@@ -34,14 +35,13 @@ public static class DataManagerSkill {
     /// </summary>
     public static float GetCDTimeByLevel(this UDataSkill skill,int level)
     {
-        // float.Parse follows the current culture, so a decimal-comma locale reads "1.5"
-        // differently.
-        return float.Parse( skill.cd.Split(',')[level - 1]);
+        // The table writes decimals with a point, whatever the device's culture.
+        return float.Parse( skill.cd.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     public static float GetDurationByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.durationStr.Split(',')[level - 1]);
+        return float.Parse(skill.durationStr.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     public static int GetSkillCountByLevel(this UDataSkill skill, int level)
@@ -51,12 +51,12 @@ public static class DataManagerSkill {
 
     public static float GetDistanceByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.distanceStr.Split(',')[level - 1]);
+        return float.Parse(skill.distanceStr.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     public static float GetHurtByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.hurtStr.Split(',')[level - 1]);
+        return float.Parse(skill.hurtStr.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     public static List<UDataSkill> getDataByCondition(System.Func<UDataSkill,bool> iter)

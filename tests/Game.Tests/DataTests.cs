@@ -71,6 +71,9 @@ namespace DataTests
             DataManager.setLevel(coins.id, 9);
             Assert.Equal(50000, coins.GetTargetNumByLv());
             Assert.Equal(new[] { 1 }, coins.GetReward().id);
+            var two = new UDataAchievementConfig { TargetNum = "10,50", Award = "2_200/1_10,2_500" };     // a level paying two items
+            Assert.Equal(200, two.GetRewardNumByLv());
+            Assert.Equal(200, two.GetRewardNumByLv(0));
         }
 
         [Fact]
@@ -106,6 +109,11 @@ namespace DataTests
         public void FitnessUnlocksCountUpToTheFirstLockedGear()
         {
             Boot.Fresh();
+            Action launch = () => { foreach (string f in new[] { "fitnessList", "fitLevelList" }) typeof(DataManagerFitness).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); };
+            launch();     // a new launch: no table read yet
+            Assert.False(DataManagerFitness.isAllObjectUnlockTommy(3));
+            launch();
+            Assert.False(DataManagerFitness.isRoleHPMaxLevel());
             Assert.Equal(17, DataManagerFitness.GetUnlockCount());
             DataManager.setCount(204, 0);
             Assert.Equal(204, DataManagerFitness.GetUnLockItem().id);
@@ -125,6 +133,15 @@ namespace DataTests
             DataManagerFitness.AddFitnessExp(120);
             Assert.Equal(2, DataManager.getLevel(301));
             Assert.Equal(70, DataManagerFitness.CurFitnessExp(301));
+        }
+
+        [Fact]
+        public void SkillValuesReadTheTablesDecimalPointOnADecimalCommaDevice()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal(1.2f, new UDataSkill { cd = "1.5,1.2" }.GetCDTimeByLevel(2)); }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]
