@@ -115,7 +115,7 @@ public class AutoHealthy : MonoBehaviour
         // InverseLerp clamps to 0..1, so the negative grace time counts as 0.
         float value = Mathf.InverseLerp(0, obsTimeMax, timeVal);
         value = obsCurve.Evaluate(value);
-        value = Mathf.Clamp(value, obsDamageMin, obsDamageMax);
+        value = Mathf.Lerp(obsDamageMin, obsDamageMax, value);
         return value;
     }
 }

@@ -13,7 +13,8 @@ public class FlowerControl : MonoBehaviour {
             // Lazy lookup by the "Player" object name covers callers that run before Awake; Awake
             // overwrites it with this instance.
             if (mInstance == null) {
-                mInstance = GameObject.Find("Player").GetComponent<FlowerControl>();
+                GameObject playerObj = GameObject.Find("Player");
+                if (playerObj != null) mInstance = playerObj.GetComponent<FlowerControl>();
             }
             return mInstance;
         }
@@ -96,7 +97,7 @@ public class FlowerControl : MonoBehaviour {
         player.character.isInvicinble = bln;
     }
     private void HideSmallFlower() {
-        smallFlower.gameObject.SetActive(false);
+        if (smallFlower != null) smallFlower.gameObject.SetActive(false);
     }
     private void PlaySmallFlowerAnim(string animStr) {
         if (string.IsNullOrEmpty(animStr)) return;
@@ -378,8 +379,9 @@ public class FlowerControl : MonoBehaviour {
         EatBigFood();
     }
     public void EatPlebFood() {
-        // Fills the flower at once whatever the state, which ends the big phase through
-        // EatBigFood.
+        // Like obstacles, a pleb is food for the big flower only: it fills the flower at once,
+        // which ends the big phase through EatBigFood.
+        if (flowerState != FlowerState.BIG) return;
         bigScaleVal = bigScaleMax;
         EatBigFood();
     }

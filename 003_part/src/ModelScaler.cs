@@ -39,6 +39,11 @@ public class ModelScaleUtils : MonoBehaviour
 				ModelScaler.instance.ScaleComplete(targetObj);
 			}
 		}
+		else
+		{
+			// The model was destroyed before the tween ended: its entry and this component go too.
+			ModelScaler.instance.ScaleComplete(targetObj);
+		}
 	}
 
 	public void destroyThis()

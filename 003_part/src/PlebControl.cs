@@ -228,7 +228,7 @@ public class PlebControl : CharacterControl
         if (shakeTime <= 0)
         {
             CameraFollow.Instance.ShakeCameraEnemy(shakeIntensity, shakeLength);
-            shakeTime = 0;
+            shakeTime = shakeTimeGap;
             --shakeCount;
         }
 
@@ -448,6 +448,7 @@ public class PlebControl : CharacterControl
             dropPropType != PrefabGroupNameConfig.ObstacleName)
         {
             DortanorLog.Error("NPC 不支持掉落类型 " + dropPropType);
+            isDropProp = false;
             return;
         }
         dropPropId = new int[plebDataVal.dropPropId.Length];

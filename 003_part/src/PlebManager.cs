@@ -71,8 +71,8 @@ public class PlebManager : MonoBehaviour
                 int id = vo.id;
                 CheckPlebCound(id);
                 // An NPC built by ShowPleb while this load was pending is kept; the loaded asset
-                // is then just dropped.
-                if (plebList[id] == null)
+                // is then just dropped. A missing prefab builds nothing (ShowPleb reports it).
+                if (plebList[id] == null && vo.request.asset != null)
                 {
                     PlebControl temp = GameObject.Instantiate(vo.request.asset as GameObject).GetComponent<PlebControl>();
                     temp.plebId = id;

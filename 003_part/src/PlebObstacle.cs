@@ -102,6 +102,12 @@ public class PlebObstacle : MonoBehaviour {
 			if( plebData.isIn )
 			{
                 plebCtrl = PlebManager.Instance.ShowPleb( plebData.plebId );
+				// No prefab for the id: nothing can be driven and the trigger is dropped.
+				if( plebCtrl == null )
+				{
+					enabled = false;
+					return;
+				}
 				InitPlebControlSite( plebCtrl.transform );
                 plebCtrl.OnShow();
             }
@@ -176,9 +182,9 @@ public class PlebObstacle : MonoBehaviour {
 	{
 		if( plebData.points.Length > 0 )
 		{
-			// Path points are offsets from this obstacle, so the character starts at the first
-			// point in world space.
-			tr.position = plebData.points[0] + (Vector3)transform.position;
+			// Path points are in this obstacle's local space (as StartSpline reads them), so the
+			// character starts at the first point in world space.
+			tr.position = transform.TransformPoint(plebData.points[0]);
 		}
 		else
 		{
@@ -270,6 +276,7 @@ public class PlebObstacle : MonoBehaviour {
 	void ShowTemp()
 	{
 		PlebControl plebCtrl = PlebManager.Instance.ShowPleb( plebData.plebId );
+		if( plebCtrl == null ) return;
 		InitPlebControlSite( plebCtrl.transform );
 	}
 

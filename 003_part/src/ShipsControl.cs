@@ -615,6 +615,7 @@ public class ShipsControl : MonoBehaviour
 			PlayerContainer.transform.parent = transform;
 			PlayerContainer.transform.localPosition = tempDriverConPos;
 			PlayerContainer.transform.localRotation = Quaternion.identity;
+			PlayerContainer.transform.localScale = playerModelScale;
 			characterContrl.character.healthy.ResetFlash();
 			if (Driver != null)
 			{

@@ -277,7 +277,7 @@ public class SplineObstacleAttribute
 
     int CompareString(string strA, string strB)
     {
-        if (int.Parse(strA.Substring("ScenePoint__".Length)) > int.Parse(strB.Substring("ScenePoint__".Length)))
+        if (int.Parse(strA.Substring("pivot".Length)) > int.Parse(strB.Substring("pivot".Length)))
             return 1;
         else
             return -1;
@@ -341,15 +341,15 @@ public class SplineObstacleAttribute
             triggerTarget.localRotation = obsInfo.triggerTargetInfo.localRotation;
             triggerTarget.localScale = obsInfo.triggerTargetInfo.localScale;
 
-            // A BoxCollider is added on every call, so a reused trigger object gains another
-            // collider each time.
-            BoxCollider coll = triggerTarget.gameObject.AddComponent<BoxCollider>();
+            // A reused trigger object keeps its one collider and its one ActiveTrigger.
+            BoxCollider coll = triggerTarget.GetComponent<BoxCollider>();
+            if (coll == null) coll = triggerTarget.gameObject.AddComponent<BoxCollider>();
             coll.center = obsInfo.triggerTargetInfo.center;
             coll.size = obsInfo.triggerTargetInfo.size;
             coll.isTrigger = true;
             coll.gameObject.layer = LayerMask.NameToLayer("Obstacle");
 
-            coll.gameObject.AddComponent<ActiveTrigger>();
+            if (coll.GetComponent<ActiveTrigger>() == null) coll.gameObject.AddComponent<ActiveTrigger>();
         }
     }
 

@@ -113,6 +113,8 @@ public class RunTests
         Enter();
         EngineHost.Frames(1000);
         Assert.True(Health.HealthyValue < Health.maxHealthy);
+        // Past the grace time an obstacle hurts more than at the start.
+        Assert.True(AutoHealthy.instance.GetObsDamage() > AutoHealthy.instance.obsDamageMin);
     }
 
     // A mount owned and chosen (as the mount screen saves it) is ridden in the run.
@@ -126,6 +128,10 @@ public class RunTests
         Enter();
         Assert.True(PlayerControl.Instance.shipsContrl.isHaveDriver);
         Assert.True(PlayerControl.Instance.character.isRide);
+        // The level's end takes the player off the mount at the player's own scale.
+        EngineHost.Frames(2500);
+        Assert.False(PlayerControl.Instance.shipsContrl.isHaveDriver);
+        Assert.Equal(Vector3.one, PlayerControl.Instance.shipsContrl.PlayerContainer.transform.localScale);
     }
 
     [Fact]
