@@ -37,8 +37,7 @@ public class ButtonShakeCmpt:MonoBehaviour
             gameObject.transform.localEulerAngles = Vector3.zero;
           }
         seq = DOTween.Sequence();
-        // Passes 90 as randomness here, not shakeRandomness, so a refresh ignores that field.
-        twn = gameObject.transform.DOShakeRotation(duration, new Vector3(ShackX, ShackY, ShackZ), shakeVibrato, 90)
+        twn = gameObject.transform.DOShakeRotation(duration, new Vector3(ShackX, ShackY, ShackZ), shakeVibrato, shakeRandomness)
             ;
         seq.Append(twn); 
         seq.AppendInterval(intervalTime);

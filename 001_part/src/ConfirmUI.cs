@@ -316,9 +316,8 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
             {
                 OnClose();
             }
-            // The callback gets false on both paths, after OnClose may already have called it
-            // once, so the no-video path reports false twice.
-            if (m_callback != null)
+            // The video path reports false here; the no-video path already did so in OnClose.
+            if (cancleType != 0 && m_callback != null)
             {
                 m_callback(false);
             }

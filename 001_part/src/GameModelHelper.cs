@@ -66,8 +66,8 @@ public class GameModelHelper : MonoBehaviour
         {
             case ItemIDCustom.Role_UI:
                 // Subtracting the start and adding one turns an item ID into a 1-based file index:
-                // an itemID two past m_itemIDStart gives "Player_3_UI". Pet and Mount below use
-                // the bare index, and Fitness asks DataManagerFitness for the model name instead.
+                // an itemID two past m_itemIDStart gives "Player_3_UI". Pet, Mount and Weapon below
+                // use the bare index, and Fitness asks DataManagerFitness for the model name instead.
                 return string.Format(modelPath, "Player_" + (itemID + 1 - (int)m_itemIDStart) + "_UI");
             case ItemIDCustom.Role1:
                 return string.Format(modelPath, "Player_" + (itemID + 1 - (int)m_itemIDStart));
@@ -80,13 +80,13 @@ public class GameModelHelper : MonoBehaviour
             case ItemIDCustom.Fitness:
                 return string.Format(modelPath, DataManagerFitness.GetCurModelByID(itemID));
             case ItemIDCustom.Weapon:
-                break;
+                return string.Format(modelPath, (itemID + 1 - (int)m_itemIDStart));
             default:
                 break;
         }
 
-        // Weapon and any unlisted type get null here. getModelFrontName splits this result, so it
-        // needs a type that yields a path.
+        // Any unlisted type gets null here. getModelFrontName splits this result, so it needs a
+        // type that yields a path.
         return null;
     }
 
@@ -315,6 +315,7 @@ public class GameModelHelper : MonoBehaviour
                         m_dicModel.Add(itemid, null);
                     }
                     m_dicModel[itemid] = m_assetFromWWW.assetBundle.LoadAsset<GameObject>(getModelFrontName(itemid));
+                    m_assetFromWWW.assetBundle.Unload(false);
                 }
                 else
                 {
@@ -443,6 +444,8 @@ public class GameModelHelper : MonoBehaviour
                 m_dicModel.Add(itemID, null);
             }
             m_dicModel[itemID] = m_assetFromWWW.assetBundle.LoadAsset<GameObject>(getModelFrontName(itemID));
+            // The bundle is unloaded, keeping the model taken from it, so it can be loaded again.
+            m_assetFromWWW.assetBundle.Unload(false);
             // Unused assets are released after each successful bundle load.
             Resources.UnloadUnusedAssets();
 
@@ -536,9 +539,12 @@ public class GameModelHelper : MonoBehaviour
         GameObject go;
         if (HasModel(itemID))
         {
-            // Each call reloads the Resources models into a cleared dictionary, replacing entries
-            // that came from downloaded bundles with what Resources returns.
+            // Each call reloads the Resources models into a cleared dictionary; an entry Resources
+            // has no model for keeps the one a downloaded bundle gave it.
+            Dictionary<int, GameObject> loaded = new Dictionary<int, GameObject>(m_dicModel);
             initModelLocal();
+            foreach (var item in loaded)
+                if (!HasModel(item.Key)) m_dicModel[item.Key] = item.Value;
             switch (modelType)
             {
                 case "role":

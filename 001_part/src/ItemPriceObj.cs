@@ -17,6 +17,8 @@ public class ItemPriceObj : MonoBehaviour
         this.gameObject.SetActive(true);
         if (count == 0) {
             if (isVideo) {
+                if (free != null)
+                    free.SetActive(false);
                 if (freeUpgradeBtn)
                     freeUpgradeBtn.SetActive(true);
                 else
@@ -24,6 +26,8 @@ public class ItemPriceObj : MonoBehaviour
             }
             else
             {
+                if (freeUpgradeBtn)
+                    freeUpgradeBtn.SetActive(false);
                 if (free != null)
                 {
                     free.SetActive(true);

@@ -185,6 +185,17 @@ public class LocalRankManager : MonoBehaviour
 
         info.headIcon = MyHeadIcon;
 
+        // The player's earlier slot, when it moves, goes back to a generated rival.
+        if (myRank != null && myRank.randkId != info.randkId && myRank.randkId <= rankInfos.Count)
+        {
+            RankInfo temInfo = new RankInfo();
+            temInfo.randkId = myRank.randkId;
+            temInfo.score = (int)(maxScore * Mathf.Pow(0.993f, temInfo.randkId - 1) - UnityEngine.Random.Range(0, 5000));
+            temInfo.nickName = GetFrontRandomName();
+            temInfo.headIcon = GetRandomIcon();
+            rankInfos[temInfo.randkId - 1] = temInfo;
+        }
+
         myRank = info;
 
         if (info.randkId <= rankInfos.Count)
@@ -223,7 +234,9 @@ public class LocalRankManager : MonoBehaviour
             // or taken from the generated list when that reaches its last entry.
             if (myScore + 60000 >= rankInfos[rankInfos.Count - 1].score)
             {
-                info = GetRnkInfoByScore(myScore + 60000);
+                // A copy, so the list's own entry keeps its rank, score, name and icon.
+                RankInfo near = GetRnkInfoByScore(myScore + 60000);
+                info = new RankInfo { nickName = near.nickName, headIcon = near.headIcon, score = near.score };
                 if (myScore >= rankInfos[0].score)
                 {
                     // When the given score already tops the list, the target is the player's own

@@ -67,9 +67,9 @@ public class Popup : MonoBehaviour
         {
             SetBGProperty();
             StopAllCoroutines();
+            Destroy(m_background);
         }
-        // A fresh backdrop is instantiated on every open, even when one exists, because the
-        // earlier one is only reparented, not reused or destroyed.
+        // A fresh backdrop is instantiated on every open; an earlier one is destroyed above.
         m_background = Instantiate(Resources.Load("UIPrefabs/PopupBG") as GameObject);
         Image image = m_background.GetComponent<Image>();
         SetBGProperty();
@@ -113,7 +113,9 @@ public class Popup : MonoBehaviour
 
         // A Canvas with overrideSorting and the popup's sorting order, plus a GraphicRaycaster,
         // lets the backdrop catch clicks meant for UI behind it.
-        Canvas canvas = m_background.AddComponent<Canvas>();
+        Canvas canvas = m_background.GetComponent<Canvas>();
+        if (canvas == null)
+            canvas = m_background.AddComponent<Canvas>();
         canvas.overrideSorting = true;
         Canvas canvas2 = GetComponent<Canvas>();
         if (canvas2)

@@ -14,9 +14,9 @@ public class CheckResource : MonoBehaviour {
 		string[] nameList= Directory.GetFiles(dir,"*.bytes",SearchOption.AllDirectories);
 		Debug.LogError("*******************开始查找*************************");
 		for (int i = 0; i < nameList.Length; i++) {
-			// Drops the ".bytes" extension and takes the second backslash-separated part, so files
-			// under nested subfolders yield a folder name rather than the road name.
-			string roadName = nameList[i].Substring(0,nameList[i].Length - 6).Split('\\')[1];
+			// The path under dir without the ".bytes" extension, its folders joined by '/' as
+			// Resources loads it, e.g. "Sub/Road".
+			string roadName = nameList[i].Substring(dir.Length + 1, nameList[i].Length - dir.Length - 7).Replace('\\', '/');
 			SegmentSequence segmentSequence = ReadSegment(roadName);
 			if (segmentSequence != null && segmentSequence.obstacles!=null) {
 				for (int j = 0; j < segmentSequence.obstacles.Length; j++) {

@@ -84,4 +84,21 @@ public class CommonTests
         UPlayerUtils.Save("HIGHSCORE", rank.RankInfos[rank.RankInfos.Count - 1].score / 2);
         Assert.True(rank.GetMyRank().randkId > rank.RankInfos.Count);
     }
+
+    [Fact]
+    public void ARisingHighScoreLeavesThePlayerOnceOnTheLeaderboardAndItsTargetLeavesTheBoardAsItWas()
+    {
+        Boot.Start();
+        LocalRankManager rank = LocalRankManager.instance;
+        UPlayerUtils.Save("HIGHSCORE", rank.RankInfos[5].score);
+        int was = rank.GetMyRank().randkId;
+        UPlayerUtils.Save("HIGHSCORE", rank.RankInfos[2].score);
+        Assert.True(rank.GetMyRank().randkId < was);
+        Assert.Single(rank.RankInfos, r => r.nickName == rank.MyNickName);
+        int high = rank.GetTopScore() - rank.GetTopScore() / 1000;     // at the top of the board
+        UPlayerUtils.Save("HIGHSCORE", high);
+        Assert.Equal(1, rank.GetMyRank().randkId);
+        Assert.Equal(high + 200000, rank.GetTargetNpc().score);
+        Assert.Equal(high, rank.RankInfos[0].score);
+    }
 }
