@@ -272,6 +272,7 @@ public class WeaponUI : UPanelBase<WeaponUI>
                     {
                         oneKeyEvelutionBtnObjLst[i].SetActive(true);
                     }
+                    alreadyMaxlevelbtnObj.SetActive(false);
                 }
             }
             getWeaponShowObj.SetActive(true);

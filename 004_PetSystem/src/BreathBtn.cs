@@ -23,7 +23,9 @@ public class BreathBtn : MonoBehaviour {
 	
 	void OnDisable()
 	{
-		// Killed on disable so that re-enabling does not stack a second looping tween.
+		// Rewound to the scale it started from and killed on disable, so that re-enabling neither
+		// starts from an enlarged scale nor stacks a second looping tween.
+		tween.Rewind();
 		tween.Kill();
 	}
 	

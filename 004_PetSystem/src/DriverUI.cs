@@ -124,10 +124,13 @@ public class DriverUI : UPanelBase<DriverUI>
 
     IEnumerator PlayDriverRotate (float time)
     {
-        // A zero delay stops the other coroutines before yielding.
+        // A zero delay stops the other coroutines, this one too, so it plays the rotation at once
+        // instead of after a yield it would never come back from.
         if (time == 0)
         {
              StopAllCoroutines ();
+             modelShow.PlayDriverDotween();
+             yield break;
         }
         yield return new WaitForSeconds (time);
         modelShow.PlayDriverDotween();

@@ -35,8 +35,11 @@ public class EvaluateComplaintUI : UPanelBase<EvaluateComplaintUI>
 
     public void OnClickFiveStar(int num)
     {
-        // The coroutine is started by name, so StopCoroutine("ShowFiveStarAnima") can end it.
-        // Rapid clicks start extra runs that go on side by side.
+        // The coroutine is started by name, so StopCoroutine("ShowFiveStarAnima") can end it: a
+        // click ends the run still going, shows the stars its currentIndex stands for, and animates
+        // from there.
+        StopCoroutine("ShowFiveStarAnima");
+        initFiveStar();
         StartCoroutine("ShowFiveStarAnima", num);
     }
 
@@ -44,9 +47,9 @@ public class EvaluateComplaintUI : UPanelBase<EvaluateComplaintUI>
     {
         for (int i = 0; i < brightStar.Length; i++)
         {
-            // Here currentIndex counts lit stars. With the default of 1, only the first star
-            // lights.
-            if (i < currentIndex)
+            // currentIndex is the index of the last lit star, as in ShowFiveStarAnima. With the
+            // default of 0, only the first star lights.
+            if (i <= currentIndex)
             {
                 brightStar[i].enabled = true;
             }
@@ -135,7 +138,7 @@ public class EvaluateComplaintUI : UPanelBase<EvaluateComplaintUI>
         Instance.callBack = _callBack;
     }
 
-    public int currentIndex = 1;
+    public int currentIndex = 0;
 
     public override void _Awake()
     {

@@ -143,6 +143,7 @@ public class FlyEquipPanel : MonoBehaviour{
 	void RefreshFlyEquipInfo()
 	{
 		cur_FlyEquipAttr = FlyEquipManager.instance.GetFlyEquipAttribute(cur_FlyEquipIndex);
+		cur_FlyEquipItem = cur_FlyEquipAttr.Iitem;
 		// One skill attribute per skill id, in the same order; the skill icon, text and slider
 		// arrays are indexed by the same i and must be at least this long.
 		cur_FlyEquipSkillAttr = new FlyEquipSkillAttribute[cur_FlyEquipAttr.skillIds.Length];

@@ -164,6 +164,8 @@ public class GameRunFlower : MonoBehaviour {
                 smallProIconImg.sprite = smallKeyVO.icon;
                 // Needs effectBone to be set on every milestone entry that can be reached.
                 LTUIInterface.instance.mInf.PlayEffect(smallKeyVO.effect, smallKeyVO.effectBone.position);
+                // Played once: later arrivals past the last milestone play the normal icon tween.
+                isSmallKeyPoint = false;
             }
             else {
                 PlayTween(smallProIconTransTween);

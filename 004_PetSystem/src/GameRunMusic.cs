@@ -171,7 +171,8 @@ public class GameRunMusic :MonoBehaviour
             return;
         isHide = true;
         // The tween is kept alive and paused so ShowNormalScore can play the same move backwards
-        // to restore the panel.
+        // to restore the panel; the one an earlier section kept is killed first.
+        scoreMoveTweener.Kill();
         scoreMoveTweener = gameNormalScore.GetComponent<RectTransform>().DOAnchorPos(new Vector2(-645f,-118f),1.5f).SetEase(Ease.InOutBack);
         scoreMoveTweener.SetAutoKill(false);
         scoreMoveTweener.Pause();
@@ -184,7 +185,9 @@ public class GameRunMusic :MonoBehaviour
 
     void ShowNormalScore()
     {
-        scoreMoveTweener.PlayBackwards();
+        // Until a combo has moved the score panel away there is no move to play back.
+        if( scoreMoveTweener != null )
+            scoreMoveTweener.PlayBackwards();
         musicBar.SetActive( false );
     }
 
@@ -622,6 +625,7 @@ public class GameRunMusic :MonoBehaviour
         yield return new WaitForSeconds(fallTime);
 
 
+        seq.Kill();
         seq = DOTween.Sequence();
         seq.Append(gradeTrans.GetComponent<RectTransform>().DOAnchorPos3D(new Vector3(0, -180, 0), 0.5f, false));
         seq.SetAutoKill(false);

@@ -44,6 +44,9 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
 
 	int sliderIndex = 8;
 
+	// Where the grid stood before any open moved it.
+	float? gridStartX;
+
 	void Start () {
 	}
 
@@ -183,6 +186,10 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
 	public void MoveLevelItemGrid()
 	{
 		sliderIndex = curLevelId;
+		if(gridStartX == null)
+		{
+			gridStartX = levelItemParent.localPosition.x;
+		}
 		// Levels 0 to 2 already fit on screen, so no scroll is needed.
 		if(sliderIndex <= 2)
 		{
@@ -190,9 +197,9 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
 		}
 		size = group.cellSize.x;
 		space = group.spacing.x;
-		// Shifts left by one cell stride per level past 2, e.g. level 5 with 80 wide cells moves 3
-		// * 63 = 189 over 0.8 seconds.
-		levelItemParent.DOLocalMoveX(levelItemParent.localPosition.x - (sliderIndex - 2) * (size + space - 17), 0.8f);
+		// Shifts left from the start by one cell stride per level past 2, e.g. level 5 with 80 wide
+		// cells moves 3 * 63 = 189 over 0.8 seconds, however often the screen opens.
+		levelItemParent.DOLocalMoveX(gridStartX.Value - (sliderIndex - 2) * (size + space - 17), 0.8f);
 	}
 
 	//gift

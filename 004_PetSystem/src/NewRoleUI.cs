@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using HowinUtil;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,9 +55,9 @@ public class NewRoleUI : UPanelBase<NewRoleUI>
         if (GPNeverRateAgain == 0)
         {
             currenTime = DateTime.Now;
-            // Parse uses the current culture, which matches the ToString used when the time was
-            // saved.
-            oldTime = DateTime.Parse(GetLocalTime);
+            // Read and written in the invariant culture, as the stored default is, whatever the
+            // device's culture.
+            oldTime = DateTime.Parse(GetLocalTime, CultureInfo.InvariantCulture);
             if (currenTime.Subtract(oldTime).TotalHours > MaxHour)
             {
                 Debug.Log("NewRoleUIShowCount:" + NewRoleUIShowCount);
@@ -70,7 +71,7 @@ public class NewRoleUI : UPanelBase<NewRoleUI>
                             GameHelper.sendLogButton(c_name, "GPCommentUI");
                             NewRoleUIShowCount++;
                             // Time and count are updated only when the prompt is actually shown.
-                            GetLocalTime = currenTime.ToString();
+                            GetLocalTime = currenTime.ToString(CultureInfo.InvariantCulture);
                             Debug.Log("展示评价！");
                         }
                     }

@@ -166,6 +166,7 @@ public class PartnerPanel : MonoBehaviour
     void RefreshPartnerInfo()
     {
         cur_PartnerAttr = PartnerManager.instance.GetPartnerAttribute(cur_PartnerIndex);
+        cur_PartnerItem = cur_PartnerAttr.Iitem;
         // Skill arrays in the panel are indexed by skill position, so every per-skill UI array
         // must hold at least skillIds.Length entries.
         cur_PartnerSkillAttr = new PartnerSkillAttribute[cur_PartnerAttr.skillIds.Length];

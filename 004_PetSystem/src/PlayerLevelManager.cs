@@ -134,7 +134,7 @@ public class PlayerLevelManager
             Save();
             if (onLevelUp != null)
             {
-                onLevelUp(false);
+                onLevelUp(true);
             }
         }
         else

@@ -74,6 +74,18 @@ public class MenuATests
     }
 
     [Fact]
+    public void WeaponNextFromAMaxedLastStageToAMaxedFirstStageHidesTheMaxBadge()
+    {
+        Boot.ToRoleUI();
+        foreach (int id in new[] { 4002, 4003 }) { DataManager.setCount(id, 1); DataManager.setLevel(id, 5); }
+        Boot.Click<RoleUI>("OnClickWeaponBtn");
+        Assert.True(WeaponUI.Instance.alreadyMaxlevelbtnObj.activeSelf);
+        Boot.Click<WeaponUI>("OnNextWeaponBtnClick");
+        Assert.Equal(4003, WeaponUI.Instance.curWeaponId);
+        Assert.False(WeaponUI.Instance.alreadyMaxlevelbtnObj.activeSelf);
+    }
+
+    [Fact]
     public void AchievementsListOneRowPerGoalAndARewardPaysItemAndPoints()
     {
         Boot.ToRoleUI();
@@ -107,6 +119,11 @@ public class MenuATests
         Assert.Equal(1, DataManager.getCount(1002));
         Assert.Equal(1, UPlayerUtils.GetInt("hasNewAcheiveRole", 0));
         Assert.True(Boot.Open(NewRoleUI.Instance));
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+        try { Boot.Click<NewRoleUI>("OnClose"); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        Assert.False(Boot.Open(NewRoleUI.Instance));
     }
 
     [Fact]
@@ -157,6 +174,19 @@ public class MenuATests
         Assert.Equal(8007, DataManager.getDataCurrent(UDataType.MOUNT));
         Boot.Click<DriverUI>("OnClickNextMount");
         Assert.Equal(8001, DriverUI.Instance.curMountId);
+    }
+
+    [Fact]
+    public void AMountWithNoTurnDelayTurnsAtOnce()
+    {
+        Boot.ToRoleUI();
+        Boot.Click<RoleUI>("OnClickMountBtn");
+        var turn = ModelShow.Instance.driverDotween;
+        turn.animationType = DG.Tweening.DOTweenAnimationType.LocalRotate;
+        var delays = DriverUI.Instance.delayDotweenAnimTime;
+        for (int i = 0; i < delays.Count; i++) delays[i] = 0;
+        Boot.Click<DriverUI>("OnClickNextMount");
+        Assert.True(DG.Tweening.TweenExtensions.IsPlaying(turn.tween));
     }
 
     [Fact]
@@ -223,6 +253,9 @@ public class MenuATests
         Assert.True(Boot.Open(GPCommentUI.Instance));
         Assert.Equal(1, UPlayerUtils.GetInt("isDisplayEvaluate", 0));
         Boot.Click<GPCommentUI>("OnClickAdvice");
+        Boot.Click<EvaluateComplaintUI>("OnClickFiveStar", 1);
+        EngineHost.Frames(30);
+        Assert.True(EvaluateComplaintUI.Instance.brightStar[1].enabled);
         Boot.Click<EvaluateComplaintUI>("OnClickFiveStar", 3);
         EngineHost.Frames(30);
         Assert.Equal(3, EvaluateComplaintUI.Instance.currentIndex);
@@ -340,5 +373,22 @@ public class MenuATests
         UPlayerUtils.Save("isFreeADCoinLottery", 1);
         RoleUI.Instance.RefeshLotteryPot();
         Assert.True(RoleUI.Instance.btnEffectShowLst[2].FreeAdPot.activeSelf);
+    }
+
+    [Fact]
+    public void TheTaskButtonBreathesFromItsOwnSizeAfterItStopped()
+    {
+        Boot.Start();
+        UPlayerUtils.Save("speak_system_level13004", 1);     // the guide is over: the task button shows
+        Boot.Click<MainUI>("OnStartGameClick");
+        var task = DataManagerTask.GetCurTask();
+        DataManager.setCount(task, 100000);     // its task is done
+        Boot.Click<RoleUI>("OnClickNextRole");
+        EngineHost.Frames(25);
+        var button = RoleUI.Instance.taskBtn.transform;
+        Assert.True(button.localScale.x > 1.05f);
+        DataManager.setCount(task, 0);
+        Boot.Click<RoleUI>("OnClickNextRole");
+        Assert.Equal(1f, button.localScale.x, 3);
     }
 }

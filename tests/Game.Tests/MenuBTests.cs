@@ -337,6 +337,23 @@ public class LevelMapTests
         Assert.True(DataManager.GetCoinCount() < 100000 || DataManager.GetDiamondCount() < 100000);
     }
 
+    [Fact]
+    public void TheMapScrollsToTheSamePlaceEachTimeItOpens()
+    {
+        Boot.ToRoleUI();
+        DataManagerLevel.setLevel(5);
+        Boot.ToFoodLevel(1);
+        EngineHost.Frames(60);
+        var grid = UPanelBase<LevelBuilderUI>.Instance.levelItemParent;
+        float x = grid.localPosition.x;
+        Assert.True(x < 0);
+        Boot.Click<LevelDetailUI>("OnCloseBtnClick");
+        Boot.Click<LevelBuilderUI>("OnCloseBtnClick");
+        Boot.ToFoodLevel(1);
+        EngineHost.Frames(60);
+        Assert.Equal(x, grid.localPosition.x, 3);
+    }
+
     static string Name(UDataBase r)
     {
         return (string)r.GetType().GetField("name").GetValue(r);
