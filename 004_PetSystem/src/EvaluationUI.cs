@@ -89,7 +89,8 @@ public class EvaluationUI : MonoBehaviour {
 
 
             currenTime = System.DateTime.Now;
-            oldTime = System.DateTime.Parse(GetLocalTime);
+            // Saved and read in the invariant culture; a time that does not read counts as long ago.
+            System.DateTime.TryParse(GetLocalTime, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out oldTime);
 
             // At least MaxHour hours must pass since the last prompt; the default time makes this
             // pass the first time.
@@ -106,7 +107,7 @@ public class EvaluationUI : MonoBehaviour {
                             GameHelper.sendLogButton("UIGameResult", "GPCommentUI", "");
                             EvaluteUIShowCount = EvaluteUIShowCount + 1;
 
-                            GetLocalTime = currenTime.ToString();
+                            GetLocalTime = currenTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             Debug.Log("展示评价！");
                         }
                 }
@@ -124,7 +125,7 @@ public class EvaluationUI : MonoBehaviour {
                                 GPCommentUI.Show();
                                 OverTimeShowCount = OverTimeShowCount + 1;
                                 GameHelper.sendLogButton("UIGameResult", "GPCommentUI", "");
-                                GetLocalTime = currenTime.ToString();
+                                GetLocalTime = currenTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 Debug.Log("展示评价！");
                             }
                     }

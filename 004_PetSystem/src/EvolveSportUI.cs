@@ -596,7 +596,7 @@ public class EvolveSportUI : EvolveBaseUI
         isMove = true;
         // The walk back only runs when the character is more than one unit from its start;
         // otherwise the state is reset at once.
-        if ((originPos - modelAnim.transform.position).magnitude > 1)
+        if ((originPos - modelAnim.transform.localPosition).magnitude > 1)
         {
             modelAnim.PlayStandUp();
             // A tween to the current position is used purely as a timer lasting the stand-up clip,

@@ -96,8 +96,7 @@ public class GameUI : UPanelBase<GameUI>
     {
         normalUIObj.SetActive(false);
         mountUIObj.SetActive(true);
-        // Passing false shows the role bar, not the mount bar.
-        InitHpSlider(false);
+        InitHpSlider(true);
     }
 
 

@@ -143,9 +143,9 @@ public class PauseUI : UPanelBase<PauseUI>
         starNum = GameTipUI.starNum;
         for (int i = 0; i < starObjLst.Count; i++)
         {
-            // Star i shows only while i is at most starNum, so starNum n lights n + 1 stars, and
-            // zero lights none.
-            if (i > starNum || starNum == 0)
+            // Star i shows only while i is below starNum, so starNum n lights n stars, and zero
+            // lights none.
+            if (i >= starNum || starNum == 0)
             {
                 starObjLst[i].SetActive(false);
             }

@@ -93,10 +93,12 @@ public class PreviewPanel : MonoBehaviour
             case PanelGoToPreview.PartnerPanel:
                 //技能信息
                 partnerSkillAttr = PartnerManager.instance.GetPartnerSkillAttr(skillId);
+                partnerAttr = PartnerManager.instance.GetPartnerAttribute(item.itemId);
                 break;
             case PanelGoToPreview.WeaponPanel:
                 //技能属性
                 weaponSkillAttr = WeaponManager.instance.GetWeaponSkillAttr(skillId);
+                weaponAttr = WeaponManager.instance.GetWeaponAttribute(item.itemId);
                 break;
             case PanelGoToPreview.FlyEquipPanel:
                 //技能属性

@@ -327,8 +327,9 @@ public class PushUI : UPanelBase<PushUI>
         UPlayerUtils.Save("KaiJiaResurrection", UPlayerUtils.GetInt("KaiJiaResurrection", 0) + 1);
         HidePanelSelf(true);
         LTUIInterface.instance.mInf.Resurrection();
-        // Raised after every revive, so the next paid price rises.
-        resurrectionTimes++;
+        // Raised after every revive but the free first one, so the next paid price rises.
+        if (UPlayerUtils.GetInt("firstTimeResurrect", 0) != 0)
+            resurrectionTimes++;
 
         Popup popup = GetComponent<Popup>();
         if (popup)

@@ -22,9 +22,9 @@ public static class RandomAD
     /// Compares against the invariant-culture form of today's date, so a date saved in any other
     /// format counts as a new day.
     /// </summary>
-    static bool IsToday()
+    static bool IsToday(int pageId)
     {
-        var lastTimeLogin = UPlayerUtils.GetString("lastTimeLogin", "");
+        var lastTimeLogin = UPlayerUtils.GetString(pageId + "lastTimeLogin", "");
         var currentDate = DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture);
         return string.Equals(lastTimeLogin, currentDate);
     }
@@ -35,13 +35,12 @@ public static class RandomAD
     /// </summary>
     static void GenerateIndex(int pageId)
     {
-        if (!IsToday())
+        if (!IsToday(pageId))
         {
-            // On a new day the use count and index reset, but lastTimeLogin is shared by every
-            // page, so only the first page checked that day gets reset.
+            // On a new day the use count and index reset; each page keeps its own date.
             UPlayerUtils.Save(pageId + "RandomAD", 0);
             UPlayerUtils.Save(pageId + RANDOM_INDEX, -2);
-            UPlayerUtils.Save("lastTimeLogin", DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            UPlayerUtils.Save(pageId + "lastTimeLogin", DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         var count = UPlayerUtils.GetInt(pageId + "RandomAD",0);
@@ -110,11 +109,10 @@ public static class RandomAD
     /// </summary>
     public static void RefreshIndex(int pageId)
     {
-	    // Same shared-date reset as GenerateIndex; whichever runs first on a new day saves the
-	    // date.
-	    if (!IsToday())
+	    // Same per-page date reset as GenerateIndex.
+	    if (!IsToday(pageId))
 	    {
-		    UPlayerUtils.Save("lastTimeLogin", DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		    UPlayerUtils.Save(pageId + "lastTimeLogin", DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		    UPlayerUtils.Save(pageId + RANDOM_INDEX, -2);
             UPlayerUtils.Save(pageId + "RandomAD", 0);
 	    }

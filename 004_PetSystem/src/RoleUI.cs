@@ -16,6 +16,7 @@ public class RoleUI : UPanelBase<RoleUI> {
 
     private Tweener moveTweener;
     private Tweener scaleTweener;
+    private Tween showTweener;
     public GameObject nextSceneFinger;
 
     [HowinInspectorLabel("是否允许切换场景")]
@@ -442,8 +443,9 @@ public class RoleUI : UPanelBase<RoleUI> {
     }
 
     public void HideBubble() {
-        // Kill(false) stops the tweens without snapping them to their end values, so the reset
-        // position and zero scale below win.
+        // Kill(false) stops the tweens and the delayed showing without snapping them to their end
+        // values, so the reset position and zero scale below win.
+        showTweener.Kill(false);
         moveTweener.Kill(false);
         scaleTweener.Kill(false);
         EvaluteBubble.SetActive(false);
@@ -456,7 +458,7 @@ public class RoleUI : UPanelBase<RoleUI> {
         if (isShowEvalute == 1 && isDisplayEvaluate == 0) {
             // The final true makes the delay ignore Time.timeScale, so a paused game still shows
             // the bubble.
-            DOVirtual.DelayedCall(2, () => {
+            showTweener = DOVirtual.DelayedCall(2, () => {
                 EvaluteBubble.SetActive(true);
             }, true);
             moveTweener = EvaluteBubble.transform.DOLocalMoveY(108, 0.3f).SetDelay(2);
@@ -474,10 +476,9 @@ public class RoleUI : UPanelBase<RoleUI> {
             if (GPNeverRateAgain == 0) {
                 //判断是否间隔半小时
                 currenTime = System.DateTime.Now;
-                // DateTime.Parse uses the current culture, and GetLocalTime is written with
-                // DateTime.ToString, so the stored string must parse under the same culture it was
-                // written in.
-                oldTime = System.DateTime.Parse(GetLocalTime);
+                // GetLocalTime is written and read in the invariant culture; a time that does not
+                // read (written in another culture) counts as long ago.
+                System.DateTime.TryParse(GetLocalTime, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out oldTime);
                 Debug.Log("oldTime" + oldTime);
                 // Half an hour must pass since the last stored time before the rating bubble can
                 // appear again; e.g. stored 12:00, now 12:20 gives 0.33 hours and nothing happens.
@@ -489,7 +490,7 @@ public class RoleUI : UPanelBase<RoleUI> {
                             MoveAndScaleTweener();
                             // Saving the time only when the bubble shows keeps the half-hour wait
                             // measured from the last showing.
-                            GetLocalTime = currenTime.ToString();
+                            GetLocalTime = currenTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         } else if (LTUIInterface.instance.EnterGameTimes > 3) {
                             if (BubbleEvaluteShowCount == 0) {
                                 int ran = UnityEngine.Random.Range(0, 100);
@@ -500,14 +501,14 @@ public class RoleUI : UPanelBase<RoleUI> {
                                 if (ran < FirstProbability) {
                                     BubbleEvaluteShowCount = BubbleEvaluteShowCount + 1;
                                     MoveAndScaleTweener();
-                                    GetLocalTime = currenTime.ToString();
+                                    GetLocalTime = currenTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 }
                             } else if (BubbleEvaluteShowCount > 0) {
                                 int random = UnityEngine.Random.Range(0, 100);
                                 Debug.Log("random:" + random);
                                 if (random < secondProbability) {
                                     MoveAndScaleTweener();
-                                    GetLocalTime = currenTime.ToString();
+                                    GetLocalTime = currenTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 }
                             }
                         }
@@ -525,16 +526,15 @@ public class RoleUI : UPanelBase<RoleUI> {
     private void MoveAndScaleTweener() {
         EvaluteBubble.transform.localPosition = new Vector3(-175, -22, 0);
         EvaluteBubble.transform.localScale = Vector3.zero;
-        DOVirtual.DelayedCall(2, () => {
-            // The flag is set only when the delayed call fires, 2 seconds later; leaving before
-            // then means it was never marked shown.
-            isShowEvalute = 1;
+        // The flag is set as the bubble is scheduled, so a bubble that HideBubble stops before it
+        // shows comes back with displayBubble.
+        isShowEvalute = 1;
+        showTweener = DOVirtual.DelayedCall(2, () => {
         //保证只显示一次
         EvaluteBubble.SetActive(true);
         }, true);
         moveTweener = EvaluteBubble.transform.DOLocalMoveY(108, 0.3f).SetDelay(2);
-        // This scale tween is not kept in scaleTweener, so HideBubble cannot kill it.
-        EvaluteBubble.transform.DOScale(Vector3.one, 0.3f).SetDelay(2);
+        scaleTweener = EvaluteBubble.transform.DOScale(Vector3.one, 0.3f).SetDelay(2);
     }
 
     public int GPNeverRateAgain {

@@ -81,9 +81,8 @@ public class UILevelItem : MonoBehaviour
         else
         {
             starObj.SetActive(false);
-            // The button stays enabled on locked tiles too; only the grey material marks them as
-            // locked.
-            StartLevelBtn.enabled = true;
+            // A locked tile's button is off, and the grey material marks it as locked.
+            StartLevelBtn.enabled = false;
             RefeshImg(false);
         }
 

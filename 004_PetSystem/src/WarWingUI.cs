@@ -422,6 +422,7 @@ public class WarWingUI : UPanelBase<WarWingUI>
                 RefeshBtnState();
                 RefeshAttrLevelItem();
                 RefeshShowInfo();
+                RefeshFight();
                 modelShow.PlayUpgradeEffect("Wing");
                 UPanelManager.Instance.ShowTips("恭喜你升级成功！");                
                 MusicManager.instance.PlayUpWing();

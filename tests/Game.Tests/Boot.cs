@@ -14,6 +14,8 @@ static class Boot
         // The guide's progress is cached for a session in statics that a new launch starts without.
         typeof(DataManagerSpeak).GetField("isGuideOver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         typeof(DataManagerSpeak).GetField("lastStep", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
+        PushUI.resurrectionTimes = 1;     // and the revive price's counts
+        PushUI.freeResCount = 0;
         EngineHost.Reset(saveFile ?? Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N") + ".json"));
     }
 

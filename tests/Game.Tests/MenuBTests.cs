@@ -62,7 +62,7 @@ public class FitnessUpgradeTests
         DataManager.setLevel(206, 3);
         UPlayerUtils.Save("speak_system_level13004", 1);
         UPlayerUtils.Save("Video建造详情", 1);
-        UPlayerUtils.Save("lastTimeLogin", DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        UPlayerUtils.Save(PagesId.建造详情 + "lastTimeLogin", DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
         UPlayerUtils.Save(PagesId.建造详情 + "RANDOMINDEX", 0);
         Boot.Click<MainUI>("OnStartGameClick");
         EngineHost.Frames(30);
@@ -210,6 +210,19 @@ public class RatingTests
         USingletonMono<UPanelManager>.Instance.OnBackKey();
         EngineHost.Frames(30);
         Assert.Null(UnityEngine.Object.FindObjectOfType<GPCommentUI>());
+    }
+
+    // The third visit after the tutorial shows the bubble, whatever culture wrote the last prompt's time.
+    [Fact]
+    public void TheThirdVisitShowsTheBubbleAfterATimeWrittenOnAGermanDevice()
+    {
+        Boot.Start();
+        UnityEngine.PlayerPrefs.SetInt("IsTutorial", 0);
+        UPlayerUtils.Save("EnterGameTimes", 3);
+        UPlayerUtils.Save("GetLocalTime", "25.12.2024 14:00:00");
+        Boot.Click<MainUI>("OnStartGameClick");
+        EngineHost.Frames(150);
+        Assert.True(RoleUI.Instance.EvaluteBubble.activeSelf);
     }
 }
 

@@ -186,6 +186,7 @@ public class MenuCTests
         Boot.Click<PushUI>("OnClickContinue");
         Assert.Equal(2, UPlayerUtils.GetInt("KaiJiaResurrection", 0));
         Assert.True(DataManager.getCount(1) < diamonds);
+        Assert.Equal(diamonds - 10, DataManager.getCount(1));     // the first paid revive costs the base price
     }
 
     [Fact]
@@ -239,11 +240,15 @@ public class MenuCTests
     {
         Boot.Fresh();
         UPlayerUtils.Save("otherBanner", 1);
+        UPlayerUtils.Save(PagesId.建造详情 + "RandomAD", 2);      // the build page's two used up on an earlier day
+        UPlayerUtils.Save(PagesId.建造详情 + "RANDOMINDEX", -1);
         Assert.False(RandomAD.JudgeIndex(0, PagesId.人物));      // the first look only arms it
         Assert.True(RandomAD.JudgeIndex(0, PagesId.人物) || RandomAD.JudgeIndex(1, PagesId.人物) || RandomAD.JudgeIndex(2, PagesId.人物));
         RandomAD.RefreshIndex(PagesId.人物);
         RandomAD.RefreshIndex(PagesId.人物);
         for (int i = 0; i < 3; i++) Assert.False(RandomAD.JudgeIndex(i, PagesId.人物));
+        RandomAD.RefreshIndex(PagesId.建造详情);     // a new day for that page too: one used, a new draw
+        Assert.Equal(-2, UPlayerUtils.GetInt(PagesId.建造详情 + "RANDOMINDEX", 0));
     }
 
     [Fact]

@@ -168,8 +168,10 @@ public class MenuDTests
         Assert.Equal(0, DataManager.getCount(1));
         Assert.True(ui.UpGradeBtnObj.activeSelf && !ui.BuyBtnObj.activeSelf);
         int level = DataManager.getLevel(wing);
+        string power = ui.fightText.text;
         Boot.Click<WarWingUI>("OnUpGradeBtnClick");
         Assert.Equal(level + 1, DataManager.getLevel(wing));
+        Assert.Equal(int.Parse(power) + 100, int.Parse(ui.fightText.text));
         Assert.Equal(2700, DataManager.getCount(2));
         Assert.Equal("等级.1", ui.lifeLevelText.text);
         Assert.Equal("1/4", ui.lifeAttrLevelItem.levelText.text);
@@ -203,8 +205,10 @@ public class MenuDTests
         Boot.ToRoleUI();
         Boot.ToFoodLevel(0);     // stage 2 is not open yet: the map alone
         EngineHost.Frames(10);
-        UILevelItem first = UPanelBase<LevelBuilderUI>.Instance.levelItemParent.GetComponentsInChildren<UILevelItem>()[0];
-        Assert.Equal("1", first.levelCountText.text);
+        UILevelItem[] tiles = UPanelBase<LevelBuilderUI>.Instance.levelItemParent.GetComponentsInChildren<UILevelItem>();
+        Assert.Equal("1", tiles[0].levelCountText.text);
+        Assert.Equal("2", tiles[1].levelCountText.text);
+        Assert.False(tiles[1].StartLevelBtn.enabled);     // level 2 is locked
         Boot.Click<UILevelItem>("OnLevelBtnClick");
         EngineHost.Frames(60);
         Assert.Equal(1, UGameDataManager.getVali(GameData.GameLevel_Id));

@@ -191,6 +191,7 @@ public class RunTests
     {
         Boot.Start();
         UPlayerUtils.Save("EnterGameTimes", 4);
+        UPlayerUtils.Save("GetLocalTime", "25.12.2024 14:00:00");     // a time written on a German device
         Enter();
         Die();
         Boot.Click<PushUI>("OnClose");
