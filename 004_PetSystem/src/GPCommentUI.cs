@@ -43,9 +43,9 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 	public override void _OnEnable() {
 		base._OnEnable ();
 		specialBackFunction = OnClose;
-		// Stores the time the prompt was last shown, written with the current culture's date
-		// format.
-		GetLocalTime = DateTime.Now.ToString();
+		// Stores the time the prompt was last shown, written in the invariant culture that its
+		// readers parse.
+		GetLocalTime = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		Popup popup = GetComponent<Popup>();
 		if (popup) popup.Open();
 	}

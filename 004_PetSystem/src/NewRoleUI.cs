@@ -56,8 +56,8 @@ public class NewRoleUI : UPanelBase<NewRoleUI>
         {
             currenTime = DateTime.Now;
             // Read and written in the invariant culture, as the stored default is, whatever the
-            // device's culture.
-            oldTime = DateTime.Parse(GetLocalTime, CultureInfo.InvariantCulture);
+            // device's culture; a time that does not read counts as long ago.
+            DateTime.TryParse(GetLocalTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out oldTime);
             if (currenTime.Subtract(oldTime).TotalHours > MaxHour)
             {
                 Debug.Log("NewRoleUIShowCount:" + NewRoleUIShowCount);
