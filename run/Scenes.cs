@@ -70,6 +70,7 @@ public static class Scenes
                 ui.fitInfos[i] = new FitUpInfo { pageId = items[i].sceneIndex, items = new[] { items[i].id } };
                 ui.banners[i] = (FitnessUpgradeBanner)Carry(Obj("Banner" + i, go), typeof(FitnessUpgradeBanner));
             }
+            LockTexts(ui.lockPanel);
         }, typeof(FitnessUpgradeUI), typeof(Animator));
         EngineHost.RegisterPrefab("ModelShow", go =>          // the gym's decorations (fitness types 6..11), six levels each; the chest box
         {
@@ -174,10 +175,14 @@ public static class Scenes
             Carry(page.flyCoin, typeof(FlyCoin2DManager));
             page.flyCoin.SetActive(false);
             page.remainTimeText.transform.SetParent(Obj("RemainTime", page.gameObject).transform, false);   // the countdown shows and hides with its box
+            LockTexts(page.lockPanel);
             page.gameObject.SetActive(false);
             ui.evolveUIs[i] = page;
         }
     }
+
+    // A lock's message a locked scene from 302: the park's first.
+    static void LockTexts(LockPanel panel) => panel.texts[0] = "Complete the last building to unlock.";
 
     static void RewardSlot(GameObject slot)
     {

@@ -329,6 +329,7 @@ public class MenuATests
         Boot.Click<RoleUI>("OnClickNextBtn");
         Assert.Equal(3, RoleUI.Instance.pageID);
         Assert.True(EvolveSportUI.Instance.lockPanel.gameObject.activeSelf);
+        Assert.Equal("Complete the last building to unlock.", EvolveSportUI.Instance.lockPanel.text.text);
         Boot.Click<RoleUI>("OnClickNextBtn");
         DataManager.setCount(302, 1);
         Boot.Click<RoleUI>("OnClickNextBtn");

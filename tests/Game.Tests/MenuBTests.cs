@@ -114,6 +114,7 @@ public class FitnessUpgradeTests
         var ui = Open(false);
         ui.OnClickNextBtn();
         Assert.True(ui.lockPanel.gameObject.activeSelf);
+        Assert.Equal("Complete the last building to unlock.", ui.lockPanel.text.text);
         DataManager.setCount((int)UResourceType.Diamond, 99);
         ui.lockPanel.OnClickBuy();
         Assert.Equal(0, DataManager.getCount(302));
