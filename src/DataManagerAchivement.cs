@@ -44,10 +44,10 @@ public static class DataManagerAchivement
     public static bool IsFinishByLv(this UDataAchievementConfig data)
     {
         //玩家当前的进度决定完成情况
-        int first = DataManager.getCount(data);
+        int progress = DataManager.getCount(data);
         //当前等级需要数量
-        int second = GetTargetNumByLv(data);
-        return first >= second;
+        int target = GetTargetNumByLv(data);
+        return progress >= target;
     }
 
     public static Reward GetReward(this UDataAchievementConfig data)
@@ -161,25 +161,25 @@ public static class DataManagerAchivement
     public static int[] GetRewardNumsByLv(this UDataAchievementConfig data)
     {
         int lv = data.GetLevel() < data.MaxLevel() ? data.GetLevel() : data.MaxLevel();
-        string[] a = data.Award.Split(',')[lv].Split('/');
-        int[] ID = new int[a.Length];
-        for (int i = 0; i < a.Length; i++)
+        string[] rewards = data.Award.Split(',')[lv].Split('/');
+        int[] nums = new int[rewards.Length];
+        for (int i = 0; i < rewards.Length; i++)
         {
-            ID[i] = int.Parse(a[i].Split('_')[1]);
+            nums[i] = int.Parse(rewards[i].Split('_')[1]);
         }
-        return ID;
+        return nums;
     }
 
     public static int[] GetRewardIdsBylv(this UDataAchievementConfig data)
     {
         int lv = data.GetLevel() < data.MaxLevel() ? data.GetLevel() : data.MaxLevel();
-        string[] a = data.Award.Split(',')[lv].Split('/');
-        int[] ID = new int[a.Length];
-        for (int i = 0; i < a.Length; i++)
+        string[] rewards = data.Award.Split(',')[lv].Split('/');
+        int[] ids = new int[rewards.Length];
+        for (int i = 0; i < rewards.Length; i++)
         {
-            ID[i] = int.Parse(a[i].Split('_')[0]);
+            ids[i] = int.Parse(rewards[i].Split('_')[0]);
         }
-        return ID;
+        return ids;
     }
 
     /// <summary>

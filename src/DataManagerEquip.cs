@@ -49,7 +49,7 @@ public static class DataManagerEquip
             List<UDataRole> listRole = UDataManager.Find<UDataRole>("", "");
             for (int i = 0; i < listRole.Count; i++)
             {
-                DataEquip temp = new DataEquip(listRole[i]);
+                DataEquip group = new DataEquip(listRole[i]);
                 string[] strIdEquip = listRole[i].equipment.Split('/');
                 for (int j = 0; j < strIdEquip.Length; j++)
                 {
@@ -57,12 +57,12 @@ public static class DataManagerEquip
                     {
                         if (strIdEquip[j] == listEquip[k].id.ToString())
                         {
-                            temp.equip.Add(listEquip[k]);
+                            group.equip.Add(listEquip[k]);
                             break;
                         }
                     }
                 }
-                list.Add(temp);
+                list.Add(group);
             }
         }
     }

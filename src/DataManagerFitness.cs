@@ -311,34 +311,34 @@ public static class DataManagerFitness
     public static UDataItem GetUpgradeCost(this UDataFitnessConfig data, int curLevel, out int costCount)
     {
         string str = data.levelCost.Split(',')[curLevel - 1];
-        string[] a = str.Split('_');
-        costCount = int.Parse(a[1]);
-        return DataManagerItem.getDataByID(int.Parse(a[0]));
+        string[] costParts = str.Split('_');
+        costCount = int.Parse(costParts[1]);
+        return DataManagerItem.getDataByID(int.Parse(costParts[0]));
     }
 
     public static UDataItem GetUpgradeCost(this UDataFitLevelConfig data, int curLevel, out int costCount)
     {
-        string[] a = data.upgradeCost.Split('_');
+        string[] costParts = data.upgradeCost.Split('_');
         // An empty upgradeCost means no cost: count 0 and a null item.
-        if (a[0].Equals(""))
+        if (costParts[0].Equals(""))
         {
             costCount = 0;
             return null;
         }
-        costCount = int.Parse(a[1]);
-        return DataManagerItem.getDataByID(int.Parse(a[0]));
+        costCount = int.Parse(costParts[1]);
+        return DataManagerItem.getDataByID(int.Parse(costParts[0]));
     }
 
 
     public static string GetLevelModel(this UDataFitnessConfig data, int curLevel)
     {
-        string t = data.levelModel.Split(',')[curLevel - 1];
+        string model = data.levelModel.Split(',')[curLevel - 1];
         // The literal "null" in the table maps to "none".
-        if (t.Equals("null"))
+        if (model.Equals("null"))
         {
             return "none";
         }
-        return t;
+        return model;
     }
 
     public static string GetLevelIcon(this UDataFitnessConfig data, int curLevel)
@@ -366,14 +366,14 @@ public static class DataManagerFitness
     public static int GetTotalAddExpCurLevel(int id)
     {
         int lv = GetFitnessLevel(id);
-        int hp = GetHPDataByLvel(lv).fitExp;
+        int fitExp = GetHPDataByLvel(lv).fitExp;
         int total = 0;
         for (int i = 0; i < GetUnlockCount(); i++)
         {
             UDataFitnessConfig intFig = GetDataById(i + 201);
             total += intFig.expAdd;
         }
-        return hp + total;
+        return fitExp + total;
     }
 
     public static int GetUpgraeTime(int level)

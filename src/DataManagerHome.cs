@@ -169,9 +169,9 @@ public class DataManagerHome
     public static int GetTimeGap(HomeAttr attr)
     {
         HomeAttrDataVO data = GetDataVO(attr);
-        long temp = GetNowTime() - data.time;
+        long elapsed = GetNowTime() - data.time;
         // Seconds since the stored time, capped at int.MaxValue.
-        return temp > int.MaxValue ? int.MaxValue : ((int)temp);
+        return elapsed > int.MaxValue ? int.MaxValue : ((int)elapsed);
     }
 
     /// <summary>

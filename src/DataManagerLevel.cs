@@ -55,10 +55,10 @@ public static class DataManagerLevel {
     /// 30]; a non-numeric part makes int.Parse throw.
     /// </summary>
     public static List<int> getStarCondition(this UDataLevelConfig data) {
-        string[] astr = data.starsCondition.Split('#');
+        string[] conditions = data.starsCondition.Split('#');
         List<int> alist = new List<int>();
-        for (int i = 0; i < astr.Length; i++) {
-            alist.Add(int.Parse(astr[i]));
+        for (int i = 0; i < conditions.Length; i++) {
+            alist.Add(int.Parse(conditions[i]));
         }
         return alist;
     }
@@ -114,11 +114,11 @@ public static class DataManagerLevel {
     /// 10] (lower is better), a grade of 15 gives 2 stars.
     /// </summary>
     public static int getResultStarNum(this UDataLevelConfig data, int gradeNum) {
-        var array = DataManagerLevel.getStarCondition(data);
-        // Needs at least two thresholds, or indexing array[1] throws.
-        bool isSmail = array[0] <= array[1];
-        for (int i = array.Count - 1; i >= 0; i--) {
-            if ((isSmail && gradeNum >= array[i]) || (!isSmail && gradeNum <= array[i])) {
+        var thresholds = DataManagerLevel.getStarCondition(data);
+        // Needs at least two thresholds, or indexing thresholds[1] throws.
+        bool isRising = thresholds[0] <= thresholds[1];
+        for (int i = thresholds.Count - 1; i >= 0; i--) {
+            if ((isRising && gradeNum >= thresholds[i]) || (!isRising && gradeNum <= thresholds[i])) {
                 return i + 1;
             }
         }
@@ -130,16 +130,16 @@ public static class DataManagerLevel {
     /// and (1, 5).
     /// </summary>
     public static List<UDataItem> getStarReward(this UDataLevelConfig data) {
-        string[] astr = data.starsReward.Split('#');
+        string[] rewards = data.starsReward.Split('#');
         List<UDataItem> alist = new List<UDataItem>();
-        for (int i = 0; i < astr.Length; i++) {
-            UDataItem tdata = new UDataItem();
+        for (int i = 0; i < rewards.Length; i++) {
+            UDataItem item = new UDataItem();
 
-            string[] astr2 = astr[i].Split('_');
+            string[] idAndValue = rewards[i].Split('_');
 
-            tdata.id = int.Parse(astr2[0]);
-            tdata.value = int.Parse(astr2[1]);
-            alist.Add(tdata);
+            item.id = int.Parse(idAndValue[0]);
+            item.value = int.Parse(idAndValue[1]);
+            alist.Add(item);
         }
         return alist;
     }

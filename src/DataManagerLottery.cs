@@ -5,7 +5,7 @@ using UnityEngine;
 public static class DataManagerLottery
 {
     private static List<UDataLotteryConfig> lotteryList;
-	private static List<UDataLotteryConfig> coinLotteryList;
+	private static List<UDataLotteryConfig> candidateList;
     private static List<UDataLotteryConfig> diamondLotteryList;
 
     private static int coinId = 2;
@@ -58,9 +58,9 @@ public static class DataManagerLottery
     {
         Init();
 		curDataRole = DataManagerRole.getDataByID (1003);
-		coinLotteryList = new List<UDataLotteryConfig>();
-        List<int> _id = new List<int>();
-        int randomNum=0 ;
+		candidateList = new List<UDataLotteryConfig>();
+        List<int> weightedIds = new List<int>();
+        int randomIndex=0 ;
 
         for(int i=0;i<lotteryList.Count;i++)
         {
@@ -70,7 +70,7 @@ public static class DataManagerLottery
 				// rewards stay in the pool; otherwise shard entries are dropped.
 				if (GetHeroicShard() < maxHeroicShard && !DataManager.isGet(curDataRole)) 
 				{
-					coinLotteryList.Add(lotteryList[i]);
+					candidateList.Add(lotteryList[i]);
 				} 
 				else 
 				{
@@ -80,28 +80,28 @@ public static class DataManagerLottery
 					}
 					else 
 					{
-						coinLotteryList.Add(lotteryList[i]);
+						candidateList.Add(lotteryList[i]);
 					}
 				}
             }
         }
 
-		for(int i=0;i<coinLotteryList.Count;i++)
+		for(int i=0;i<candidateList.Count;i++)
         {
-			int weight = coinLotteryList[i].weights;
+			int weight = candidateList[i].weights;
             if  (weight> 0)
             {
 
                 // Each id is added once per point of weight, so weights 3 and 1 give a 3:1 chance.
                 for(int j=0;j<weight;j++)
                 {
-					_id.Add(coinLotteryList[i].id);
+					weightedIds.Add(candidateList[i].id);
                 }
             }
         }
         // Throws when no entry has a positive weight, because the pool is empty.
-        randomNum = UnityEngine.Random.Range(0, _id.Count);
-        return _id[randomNum];
+        randomIndex = UnityEngine.Random.Range(0, weightedIds.Count);
+        return weightedIds[randomIndex];
     }
 
     /// <summary>

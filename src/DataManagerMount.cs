@@ -126,8 +126,8 @@ public static class DataManagerMount {
     public static int getProperty(this UDataMountConfig data, TypeProperty type) {
         init();
         // Unsaved levels default to 1 and unsaved progress defaults to 0.
-        int vdef = (int)type % 2 != 0 ? 0 : 1;
-        return UPlayerUtils.GetInt(type.ToString() + data.id, vdef);
+        int defaultValue = (int)type % 2 != 0 ? 0 : 1;
+        return UPlayerUtils.GetInt(type.ToString() + data.id, defaultValue);
     }
 
     /// <summary>
@@ -139,22 +139,22 @@ public static class DataManagerMount {
 
         // Level branch.
         if ((int)type % 2 == 0) {
-            TypeProperty t = type + 1;
+            TypeProperty progressType = type + 1;
             if (property < mount.levelMax) {
-                setProperty(mount, t, 0);
+                setProperty(mount, progressType, 0);
             } else {
                 property = mount.levelMax;
-                setProperty(mount, t, GetPropertyMaxValue(mount, t));
+                setProperty(mount, progressType, GetPropertyMaxValue(mount, progressType));
             }
         } else {
             // Progress branch: every full EXP bar turns into one level. With an EXP bar of 50,
             // adding to 120 gives 2 levels and leaves 20.
             if (property >= GetPropertyMaxValue(mount, type)) {
                 int upCount = property / GetPropertyMaxValue(mount, type);
-                TypeProperty t = type - 1;
-                addProperty(mount, t, upCount);
+                TypeProperty levelType = type - 1;
+                addProperty(mount, levelType, upCount);
                 // At the max level the bar stays full.
-                if (getProperty(mount, t) == mount.levelMax) {
+                if (getProperty(mount, levelType) == mount.levelMax) {
                     property = GetPropertyMaxValue(mount, type);
                 } else {
                     property -= upCount * GetPropertyMaxValue(mount, type);

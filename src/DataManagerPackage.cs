@@ -57,9 +57,9 @@ public static class DataManagerPackage {
         public DataPackageConfig(UDataPackageConfig package) {
             this.package = package;
             listItem = new List<DataBase>();
-            string[] temp = package.items.Split(',');
-            for (int i = 0; i < temp.Length; i++) {
-                DataBase dataItem = new DataBase(temp[i]);
+            string[] items = package.items.Split(',');
+            for (int i = 0; i < items.Length; i++) {
+                DataBase dataItem = new DataBase(items[i]);
                 listItem.Add(dataItem);
             }
         }
@@ -101,10 +101,10 @@ public static class DataManagerPackage {
     private static void init() {
         if (list == null) {
             list = new List<DataPackageConfig>();
-            List<UDataPackageConfig> lists = UDataManager.Find<UDataPackageConfig>();
-            for (int i = 0; i < lists.Count; i++) {
+            List<UDataPackageConfig> packages = UDataManager.Find<UDataPackageConfig>();
+            for (int i = 0; i < packages.Count; i++) {
 
-                DataPackageConfig dataPackage = new DataPackageConfig(lists[i]);
+                DataPackageConfig dataPackage = new DataPackageConfig(packages[i]);
                 list.Add(dataPackage);
             }
         }

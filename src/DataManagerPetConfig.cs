@@ -64,10 +64,10 @@ public static class DataManagerPetConfig {
     private static void init() {
         if (list == null) {
             list = new List<DataPetConfig>();
-            List<UDataPetConfig> _list = UDataManager.Find<UDataPetConfig>();
+            List<UDataPetConfig> pets = UDataManager.Find<UDataPetConfig>();
             DataPetConfig curDataPetConfig = null;
 
-            for (int i = 0; i < _list.Count; i++) {
+            for (int i = 0; i < pets.Count; i++) {
                 if (curDataPetConfig == null)
                 {
                     curDataPetConfig = new DataPetConfig();
@@ -76,7 +76,7 @@ public static class DataManagerPetConfig {
 
                 // A trailing group with fewer than 3 rows keeps null slots, and later id lookups
                 // on those slots throw.
-                curDataPetConfig.addData(_list[i], _list[i].evolution - 1);
+                curDataPetConfig.addData(pets[i], pets[i].evolution - 1);
                 if(curDataPetConfig.isFull())
                 {
                     curDataPetConfig = null;

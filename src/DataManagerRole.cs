@@ -37,9 +37,9 @@ public static class DataManagerRole {
     /// </summary>
     public static UDataItem GetUpgradeCost(this UDataRoleBuffConfig data,int curLevel,out int costCount)
     {
-        string[] str = data.cost.Split(',')[curLevel-1].Split('_');
-        costCount = int.Parse(str[1]);
-        return DataManagerItem.getDataByID(int.Parse(str[0]));
+        string[] costParts = data.cost.Split(',')[curLevel-1].Split('_');
+        costCount = int.Parse(costParts[1]);
+        return DataManagerItem.getDataByID(int.Parse(costParts[0]));
     }
 
     /// <summary>
@@ -139,21 +139,20 @@ public static class DataManagerRole {
     public static int roleIdEnd;
     /// <summary>
     /// The role and buff tables load separately, each once. An empty role table throws at
-    /// mounts[0].
+    /// roles[0].
     /// </summary>
     private static void init() {
         if (list == null) {
             list = new List<DataRole>();
-            List<UDataRole> mounts = UDataManager.Find<UDataRole>();
-            for (int i = 0; i < mounts.Count; i++) {
-                DataRole dr = new DataRole(mounts[i]);
-                string[] arry = mounts[i].equipment.Split('/');
+            List<UDataRole> roles = UDataManager.Find<UDataRole>();
+            for (int i = 0; i < roles.Count; i++) {
+                DataRole dr = new DataRole(roles[i]);
                 list.Add(dr);
             }
 
             // Assumes the table lists role ids in order from first to last.
-            roleIdStart = mounts[0].id;
-            roleIdEnd = mounts[mounts.Count-1].id;
+            roleIdStart = roles[0].id;
+            roleIdEnd = roles[roles.Count-1].id;
         }
 
         if(roleBuffList == null)

@@ -53,12 +53,12 @@ public static class DataManagerSpeak {
         for(int i=0;i< messeages.Length;i++) {
             result[i] = new SpeakContentAttribute();
 
-            string[] res= messeages[i].Split('|');
-            if (res.Length == 1)
-                result[i].content = res[0];
-            else if(res.Length==2) {
-                result[i].iconName = res[0];
-                result[i].content = res[1];
+            string[] parts= messeages[i].Split('|');
+            if (parts.Length == 1)
+                result[i].content = parts[0];
+            else if(parts.Length==2) {
+                result[i].iconName = parts[0];
+                result[i].content = parts[1];
             }
             result[i].roleName = roleNames[i];
             result[i].posId = int.Parse(posIds[i]);

@@ -80,25 +80,25 @@ public static class DataManagerTask {
         // filled, each at level slot+1.
         int taskLevel = list[0].quantity.Split(',').Length;
         Debug.Log("getcount: " + getCount());
-        List<int> _list = new List<int>(taskLevel);
+        List<int> drawnIds = new List<int>(taskLevel);
         for (int i = 0; i < taskLevel; i++)
         {
-            AddRandomId(_list, i);
+            AddRandomId(drawnIds, i);
         }
     }
     /// <summary>
     /// 随机产生一个不重复的任务id
     /// </summary>
-    private static void AddRandomId(List<int> list,int i) {
+    private static void AddRandomId(List<int> drawnIds,int slot) {
         int randomID = UnityEngine.Random.Range(18100, (18100+getCount()));
-        if (!list.Contains(randomID))
+        if (!drawnIds.Contains(randomID))
         {
-            list.Add(randomID);
-            UPlayerUtils.Save(CurTaskID + i, randomID);
-            DataManager.setLevel(randomID, i + 1);
+            drawnIds.Add(randomID);
+            UPlayerUtils.Save(CurTaskID + slot, randomID);
+            DataManager.setLevel(randomID, slot + 1);
         }
         else {
-            AddRandomId(list, i);
+            AddRandomId(drawnIds, slot);
         }
     }
     //获得当前的任务ID

@@ -37,14 +37,14 @@ public static class DataManagerWing
     /// Only base stats are stored; level values are derived and cannot be set.
     /// </summary>
     public static void setProperty(this UDataWingsConfig data,TypeProperty type,int value) {
-        string typeStr = null;
+        string key = null;
         switch (type) {
-            case TypeProperty.HP: typeStr = c_keyHP+data.id;break;
-            case TypeProperty.Attack:typeStr = c_keyAttack + data.id;break;
-            case TypeProperty.Defense:typeStr = c_keyDefense + data.id;break;
+            case TypeProperty.HP: key = c_keyHP+data.id;break;
+            case TypeProperty.Attack:key = c_keyAttack + data.id;break;
+            case TypeProperty.Defense:key = c_keyDefense + data.id;break;
             default: throw new Exception("level 不能设置");
         }
-        UPlayerUtils.Save(typeStr, value);
+        UPlayerUtils.Save(key, value);
     }
     public static int getProperty(this UDataWingsConfig data, TypeProperty type) {
         switch (type) {
@@ -70,8 +70,8 @@ public static class DataManagerWing
     /// Reads the current stored or default value and saves the sum, so the first add persists the
     /// config base plus the amount.
     /// </summary>
-    public static void addProperty(this UDataWingsConfig data, TypeProperty type, int addVaule) {
-        setProperty(data, type, getProperty(data, type) + addVaule);
+    public static void addProperty(this UDataWingsConfig data, TypeProperty type, int addValue) {
+        setProperty(data, type, getProperty(data, type) + addValue);
     }
 
     public static void setAttack(this UDataWingsConfig data, int attack) {
@@ -95,8 +95,8 @@ public static class DataManagerWing
     public static void addHP(this UDataWingsConfig data, int hp) {
         addProperty(data, TypeProperty.HP,hp);
     }
-    public static void addAttack(this UDataWingsConfig data, int hp) {
-        addProperty(data, TypeProperty.Attack, hp);
+    public static void addAttack(this UDataWingsConfig data, int attack) {
+        addProperty(data, TypeProperty.Attack, attack);
     }
     public static void addDefense(this UDataWingsConfig data, int defense) {
         addProperty(data, TypeProperty.Defense, defense);
@@ -113,10 +113,10 @@ public static class DataManagerWing
     private static void init() {
         if (list == null) {
             list = new List<DataWingConfig>();
-            List<UDataWingsConfig> data = UDataManager.Find<UDataWingsConfig>();
+            List<UDataWingsConfig> wings = UDataManager.Find<UDataWingsConfig>();
             List<UDataRole> roles = UDataManager.Find<UDataRole>();
-            for (int i = 0; i < data.Count; i++) {
-                DataWingConfig d = new DataWingConfig(data[i]);
+            for (int i = 0; i < wings.Count; i++) {
+                DataWingConfig d = new DataWingConfig(wings[i]);
                 for (int j = 0; j < roles.Count; j++) {
                     if(roles[j].wings==d.wing.id) {
                         d.role = roles[j];

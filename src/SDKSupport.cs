@@ -27,19 +27,19 @@ public class SDKSupport : MonoBehaviour {
     /// Hides the image when the name is empty or no sprite matches; matching is exact and
     /// case-sensitive.
     /// </summary>
-    public void SetSprite(Image im,string st) {
-        if (string.IsNullOrEmpty(st)) {
-            im.enabled = false;
+    public void SetSprite(Image image,string spriteName) {
+        if (string.IsNullOrEmpty(spriteName)) {
+            image.enabled = false;
         }
         else {
             for (int i = 0; i < images.Length; i++) {
-                if (st.CompareTo(images[i].name) == 0) {
-                    im.enabled = true;
-                    im.sprite = images[i];
+                if (spriteName.CompareTo(images[i].name) == 0) {
+                    image.enabled = true;
+                    image.sprite = images[i];
                     return;
                 }
             }
-            im.enabled = false;
+            image.enabled = false;
         }
     }
 }
