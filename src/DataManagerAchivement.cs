@@ -54,8 +54,7 @@ public static class DataManagerAchivement
     {
         int[] id = GetRewardIdsBylv(data);
         int[] num = GetRewardNumsByLv(data);
-        Reward re = new Reward(id, num);
-        return re;
+        return new Reward(id, num);
     }
 
     /// <summary>
@@ -196,22 +195,19 @@ public static class DataManagerAchivement
     public static int GetTargetNumByLv(this UDataAchievementConfig data)
     {
         int lv = data.GetLevel() < data.MaxLevel() ? data.GetLevel() : data.MaxLevel();
-        string[] s = data.TargetNum.Split(',');
-        return int.Parse(s[lv]);
+        return int.Parse(data.TargetNum.Split(',')[lv]);
     }
 
     public static string GetTargetDesc(this UDataAchievementConfig data)
     {
         int lv = data.GetLevel() < data.MaxLevel() ? data.GetLevel() : data.MaxLevel();
-        string str = string.Format(data.name, data.GetTargetNumByLv(lv));
-        return str;
+        return string.Format(data.name, data.GetTargetNumByLv(lv));
     }
 
     public static int GetAchivPointByLv(this UDataAchievementConfig data)
     {
         int lv = data.GetLevel() < data.MaxLevel() ? data.GetLevel() : data.MaxLevel();
-        string[] s = data.Point.Split(',');
-        return int.Parse(s[lv]);
+        return int.Parse(data.Point.Split(',')[lv]);
     }
 
     /// <summary>
@@ -228,18 +224,15 @@ public static class DataManagerAchivement
     }
     public static int GetTargetNumByLv(this UDataAchievementConfig data, int level)
     {
-        string[] s = data.TargetNum.Split(',');
-        return int.Parse(s[level]);
+        return int.Parse(data.TargetNum.Split(',')[level]);
     }
     public static string GetTargetDesc(this UDataAchievementConfig data, int level)
     {
-        string str = string.Format(data.name, data.GetTargetNumByLv(level));
-        return str;
+        return string.Format(data.name, data.GetTargetNumByLv(level));
     }
     public static int GetAchivPointByLv(this UDataAchievementConfig data, int level)
     {
-        string[] s = data.Point.Split(',');
-        return int.Parse(s[level]);
+        return int.Parse(data.Point.Split(',')[level]);
     }
 }
 

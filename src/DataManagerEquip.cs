@@ -187,7 +187,7 @@ public static class DataManagerEquip
                 {
                     for (int k = 0; k < list[i].equip.Count - 1; k++)
                     {
-                        if (!DataManager.isGet(list[i].equip[k] as UDataBase))
+                        if (!DataManager.isGet(list[i].equip[k]))
                         {
                             return list[i].equip[k];
                         }

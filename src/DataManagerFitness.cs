@@ -310,8 +310,7 @@ public static class DataManagerFitness
     /// </summary>
     public static UDataItem GetUpgradeCost(this UDataFitnessConfig data, int curLevel, out int costCount)
     {
-        string str = data.levelCost.Split(',')[curLevel - 1];
-        string[] costParts = str.Split('_');
+        string[] costParts = data.levelCost.Split(',')[curLevel - 1].Split('_');
         costCount = int.Parse(costParts[1]);
         return DataManagerItem.getDataByID(int.Parse(costParts[0]));
     }
@@ -343,8 +342,7 @@ public static class DataManagerFitness
 
     public static string GetLevelIcon(this UDataFitnessConfig data, int curLevel)
     {
-        string t = data.icon.Split(',')[curLevel - 1];
-        return t;
+        return data.icon.Split(',')[curLevel - 1];
     }
 
     public static string GetCurModelByID(int id)
@@ -365,13 +363,11 @@ public static class DataManagerFitness
     /// </summary>
     public static int GetTotalAddExpCurLevel(int id)
     {
-        int lv = GetFitnessLevel(id);
-        int fitExp = GetHPDataByLvel(lv).fitExp;
+        int fitExp = GetHPDataByLvel(GetFitnessLevel(id)).fitExp;
         int total = 0;
         for (int i = 0; i < GetUnlockCount(); i++)
         {
-            UDataFitnessConfig intFig = GetDataById(i + 201);
-            total += intFig.expAdd;
+            total += GetDataById(i + 201).expAdd;
         }
         return fitExp + total;
     }
@@ -396,8 +392,7 @@ public static class DataManagerFitness
 
     public static int GetFitCost(int id)
     {
-        int lvHp = GetFitnessLevel(id);
-        return GetHPDataByLvel(lvHp).fitCost;
+        return GetHPDataByLvel(GetFitnessLevel(id)).fitCost;
     }
 
     /// <summary>
@@ -427,8 +422,7 @@ public static class DataManagerFitness
 
     public static void AddCurLevelExp(int id)
     {
-        int exp = GetTotalAddExpCurLevel(id);
-        AddFitnessExp(exp, id);
+        AddFitnessExp(GetTotalAddExpCurLevel(id), id);
     }
 
     public static bool IsFitMaxlevel(int id)

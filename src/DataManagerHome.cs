@@ -87,8 +87,7 @@ public class DataManagerHome
 
     public static void AddListening(HomeAttr attr, IHomeAttrHandler action)
     {
-        List<IHomeAttrHandler> list = GetDataVO(attr).callbackList;
-        list.Add(action);
+        GetDataVO(attr).callbackList.Add(action);
     }
 
     /// <summary>
@@ -179,8 +178,7 @@ public class DataManagerHome
     /// </summary>
     public static void SetTime(HomeAttr attr)
     {
-        HomeAttrDataVO data = GetDataVO(attr);
-        data.time = GetNowTime();
+        GetDataVO(attr).time = GetNowTime();
     }
 
     internal static long GetNowTime()

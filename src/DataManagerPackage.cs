@@ -59,8 +59,7 @@ public static class DataManagerPackage {
             listItem = new List<DataBase>();
             string[] items = package.items.Split(',');
             for (int i = 0; i < items.Length; i++) {
-                DataBase dataItem = new DataBase(items[i]);
-                listItem.Add(dataItem);
+                listItem.Add(new DataBase(items[i]));
             }
         }
     }
@@ -104,8 +103,7 @@ public static class DataManagerPackage {
             List<UDataPackageConfig> packages = UDataManager.Find<UDataPackageConfig>();
             for (int i = 0; i < packages.Count; i++) {
 
-                DataPackageConfig dataPackage = new DataPackageConfig(packages[i]);
-                list.Add(dataPackage);
+                list.Add(new DataPackageConfig(packages[i]));
             }
         }
     }

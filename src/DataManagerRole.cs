@@ -54,8 +54,7 @@ public static class DataManagerRole {
             // The value of 19102 is read from the addCount list of config 19101, at the 19102 buff
             // level.
             case 19102:
-                UDataRoleBuffConfig curData = GetRoleBuffDataById(19101);
-                return int.Parse(curData.addCount.Split(',')[curBuffLevel - 1]);
+                return int.Parse(GetRoleBuffDataById(19101).addCount.Split(',')[curBuffLevel - 1]);
             case 19101:
                 return DataManagerFitness.GetBonusDataByLvel(curBuffLevel).bonusBuff;
             case 19103:
@@ -120,8 +119,7 @@ public static class DataManagerRole {
 
     public static int GetBuffLevelWithoutOrigin(this UDataRole data, int buffId)
     {
-        int level = UPlayerUtils.GetInt(data.name + buffId, 1);
-        return level;
+        return UPlayerUtils.GetInt(data.name + buffId, 1);
     }
 
 
@@ -146,8 +144,7 @@ public static class DataManagerRole {
             list = new List<DataRole>();
             List<UDataRole> roles = UDataManager.Find<UDataRole>();
             for (int i = 0; i < roles.Count; i++) {
-                DataRole dr = new DataRole(roles[i]);
-                list.Add(dr);
+                list.Add(new DataRole(roles[i]));
             }
 
             // Assumes the table lists role ids in order from first to last.

@@ -55,8 +55,7 @@ public static class DataManagerTask {
     /// 刷新获取的任务是否已经完成
     /// </summary>
     private static void RefreshCurTask() {
-        int taskID = GetCurTaskID();
-        if (isFinish(taskID)) {
+        if (isFinish(GetCurTaskID())) {
             AddFinishedTaskCount();
         }
     }
@@ -120,7 +119,6 @@ public static class DataManagerTask {
 
     public static string GetTarget(this UDataTaskConfig data) {
         Init();
-        int level = DataManager.getLevel(data);
         UDataItem item = DataManagerItem.getDataByID(data.itemID);
         if (data.name.Equals("收集")) {
             return "Collect<color=#cb3a3a> "+ GetGoalCount(data) + " </color><color=#cb3a3a>" + data.itemName+'s'+ "</color>";
@@ -160,8 +158,7 @@ public static class DataManagerTask {
 
     public static bool IsFinishAllTask() {
         for (int i = 0; i < TaskNum; i++) {
-            int taskID = UPlayerUtils.GetInt(CurTaskID + i, -1);
-            if (!isFinish(taskID)) return false;
+            if (!isFinish(UPlayerUtils.GetInt(CurTaskID + i, -1))) return false;
         }
         return true;
     }
@@ -195,13 +192,11 @@ public static class DataManagerTask {
         return int.Parse(number[DataManager.getLevel(data)-1]);
     }
     public static int GetGoalCount(int id) {
-        UDataTaskConfig data = GetDataById(id);
-        return GetGoalCount(data);
+        return GetGoalCount(GetDataById(id));
     }
     public static int GetGoalCount(this UDataTaskConfig data) {
         string[] number = data.quantity.Split(',');
-        int level = DataManager.getLevel(data);
-        return int.Parse(number[level - 1]);
+        return int.Parse(number[DataManager.getLevel(data) - 1]);
     }
     /// <summary>
     /// 清除临时记录状态
@@ -239,8 +234,7 @@ public static class DataManagerTask {
         return false;
     }
     public static void AddFinishedTaskCount() {
-        int count = UPlayerUtils.GetInt(finishedTaskCount, 0) + 1;
-        UPlayerUtils.Save(finishedTaskCount, count);
+        UPlayerUtils.Save(finishedTaskCount, UPlayerUtils.GetInt(finishedTaskCount, 0) + 1);
     }
     public static int GetFinishedTaskCount() {
         return UPlayerUtils.GetInt(finishedTaskCount, 0);
