@@ -94,7 +94,7 @@ public static class DataManagerAchivement
     /// </summary>
     public static void RecordAchieve(int id, int count)
     {
-        if (id == 2)
+        if (id == (int)ItemIDCustom.Coin)
         {
             //金币
             DataManager.addCount(GetIdByType("金币"), count > 0 ? count : 0);

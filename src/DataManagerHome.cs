@@ -184,6 +184,6 @@ public class DataManagerHome
     internal static long GetNowTime()
     {
         // 10,000,000 ticks per second turns local time into whole seconds.
-        return DateTime.Now.Ticks / 10000000;
+        return DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
     }
 }

@@ -8,10 +8,10 @@ public static class DataManagerLottery
 	private static List<UDataLotteryConfig> candidateList;
     private static List<UDataLotteryConfig> diamondLotteryList;
 
-    private static int coinId = 2;
-    private static int diamondId = 1;
+    private static int coinId = (int)ItemIDCustom.Coin;
+    private static int diamondId = (int)ItemIDCustom.Diamond;
     private static int HeroicShard = 4;
-    private static int integral = 3;
+    private static int integral = (int)ItemIDCustom.BonusCoin;
     private static int maxHeroicShard = 100;
 
 	private static UDataRole curDataRole;

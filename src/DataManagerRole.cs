@@ -53,11 +53,11 @@ public static class DataManagerRole {
         {
             // The value of 19102 is read from the addCount list of config 19101, at the 19102 buff
             // level.
-            case 19102:
-                return int.Parse(GetRoleBuffDataById(19101).addCount.Split(',')[curBuffLevel - 1]);
-            case 19101:
+            case (int)ItemIDCustom.CoinsId:
+                return int.Parse(GetRoleBuffDataById((int)ItemIDCustom.BonusId).addCount.Split(',')[curBuffLevel - 1]);
+            case (int)ItemIDCustom.BonusId:
                 return DataManagerFitness.GetBonusDataByLvel(curBuffLevel).bonusBuff;
-            case 19103:
+            case (int)ItemIDCustom.HPId:
                 return DataManagerFitness.GetHPDataByLvel(curBuffLevel).maxPhysical;
             default:
                 Debug.LogError("buff id未找到！");
@@ -98,15 +98,15 @@ public static class DataManagerRole {
         int level;
         switch (buffId)
         {
-            case 19101:
+            case (int)ItemIDCustom.BonusId:
                 level = UPlayerUtils.GetInt(data.name + buffId, 1) + data.bonusOriginLevel;
                 level = level > data.bonusMaxLevel ? data.bonusMaxLevel : level;
                 return level;
-            case 19102:
+            case (int)ItemIDCustom.CoinsId:
                 level = UPlayerUtils.GetInt(data.name + buffId, 1) + data.coinOriginLevel;
                 level = level > data.coinMaxLevel ? data.coinMaxLevel : level;
                 return level;
-            case 19103:
+            case (int)ItemIDCustom.HPId:
                 level = UPlayerUtils.GetInt(data.name + buffId, 1) + data.hpOriginLevel;
                 level = level > data.hpMaxLevel ? data.hpMaxLevel : level;
                 return level;

@@ -66,7 +66,7 @@ public static class DataManagerTask {
         }
         // Task ids are assumed to run contiguously from 18100; Range excludes the upper bound, so
         // with 5 tasks ids 18100..18104 can be drawn.
-        int id = UnityEngine.Random.Range(18100, (18100+getCount()));
+        int id = UnityEngine.Random.Range((int)ItemIDCustom.Task_start, ((int)ItemIDCustom.Task_start+getCount()));
         UPlayerUtils.Save(CurTaskID, id);
     }
     private static void AssianAllTask() {
@@ -89,7 +89,7 @@ public static class DataManagerTask {
     /// 随机产生一个不重复的任务id
     /// </summary>
     private static void AddRandomId(List<int> drawnIds,int slot) {
-        int randomID = UnityEngine.Random.Range(18100, (18100+getCount()));
+        int randomID = UnityEngine.Random.Range((int)ItemIDCustom.Task_start, ((int)ItemIDCustom.Task_start+getCount()));
         if (!drawnIds.Contains(randomID))
         {
             drawnIds.Add(randomID);
