@@ -58,7 +58,7 @@ public class GoldLineVO
         if (type == ReplaceType.宝箱)
         {
             // The chest is withheld while the count stored for id 120 is above zero.
-            if (DataManager.getCount(120) > 0)
+            if (DataManager.getCount((int)ItemIDCustom.Box) > 0)
             {
                 return -1;
             }
@@ -281,7 +281,7 @@ public class GoldLineManager : MonoBehaviour
 
     private void HitBox(int id)
     {
-        if (GameHelper.isGame && id == 120)
+        if (GameHelper.isGame && id == (int)ItemIDCustom.Box)
         {
             DataManager.addCount(id, 1);
             if (GameRunUI.Instance)

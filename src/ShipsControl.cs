@@ -184,15 +184,15 @@ public class ShipsControl : MonoBehaviour
 		playerId = UGameDataManager.getVali(GameData.Role_Id);
 		// Ids of 1000 and above use the same model as id minus 1000, so 1003 loads the model for
 		// 3.
-		if(playerId >= 1000) playerId -= 1000;//伙伴只用人物模型
+		if(playerId >= (int)ItemIDCustom.Role1) playerId -= (int)ItemIDCustom.Role1;//伙伴只用人物模型
 		skinId = RoleManager.instance.getNewSkinID();
 		petId = UGameDataManager.getVali(GameData.Pet_Id);
 		// Stored pet ids start at 18001; this makes them zero-based, so 18004 becomes 3. Smaller
 		// non-negative values are kept as they are.
-		if(petId >= 18001) petId -= 18001;
+		if(petId >= (int)ItemIDCustom.Pet) petId -= (int)ItemIDCustom.Pet;
 		driverId = UGameDataManager.getVali(GameData.Driver_Id);
 		// Stored mount ids start at 8001; this makes them zero-based, so 8002 becomes 1.
-		if(driverId >= 8001) driverId -= 8001;
+		if(driverId >= (int)ItemIDCustom.Mount) driverId -= (int)ItemIDCustom.Mount;
 		PlayerControl.Instance.equipId = GetWeaponId();
 		if (isInitShow)
 		{
@@ -285,7 +285,7 @@ public class ShipsControl : MonoBehaviour
 			GameObject playerObj = Instantiate(Resources.Load("Players/Model/Player_" + (playerId + 1), typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 			playerObj.transform.parent = Boat.transform;
 		}else{
-			ModelInfoItem m = mHelper.loadModle(playerId + 1000);
+			ModelInfoItem m = mHelper.loadModle(playerId + (int)ItemIDCustom.Role1);
 			// If the model fails to load, this falls back to player 0 with skin 0 and rebuilds. If
 			// model 0 also fails to load, the recursion never ends.
 			if(m.modelObj == null) {
@@ -364,7 +364,7 @@ public class ShipsControl : MonoBehaviour
 			if(mHelper == null) return;
 			// This loads by the raw stored id (petId + 18001), not by PetId, so the level variant
 			// is part of the lookup.
-			ModelInfoItem m = mHelper.loadModle(petId + 18001, false, "pet");
+			ModelInfoItem m = mHelper.loadModle(petId + (int)ItemIDCustom.Pet, false, "pet");
 			if(m.modelObj == null) return;
 			Pet = m.modelObj;
 		}
@@ -419,7 +419,7 @@ public class ShipsControl : MonoBehaviour
 			driverModel.InitFromUI(driverId);
 			Driver = driverModel.gameObject;
 		}else{
-			ModelInfoItem m = mHelper.loadModle(driverId + 8001);
+			ModelInfoItem m = mHelper.loadModle(driverId + (int)ItemIDCustom.Mount);
 			Driver = m.modelObj;
 		}
 		if(Driver == null) {
