@@ -15,25 +15,25 @@ public static class CommonTools
 	/// </summary>
 	public static void PlayAnimation(GameObject obj)
 	{
-		Animator[] anims = obj.GetComponentsInChildren<Animator>();
-		if(anims != null)
+		Animator[] animators = obj.GetComponentsInChildren<Animator>();
+		if(animators != null)
 		{
-			for(int i = 0; i < anims.Length; i++)
+			for(int i = 0; i < animators.Length; i++)
 			{
-				anims[i].Play(0);
+				animators[i].Play(0);
 				// Update(0) applies the new state's pose this frame without advancing time.
-				anims[i].Update(0);
+				animators[i].Update(0);
 			}
 		}
 
-		Animation[] anims2 = obj.GetComponentsInChildren<Animation>();
-		if(anims2 != null)
+		Animation[] animations = obj.GetComponentsInChildren<Animation>();
+		if(animations != null)
 		{
-			for(int i = 0; i < anims2.Length; i++)
+			for(int i = 0; i < animations.Length; i++)
 			{
-                anims2[i].Play();
+                animations[i].Play();
 				// Rewind puts the clip back at its start even if it was already playing.
-				anims2[i].Rewind();
+				animations[i].Rewind();
 			}
 		}
 	}

@@ -102,12 +102,12 @@ public class ModelScaler
 		// Cancels any running tween on the same model first, so the Add below does not hit a
 		// duplicate key.
 		CheckIsNeedBreak(model);
-		ModelScaleUtils da = scalerObj.AddComponent<ModelScaleUtils>();
-		if (da != null)
+		ModelScaleUtils scaleUtils = scalerObj.AddComponent<ModelScaleUtils>();
+		if (scaleUtils != null)
 		{
-			if (animCurve != null) da.scaleCurve = animCurve;
-			modelList.Add(model, da);
-			da.ScaleModel(model,size);
+			if (animCurve != null) scaleUtils.scaleCurve = animCurve;
+			modelList.Add(model, scaleUtils);
+			scaleUtils.ScaleModel(model,size);
 		}
 	}
 

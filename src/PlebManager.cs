@@ -74,10 +74,10 @@ public class PlebManager : MonoBehaviour
                 // is then just dropped. A missing prefab builds nothing (ShowPleb reports it).
                 if (plebList[id] == null && vo.request.asset != null)
                 {
-                    PlebControl temp = GameObject.Instantiate(vo.request.asset as GameObject).GetComponent<PlebControl>();
-                    temp.plebId = id;
-                    temp.gameObject.SetActive(false);
-                    plebList[id] = temp;
+                    PlebControl pleb = GameObject.Instantiate(vo.request.asset as GameObject).GetComponent<PlebControl>();
+                    pleb.plebId = id;
+                    pleb.gameObject.SetActive(false);
+                    plebList[id] = pleb;
                 }
                 preloadList[i] = null;
                 preloadList.RemoveAt(i);
@@ -106,13 +106,13 @@ public class PlebManager : MonoBehaviour
         if (plebList[plebId] == null)
         {
             DortanorLog.Error("222222222");
-            GameObject temp = Resources.Load<GameObject>("Plebs/Pleb" + plebId);
-            if (temp == null)
+            GameObject prefab = Resources.Load<GameObject>("Plebs/Pleb" + plebId);
+            if (prefab == null)
             {
                 DortanorLog.Error(plebId, "找不到NPC", "Plebs/Pleb" + plebId);
                 return null;
             }
-            plebList[plebId] = GameObject.Instantiate(temp).GetComponent<PlebControl>();
+            plebList[plebId] = GameObject.Instantiate(prefab).GetComponent<PlebControl>();
             plebList[plebId].plebId = plebId;
         }
         else
@@ -240,14 +240,14 @@ public class PlebManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Add throws on a key already in d1, so d1 must start empty.
+    /// Add throws on a key already in target, so target must start empty.
     /// </summary>
-    private void DictionaryCopy<TKey, TValue>(Dictionary<TKey, TValue> d1, Dictionary<TKey, TValue> d2)
+    private void DictionaryCopy<TKey, TValue>(Dictionary<TKey, TValue> target, Dictionary<TKey, TValue> source)
     {
-        List<TKey> keyList = new List<TKey>(d2.Keys);
+        List<TKey> keyList = new List<TKey>(source.Keys);
         for(int i = 0; i < keyList.Count; i++)
         {
-            d1.Add(keyList[i], d2[keyList[i]]);
+            target.Add(keyList[i], source[keyList[i]]);
         }
     }
 }

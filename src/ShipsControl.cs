@@ -274,28 +274,28 @@ public class ShipsControl : MonoBehaviour
 			Destroy(Boat);
 			Boat = null;
 		}
-		GameModelHelper mHelper = null;
+		GameModelHelper modelHelper = null;
 		if(GameHelper.isGame){
-			mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Role1);
+			modelHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Role1);
 		}
-		if(mHelper == null)
+		if(modelHelper == null)
 		{
 			Boat = Instantiate(Resources.Load("Players/Prefab/PlayerPrefab", typeof(GameObject))) as GameObject;
 			// Prefab names are one-based, so playerId 0 loads Player_1.
 			GameObject playerObj = Instantiate(Resources.Load("Players/Model/Player_" + (playerId + 1), typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 			playerObj.transform.parent = Boat.transform;
 		}else{
-			ModelInfoItem m = mHelper.loadModle(playerId + (int)ItemIDCustom.Role1);
+			ModelInfoItem modelInfo = modelHelper.loadModle(playerId + (int)ItemIDCustom.Role1);
 			// If the model fails to load, this falls back to player 0 with skin 0 and rebuilds. If
 			// model 0 also fails to load, the recursion never ends.
-			if(m.modelObj == null) {
+			if(modelInfo.modelObj == null) {
 				DortanorLog.Error("人物模型加载失败！！！");
 				playerId = 0;
 				skinId = 0;
 				createPlayer();
 				return;
 			}
-			Boat = m.modelObj;
+			Boat = modelInfo.modelObj;
 		}
 		// Resets any offset or 180-degree turn left by UpdateRunAfterTransform. Its platform is
 		// hidden until that method is called again.
@@ -360,13 +360,13 @@ public class ShipsControl : MonoBehaviour
 			petObj.transform.localRotation = Quaternion.identity;
 			petObj.SetActive(true);
 		}else{
-			GameModelHelper mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Pet);
-			if(mHelper == null) return;
+			GameModelHelper modelHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Pet);
+			if(modelHelper == null) return;
 			// This loads by the raw stored id (petId + 18001), not by PetId, so the level variant
 			// is part of the lookup.
-			ModelInfoItem m = mHelper.loadModle(petId + (int)ItemIDCustom.Pet, false, "pet");
-			if(m.modelObj == null) return;
-			Pet = m.modelObj;
+			ModelInfoItem modelInfo = modelHelper.loadModle(petId + (int)ItemIDCustom.Pet, false, "pet");
+			if(modelInfo.modelObj == null) return;
+			Pet = modelInfo.modelObj;
 		}
 		if(Pet)
 		{
@@ -408,19 +408,19 @@ public class ShipsControl : MonoBehaviour
 			Destroy(Driver);
 			Driver = null;
 		}
-		GameModelHelper mHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Mount);
-		if(mHelper == null)
+		GameModelHelper modelHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Mount);
+		if(modelHelper == null)
 		{
 			GameObject driverObj = UnityEngine.Object.Instantiate(Resources.Load<GameObject> ("Driver/Driver_" + (driverId + 1)));
-			DriverModelController driverModel = UnityEngine.Object.Instantiate(Resources.Load<DriverModelController>("Driver/DriverPrefab")) as DriverModelController;
+			DriverModelController driverModel = UnityEngine.Object.Instantiate(Resources.Load<DriverModelController>("Driver/DriverPrefab"));
 			driverObj.transform.parent = driverModel.transform;
 			driverObj.transform.localPosition = Vector3.zero;
 			driverObj.transform.localRotation = Quaternion.identity;
 			driverModel.InitFromUI(driverId);
 			Driver = driverModel.gameObject;
 		}else{
-			ModelInfoItem m = mHelper.loadModle(driverId + (int)ItemIDCustom.Mount);
-			Driver = m.modelObj;
+			ModelInfoItem modelInfo = modelHelper.loadModle(driverId + (int)ItemIDCustom.Mount);
+			Driver = modelInfo.modelObj;
 		}
 		if(Driver == null) {
 			// Clears the saved mount so later runs do not retry a mount that failed to load.
