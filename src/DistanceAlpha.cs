@@ -16,7 +16,7 @@ public class DistanceAlpha : MonoBehaviour
     private float alphaCurr = -1;
 
     private Material mat;
-    private int colorName;
+    private int colorId;
     private Transform player, self;
 
     void Awake()
@@ -27,7 +27,7 @@ public class DistanceAlpha : MonoBehaviour
         }
         else
         {
-            colorName = Shader.PropertyToID("_Color");
+            colorId = Shader.PropertyToID("_Color");
             // The shared material is edited, so every renderer using it fades together.
             mat = render.sharedMaterial;
 
@@ -45,8 +45,8 @@ public class DistanceAlpha : MonoBehaviour
         if (alpha == alphaCurr) return; 
         
         alphaCurr = alpha;
-        Color c = mat.GetColor(colorName);
+        Color c = mat.GetColor(colorId);
         c.a = alphaCurr;
-        mat.SetColor(colorName, c);
+        mat.SetColor(colorId, c);
     }
 }

@@ -58,8 +58,7 @@ public class FlowerControl : MonoBehaviour {
         }
     }
     private Transform GetBone(string boneName) {
-        Transform trans = player.characterModelCtrl.modelTrans.Find(boneName);
-        return trans;
+        return player.characterModelCtrl.modelTrans.Find(boneName);
     }
     private void PlayPlayerAnim(string animStr) {
         if (string.IsNullOrEmpty(animStr)) return;
@@ -93,8 +92,8 @@ public class FlowerControl : MonoBehaviour {
     private void FadeOutEnd() {
         SetInvicinble(false);
     }
-    private void SetInvicinble(bool bln) {
-        player.character.isInvicinble = bln;
+    private void SetInvicinble(bool invincible) {
+        player.character.isInvicinble = invincible;
     }
     private void HideSmallFlower() {
         if (smallFlower != null) smallFlower.gameObject.SetActive(false);
@@ -252,8 +251,8 @@ public class FlowerControl : MonoBehaviour {
             PlaySmallFlowerAnim(smallDefaultAnimName);
         }
         else {
-            GameObject obj = Resources.Load<GameObject>("Flower/SmallFlower");
-            smallFlower = UnityEngine.Object.Instantiate(obj).transform;
+            GameObject prefab = Resources.Load<GameObject>("Flower/SmallFlower");
+            smallFlower = UnityEngine.Object.Instantiate(prefab).transform;
             smallFlower.name = "SmallFlower";
             HowinMonoUtil.ResetLocal(smallFlower, GetBone(this.smallBoneName));
             smallFlowerAnim = smallFlower.GetComponent<Animator>();
@@ -293,7 +292,7 @@ public class FlowerControl : MonoBehaviour {
         // and starts the change.
         smallFoodCurr = Mathf.Min(smallFoodCurr + smallFoodAddVal, smallFoodMax);
         if (flowerUI) {
-            flowerUI.SetSmallPro((float)smallFoodCurr / (float)smallFoodMax);
+            flowerUI.SetSmallPro((float)smallFoodCurr / smallFoodMax);
         }
         PlaySmallFlowerAnim(smallEatAnimName);
         if (smallFlowerEffectParent == null) smallFlowerEffectParent = GetBone(smallEffectBoneName);
@@ -366,8 +365,7 @@ public class FlowerControl : MonoBehaviour {
         if (flowerState != FlowerState.BIG && flowerState != FlowerState.BIG_CHANGE) return;
         // Multiplies the scale the animator wrote this frame, so the factor does not build up from
         // frame to frame; bigScaleVal 1.5 on a bone at 1 gives 1.5.
-        Vector3 scale = (bigBoneTrans.localScale * bigScaleVal);
-        bigBoneTrans.localScale = scale;
+        bigBoneTrans.localScale = bigBoneTrans.localScale * bigScaleVal;
     }
     /// <summary>吃美食</summary>
     public void EatObstacleFood(int obsID) {

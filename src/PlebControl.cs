@@ -340,12 +340,12 @@ public class PlebControl : CharacterControl
     [ContextMenu("PrintHitSpawn")]
     public void PrintHitSpawn()
     {
-        int[] ii = new int[hitPickupList.Count];
+        int[] pickIds = new int[hitPickupList.Count];
         for (int i = 0; i < hitPickupList.Count; i++)
         {
-            ii[i] = hitPickupList[i].pickId;
+            pickIds[i] = hitPickupList[i].pickId;
         }
-        DortanorLog.Log("已经收集：", hitPickupList.Count, ii);
+        DortanorLog.Log("已经收集：", hitPickupList.Count, pickIds);
     }
 
     //设置速度
@@ -550,19 +550,19 @@ public class PlebControl : CharacterControl
     }
 
     //-------------------------------------------动作部分---------------------------------
-    public void PlayAnim(string[] animName)
+    public void PlayAnim(string[] animNames)
     {
-        if (animName == null) return;
-        if (animName.Length == 0) return;
+        if (animNames == null) return;
+        if (animNames.Length == 0) return;
         string name = "";
         // With several names one is picked at random. Null or empty names are skipped.
-        if (animName.Length == 1)
+        if (animNames.Length == 1)
         {
-            name = animName[0];
+            name = animNames[0];
         }
         else
         {
-            name = animName[UnityEngine.Random.Range(0, animName.Length)];
+            name = animNames[UnityEngine.Random.Range(0, animNames.Length)];
         }
         if (name == null || name.Length==0)return ;
         PlayAnim(name);

@@ -227,7 +227,7 @@ public class PlebObstacle : MonoBehaviour {
 
 		for (int j = 0; j < pointList.Length; j++)
 		{
-            interp.AddPoint(transform.TransformPoint(pointList[j]), Quaternion.identity, (float)(averageTime * dis[j]), new Vector2(0, 1));
+            interp.AddPoint(transform.TransformPoint(pointList[j]), Quaternion.identity, averageTime * dis[j], new Vector2(0, 1));
 		}
         interp.StartInterpolation(false, eWrapMode.ONCE);
     }

@@ -128,9 +128,9 @@ public class SplineObstacleAttribute
             
     }
 
-    public void SetupSplineController(Transform[] tans)
+    public void SetupSplineController(Transform[] transforms)
     {//设置初始化
-        mTransforms = tans;
+        mTransforms = transforms;
     }
 
     public void Clear()
@@ -152,12 +152,12 @@ public class SplineObstacleAttribute
             }
         }
 
-        SplineObstacleInterpolator mSplineInterp = tr.GetComponent(typeof(SplineObstacleInterpolator)) as SplineObstacleInterpolator;
-        if (mSplineInterp == null)
+        SplineObstacleInterpolator splineInterp = tr.GetComponent(typeof(SplineObstacleInterpolator)) as SplineObstacleInterpolator;
+        if (splineInterp == null)
             return;
 
-        SetupSplineInterpolator(mSplineInterp, mTransforms);
-        mSplineInterp.StartInterpolation(false, WrapMode);
+        SetupSplineInterpolator(splineInterp, mTransforms);
+        splineInterp.StartInterpolation(false, WrapMode);
 
         Vector3 start = mTransforms[0].position;
 
@@ -165,7 +165,7 @@ public class SplineObstacleAttribute
         while (timer < Duration)
         {
             timer += 0.01f;
-            Vector3 next = mSplineInterp.GetHermiteAtTime(timer);
+            Vector3 next = splineInterp.GetHermiteAtTime(timer);
             if (tr != mTransforms[0].parent)
             {
                 next = mTransforms[0].rotation * next;
@@ -266,12 +266,12 @@ public class SplineObstacleAttribute
             DortanorLog.Log("id:" + id);
         }
 
-        Transform[] ss = new Transform[mTransforms.Length];
+        Transform[] sorted = new Transform[mTransforms.Length];
         for (int j = 0; j < mTransforms.Length; j++)
-            ss[ids[j]] = mTransforms[j];
+            sorted[ids[j]] = mTransforms[j];
 
         mTransforms = null;
-        mTransforms = ss;
+        mTransforms = sorted;
 
     }
 
@@ -288,13 +288,13 @@ public class SplineObstacleAttribute
     [ContextMenu("Inverse")]
     void Inverse()
     {
-        Transform[] temp = new Transform[mTransforms.Length];
+        Transform[] reversed = new Transform[mTransforms.Length];
         for (int i = 0; i < mTransforms.Length; ++i)
         {
-            temp[mTransforms.Length - i - 1] = mTransforms[i];
+            reversed[mTransforms.Length - i - 1] = mTransforms[i];
         }
         mTransforms = null;
-        mTransforms = temp;
+        mTransforms = reversed;
     }
     #endregion
 
@@ -317,8 +317,7 @@ public class SplineObstacleAttribute
         mTransforms = new Transform[obsInfo.splineNodePos.Length];
         for (int j = 0; j < mTransforms.Length; j++ )
         {
-            GameObject go = new GameObject();
-            mTransforms[j] = go.transform;
+            mTransforms[j] = new GameObject().transform;
             mTransforms[j].parent = trans;
             mTransforms[j].localPosition = obsInfo.splineNodePos[j];
             mTransforms[j].localRotation = obsInfo.splineNodeRot[j];
@@ -378,8 +377,7 @@ public class SplineObstacleAttribute
         mTransforms = new Transform[obsInfo.splineNodePos.Length];
         for (int j = 0; j < mTransforms.Length; j++)
         {
-            GameObject go = new GameObject();
-            mTransforms[j] = go.transform;
+            mTransforms[j] = new GameObject().transform;
             mTransforms[j].parent = trans;
             mTransforms[j].localPosition = obsInfo.splineNodePos[j];
             mTransforms[j].localRotation = obsInfo.splineNodeRot[j];
@@ -397,10 +395,10 @@ public class SplineObstacleAttribute
     /// </summary>
     public void KeyFrameAnimLogic(Transform trans, Animation anim)
     {
-        SplineObstacleInterpolator mSplineInterpBuild = trans.GetComponent(typeof(SplineObstacleInterpolator)) as SplineObstacleInterpolator;
+        SplineObstacleInterpolator splineInterp = trans.GetComponent(typeof(SplineObstacleInterpolator)) as SplineObstacleInterpolator;
 
-        SetupSplineInterpolator(mSplineInterpBuild, mTransforms);
-        mSplineInterpBuild.StartInterpolation(false, WrapMode);
+        SetupSplineInterpolator(splineInterp, mTransforms);
+        splineInterp.StartInterpolation(false, WrapMode);
 
         // length is the real time to cover the path; zero speed gives zero so the clamps below
         // still work.
@@ -442,7 +440,7 @@ public class SplineObstacleAttribute
 
         // Real time is turned back into path time by speed, then the position is made local to
         // trans.
-        keyframeAttribute.position = mSplineInterpBuild.GetHermiteAtTime(currTime * speed);
+        keyframeAttribute.position = splineInterp.GetHermiteAtTime(currTime * speed);
         keyframeAttribute.position = Quaternion.Inverse(trans.rotation) * (keyframeAttribute.position - trans.position);
         keyframeAttribute.KeyFrameAnimLogic(trans, anim,pathId - 1);
     }
