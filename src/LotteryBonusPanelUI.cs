@@ -69,17 +69,17 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
         lotteryType = type;
         bonusId = new List<int>();
         bonusCount = new List<int>();
-        int tempId;
-        int tempCount;
+        int lotteryId;
+        int rewardCount;
         if (type == 1 || type == 2)
         {
-            tempId = DataManagerLottery.LotteryOnce(type);
-            tempCount = DataManagerLottery.GetNumberById(tempId);
-            bonusId.Add(tempId);
-            bonusCount.Add(tempCount);
+            lotteryId = DataManagerLottery.LotteryOnce(type);
+            rewardCount = DataManagerLottery.GetNumberById(lotteryId);
+            bonusId.Add(lotteryId);
+            bonusCount.Add(rewardCount);
             // The reward is granted here, before any animation plays, so closing early does not
             // lose it.
-            DataManager.addCount(DataManagerLottery.GetDataId(tempId).rewardid, tempCount);
+            DataManager.addCount(DataManagerLottery.GetDataId(lotteryId).rewardid, rewardCount);
         }
         else if(type==3)
         {
@@ -87,11 +87,11 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
             // add up.
             for(int i=0;i< maxlottery; i++)
             {
-                tempId = DataManagerLottery.LotteryOnce(type);
-                tempCount = DataManagerLottery.GetNumberById(tempId);
-                bonusId.Add(tempId);
-                bonusCount.Add(tempCount);
-                DataManager.addCount(DataManagerLottery.GetDataId(tempId).rewardid, tempCount);
+                lotteryId = DataManagerLottery.LotteryOnce(type);
+                rewardCount = DataManagerLottery.GetNumberById(lotteryId);
+                bonusId.Add(lotteryId);
+                bonusCount.Add(rewardCount);
+                DataManager.addCount(DataManagerLottery.GetDataId(lotteryId).rewardid, rewardCount);
             }
         }
 
@@ -192,11 +192,11 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
     /// Ids 1 and 2 are drawn with a small or large stack sprite chosen by amount. For example, 39
     /// diamonds gives the "_2" sprite and 40 gives "_3". Any other id uses the item table's icon.
     /// </summary>
-    static void setRewardImg(int id, Image img, int num)
+    static void setRewardImg(int id, Image img, int count)
     {
-        if (id == 1)
+        if (id == (int)UResourceType.Diamond)
         {
-            if (num < 40)
+            if (count < 40)
             {
                 ImageUtil.SetSprite(img, "shop_diamond_2");
             }
@@ -205,10 +205,10 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
                 ImageUtil.SetSprite(img, "shop_diamond_3");
             }
         }
-        else if (id == 2)
+        else if (id == (int)UResourceType.Cash)
         {
 
-            if (num < 3888)
+            if (count < 3888)
             {
                 ImageUtil.SetSprite(img, "shop_coin_2");
             }
@@ -283,9 +283,9 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
             }
             else if (lotteryType == 3)
             {
-                // temp counts finished tweens. On a completion it is compared before being
-                // incremented, so the sixth completion (temp == 5) is the one that unlocks input.
-                int temp = 0;
+                // doneCount counts finished tweens. On a completion it is compared before being
+                // incremented, so the sixth completion (doneCount == 5) is the one that unlocks input.
+                int doneCount = 0;
                 int count = 0;
                 foreach (Transform child in Instance.lotterySix.transform)
                 {
@@ -300,11 +300,11 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
                     .OnComplete(() =>
                     {
                         child.Find("fangsheguang").gameObject.SetActive(true);
-                        if (temp == maxlottery - 1)
+                        if (doneCount == maxlottery - 1)
                         {
                             Instance.isAnima = true;
                         }
-                        temp++;
+                        doneCount++;
                     });
                     child.DOScale(1, Instance.singleMovetime).SetDelay(Instance.timeInterval * count);
                     count++;

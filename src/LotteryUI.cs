@@ -196,14 +196,14 @@ public class LotteryUI : UPanelBase<LotteryUI>
             else if (CoinLotteryCount < maxCoinWatchTime && diamondLotteryCount < maxDiamondWatchTime)
             {
                 // Range(0, 2) on ints returns 0 or 1, never 2.
-                int temp = UnityEngine.Random.Range(0, 2);
-                Debug.Log("随机数：" + temp);
-                if (temp == 0)
+                int choice = UnityEngine.Random.Range(0, 2);
+                Debug.Log("随机数：" + choice);
+                if (choice == 0)
                 {
                     UPlayerUtils.Save("isFreeADCoinLottery", 1);
                     UPlayerUtils.Save("isFreeADDiamondLottery", 0);
                 }
-                else if (temp == 1)
+                else if (choice == 1)
                 {
                     UPlayerUtils.Save("isFreeADCoinLottery", 0);
                     UPlayerUtils.Save("isFreeADDiamondLottery", 1);
@@ -231,10 +231,10 @@ public class LotteryUI : UPanelBase<LotteryUI>
     #region 贩卖店数据更新
     public void RefeshStoreItem()
     {
-        dimonText.text = DataManager.getCount(1).ToString();
-        coinText.text = DataManager.getCount(2).ToString();
+        dimonText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
         HeroicShardText.text = DataManager.getCount(4).ToString();
-        integralText.text = DataManager.getCount(3).ToString();
+        integralText.text = DataManager.getCount((int)UResourceType.BonusCoin).ToString();
     }
     #endregion
     #endregion
@@ -489,9 +489,9 @@ public class LotteryUI : UPanelBase<LotteryUI>
     /// </summary>
     public static void PlayADFailed()
     {
-        int tt = UPlayerUtils.GetInt("LotteryUIFAILTIME", 0);
-        UPlayerUtils.Save("LotteryUIFAILTIME", ++tt);
-        if (tt >= 3)
+        int failCount = UPlayerUtils.GetInt("LotteryUIFAILTIME", 0);
+        UPlayerUtils.Save("LotteryUIFAILTIME", ++failCount);
+        if (failCount >= 3)
         {
             UPlayerUtils.Save("isFreeADCoinLottery", 0);
             UPlayerUtils.Save("isFreeADDiamondLottery", 0);
