@@ -165,8 +165,8 @@ public class PetUI : UPanelBase<PetUI>
 
     void RefeshStoreItem()
     {
-        dimonNumText.text = DataManager.getCount(1).ToString();
-        coinNumText.text = DataManager.getCount(2).ToString();
+        dimonNumText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
+        coinNumText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
     }
 
     void Init()
@@ -406,8 +406,7 @@ public class PetUI : UPanelBase<PetUI>
 
     public string[] GetSkillInfo(string skillStr)
     {
-        string[] strArr = skillStr.Split(',');
-        return strArr;
+        return skillStr.Split(',');
     }
 
     /// <summary>
@@ -634,10 +633,10 @@ public class PetUI : UPanelBase<PetUI>
     IEnumerator DelayPlayEfffect(GameObject obj,float delayTime,Transform parent,float hideTime)
     {
         yield return new WaitForSeconds(delayTime);
-        GameObject g_obj = Instantiate(obj);
-        g_obj.transform.SetParent(parent, false);
-        g_obj.transform.localPosition = Vector3.zero;
-        StartCoroutine(HideEffect(hideTime, g_obj));
+        GameObject effectObj = Instantiate(obj);
+        effectObj.transform.SetParent(parent, false);
+        effectObj.transform.localPosition = Vector3.zero;
+        StartCoroutine(HideEffect(hideTime, effectObj));
         // This builds a new iterator, so StopCoroutine gets no handle to the running one and has
         // no effect; the coroutine ends here anyway.
         StopCoroutine(DelayPlayEfffect(obj, delayTime, parent, hideTime));
@@ -717,7 +716,7 @@ public class PetUI : UPanelBase<PetUI>
         {
             return;
         }
-        List<UDataPetConfig> lst = DataManagerPetConfig.getDataByCondition(delegate(UDataPetConfig _petData) {
+        List<UDataPetConfig> unownedFirstStages = DataManagerPetConfig.getDataByCondition(delegate(UDataPetConfig _petData) {
             // Remainder 0 is the first member of a group. Unowned first members come first, picked
             // at random, so a group the player has not started is preferred.
             if((_petData.id- DataManagerPetConfig.getIDStart()) % 3 == 0)
@@ -729,16 +728,16 @@ public class PetUI : UPanelBase<PetUI>
             }
             return false; 
         });
-        if(lst.Count > 0)
+        if(unownedFirstStages.Count > 0)
         {
-            curPetId = lst[UnityEngine.Random.Range(0, lst.Count)].id;
+            curPetId = unownedFirstStages[UnityEngine.Random.Range(0, unownedFirstStages.Count)].id;
             
         }
         else
         {
             // Only when every first member is owned does it fall back to unowned remainder-1
             // members; if those are all owned too, curPetId stays at the start id.
-            List<UDataPetConfig> lst1 = DataManagerPetConfig.getDataByCondition(delegate (UDataPetConfig _petData) {
+            List<UDataPetConfig> unownedSecondStages = DataManagerPetConfig.getDataByCondition(delegate (UDataPetConfig _petData) {
                 if ((_petData.id - DataManagerPetConfig.getIDStart()) % 3 == 1)
                 {
                     if (!DataManager.isGet(_petData))
@@ -748,9 +747,9 @@ public class PetUI : UPanelBase<PetUI>
                 }
                 return false;
             });
-            if(lst1.Count > 0)
+            if(unownedSecondStages.Count > 0)
             {
-                curPetId = lst1[UnityEngine.Random.Range(0, lst1.Count)].id;
+                curPetId = unownedSecondStages[UnityEngine.Random.Range(0, unownedSecondStages.Count)].id;
             }
         }
     }
