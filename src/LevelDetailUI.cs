@@ -124,10 +124,10 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
             case UDataType.WING:
                 // The wing is forced visible only during Show and the player's wing setting is
                 // restored afterwards. The same save-and-restore order as the equip case applies.
-                bool curWingIshow = DataController.s_isShowWing;
+                bool savedShowWing = DataController.s_isShowWing;
                 DataController.s_isShowWing = true;
                 LTUIInterface.instance.mInf.Show(renderObj, curRoleId, -1, -1, curPushType);
-                DataController.s_isShowWing = curWingIshow;
+                DataController.s_isShowWing = savedShowWing;
                 break;
             default:
                 LTUIInterface.instance.mInf.Show(renderObj, curRoleId, -1, -1, curPushType);
@@ -211,7 +211,7 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     //获得宠物ID
     int GetPushPetId()
     {
-        List<UDataPetConfig> tempLst = DataManagerPetConfig.getDataByCondition((_petData) => {
+        List<UDataPetConfig> candidates = DataManagerPetConfig.getDataByCondition((_petData) => {
             // Only every third pet id counted from the id start is a candidate. For example, with
             // start s, the ids s, s+3 and s+6 qualify. Owned pets are excluded.
             if ((_petData.id - DataManagerPetConfig.getIDStart()) % 3 == 0)////都有紫色的宠物
@@ -224,11 +224,11 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
             }
             return false;
         });
-        if (tempLst.Count > 0)
+        if (candidates.Count > 0)
         {
             // The pick is random among unowned candidates, so repeated opens can suggest different
             // pets.
-            return tempLst[UnityEngine.Random.Range(0, tempLst.Count)].id;
+            return candidates[UnityEngine.Random.Range(0, candidates.Count)].id;
         }
         return -1;
     }
@@ -237,16 +237,16 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     int GetPushMountId()
     {
         // Every unowned mount is a candidate. Once all mounts are owned, this returns -1.
-        List<UDataMountConfig> tempLst = DataManagerMount.getDataByCondition((_mountData) => {
+        List<UDataMountConfig> candidates = DataManagerMount.getDataByCondition((_mountData) => {
             if (DataManager.isGet(_mountData))
             {//购买的坐骑不能显示
                 return false;
             }
             return true;
         });
-        if (tempLst.Count > 0)
+        if (candidates.Count > 0)
         {
-            return tempLst[UnityEngine.Random.Range(0, tempLst.Count)].id;
+            return candidates[UnityEngine.Random.Range(0, candidates.Count)].id;
         }
         return -1;
     }
@@ -367,11 +367,11 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
             AddOneKeyUpGradePushLst(!DataManager.isMaxLevel(roleData), UDataType.ROLE);
         }
     }
-    public void AddOneKeyUpGradePushLst(bool isMaxLevel, UDataType dataType)
+    public void AddOneKeyUpGradePushLst(bool canUpgrade, UDataType dataType)
     {
         // Adding is skipped when the flag is false. A type that is already in the list is not
         // added twice.
-        if (isMaxLevel && !pushOneKeyPushTypeLst.Contains(dataType))
+        if (canUpgrade && !pushOneKeyPushTypeLst.Contains(dataType))
         {
             pushOneKeyPushTypeLst.Add(dataType);
         }
@@ -871,9 +871,9 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     {
         // Pinji must contain '_'. The grade is the part after the first underscore. For example,
         // "x_A" at level 3 with FightValue 2 gives (700+300)*2 = 2000. An unlisted grade gives 0.
-        string pinji = wingData.Pinji.Split('_')[1];
+        string grade = wingData.Pinji.Split('_')[1];
         int value = 0;
-        switch (pinji)
+        switch (grade)
         {
             case "A":
                 value = (700 + 100 * DataManager.getLevel(wingData))* DataController.instance.FightValue;
@@ -899,9 +899,9 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     {
         // The role is looked up again by curRoleId here instead of using the roleData field.
         UDataRole roleData = DataManagerRole.getDataByID(curRoleId);
-        string pinji = roleData.Pinji.Split('_')[1];
+        string grade = roleData.Pinji.Split('_')[1];
         int value = 0;
-        switch (pinji)
+        switch (grade)
         {
             case "A":
                 value = (700 + 100 * DataManager.getLevel(roleData)) * DataController.instance.FightValue;
@@ -927,8 +927,8 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     {
         UDataPetConfig petData = DataManagerPetConfig.getDataByID(curPetId);
         int value = 0;
-        string pinji = petData.Pinji.Split('_')[1];
-        switch (pinji)
+        string grade = petData.Pinji.Split('_')[1];
+        switch (grade)
         {
             case "A":
                 value = (700 + 100 * DataManager.getLevel(petData))* DataController.instance.FightValue;
@@ -953,9 +953,9 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
     int GetMountFightValue()
     {
         UDataMountConfig mountData = DataManagerMount.getDataByID(curMountId);
-        string pinji = mountData.Pinji.Split('_')[1];
+        string grade = mountData.Pinji.Split('_')[1];
         int value = 0;
-        switch (pinji)
+        switch (grade)
         {
             case "A":
                 value = (700 + 100 * DataManager.getLevel(mountData))* DataController.instance.FightValue;
@@ -983,9 +983,9 @@ public class LevelDetailUI : UPanelBase<LevelDetailUI>
         // the next evolution. Evolution is added to the level. For example, grade C with evolution
         // 1 and level 2 gives (500+300) times FightValue.
         UDataEquip equipData = DataManagerEquip.getDataByID(curEquipId);
-        string pinji = equipData.pinji.Split('_')[1];
+        string grade = equipData.pinji.Split('_')[1];
         int value = 0;
-        switch (pinji)
+        switch (grade)
         {
             case "A":
                 value = (700 + 100 * (equipData.evolution + DataManager.getLevel(equipData)))* DataController.instance.FightValue;
