@@ -162,7 +162,7 @@ public class ModelShow : UPanelBase<ModelShow>
                         }
                         // Texture size over mesh size. For example, a 256x128 texture on a 128x128
                         // mesh gives (2, 1, 0), and Z always stays 0.
-                        Vector3 scale = new Vector3((float)(decoraInfos[i].levelTex[level - 1].width / vertTween.meshW), (float)(decoraInfos[i].levelTex[level - 1].height / vertTween.meshH));
+                        Vector3 scale = new Vector3(decoraInfos[i].levelTex[level - 1].width / vertTween.meshW, decoraInfos[i].levelTex[level - 1].height / vertTween.meshH);
                         decoraScaleDic.Add(type, scale);
                     }
                     else
@@ -465,9 +465,9 @@ public class ModelShow : UPanelBase<ModelShow>
         {
             ClearFitnessModelByName(DataManager.getDataByID(itemID).name);
             ShowModel(itemID, "fitness", true, true, false);
-            Vector3 scle = fitnessUIModel.m_model.transform.localScale;
+            Vector3 newScale = fitnessUIModel.m_model.transform.localScale;
             fitnessUIModel.m_model.transform.localScale = Vector3.zero;
-            fitnessUIModel.m_model.transform.DOScale(scle, 0.7f);
+            fitnessUIModel.m_model.transform.DOScale(newScale, 0.7f);
         });
     }
 

@@ -290,7 +290,7 @@ public class PartnerPanel : MonoBehaviour
             //图标
             ImageUtil.SetSprite(imgSkillIconUpgradeContent[i], cur_PartnerSkillAttr[i].skillSpriteName);
             //过渡目标信息
-            skillSliderTargetValue[i] = (float)cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerItem.Level - 1] / (float)cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerAttr.maxLevel - 1];
+            skillSliderTargetValue[i] = (float)cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerItem.Level - 1] / cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerAttr.maxLevel - 1];
         }
 
         // While an upgrade animation is running the sliders are left for Update to ease; otherwise
@@ -366,7 +366,7 @@ public class PartnerPanel : MonoBehaviour
                     int max = cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerAttr.maxLevel - 1];
                     int cur = cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerItem.Level];
                     obj_Twintle[i].SetActive(true);
-                    obj_Twintle[i].GetComponent<RectTransform>().sizeDelta = new Vector2((float)cur / (float)max * SliderFillArea[i].GetComponent<RectTransform>().rect.width, obj_Twintle[i].GetComponent<RectTransform>().rect.height);
+                    obj_Twintle[i].GetComponent<RectTransform>().sizeDelta = new Vector2((float)cur / max * SliderFillArea[i].GetComponent<RectTransform>().rect.width, obj_Twintle[i].GetComponent<RectTransform>().rect.height);
                 }
             }
         }
@@ -504,7 +504,7 @@ public class PartnerPanel : MonoBehaviour
 
     public void OnClickSkill(int index)
     {
-        int confId = cur_PartnerAttr.skillIds[index];
-        PreviewPanel.Show(cur_PartnerItem, confId, 200, PanelGoToPreview.PartnerPanel);
+        int skillId = cur_PartnerAttr.skillIds[index];
+        PreviewPanel.Show(cur_PartnerItem, skillId, 200, PanelGoToPreview.PartnerPanel);
     }
 }

@@ -298,16 +298,16 @@ public class PoolUI : UPanelBase<PoolUI>
         Transform parentTF = null,
         bool isAutoShow = true)
     {
-        int findI;
+        int targetIndex;
         // Unpooled prefabs are instantiated fresh. They carry no PoolSpawnSign, so
         // SetRecycleOrDestroy destroys them.
-        if (targetDic.TryGetValue(obj.name, out findI))
+        if (targetDic.TryGetValue(obj.name, out targetIndex))
         {
-            return targets[findI].SetSpawn(pos, rot, parentTF, isRectTransform, isAutoShow);
+            return targets[targetIndex].SetSpawn(pos, rot, parentTF, isRectTransform, isAutoShow);
         }
         else
         {
-            GameObject _spawnObj = (GameObject)Instantiate(obj, pos, rot);
+            GameObject _spawnObj = Instantiate(obj, pos, rot);
             if (parentTF != null) _spawnObj.transform.SetParent(parentTF, !isRectTransform);
             if (!isAutoShow) _spawnObj.SetActive(false);
             return _spawnObj;

@@ -243,7 +243,7 @@ public class PushUI : UPanelBase<PushUI>
         // Layer 5 is Unity's UI layer. It is set on the prefab, so the clone inherits it.
         HowinMonoUtil.SetLayer(mod, 5);
 
-        GameObject go = Instantiate(mod) as GameObject;
+        GameObject go = Instantiate(mod);
         go.transform.SetParent(roleTrans);
         go.transform.localScale = Vector3.one;
         go.transform.localEulerAngles = Vector3.zero;

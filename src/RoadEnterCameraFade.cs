@@ -21,7 +21,7 @@ public class RoadEnterCameraFade : HowinCameraFadeAction
         }
         if (root == null)return;
 
-        cameraFadeObj = GameObject.Instantiate(Resources.Load<GameObject>("UIPrefabs/CameraFade")) as GameObject;
+        cameraFadeObj = GameObject.Instantiate(Resources.Load<GameObject>("UIPrefabs/CameraFade"));
         HowinMonoUtil.ResetLocal(cameraFadeObj.transform, root.transform);
 
         tweenList.Clear();
