@@ -79,12 +79,12 @@ public class PartnerAttribute : IPayData,IItemData
         if (!string.IsNullOrEmpty(st))
         {
             string[] strArr = st.Split(',');
-            int temp;
+            int value;
             // A negative index is not clamped, so level 0 or below throws
             // IndexOutOfRangeException.
-            if (int.TryParse(strArr[Mathf.Min(strArr.Length - 1, level)], out temp))
+            if (int.TryParse(strArr[Mathf.Min(strArr.Length - 1, level)], out value))
             {
-                return temp;
+                return value;
             }
         }
         return 0;

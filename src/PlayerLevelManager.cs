@@ -55,8 +55,7 @@ public class PlayerLevelManager
             mAttribute.levelExps.Clear();
             
             mAttribute.maxLevel = levelExps.maxLevel;
-            string datas = levelExps.exps;
-            string[] buffer = datas.Split('_');
+            string[] buffer = levelExps.exps.Split('_');
             foreach (string strExp in buffer)
             {
                 int exp = int.Parse(strExp);
@@ -123,13 +122,13 @@ public class PlayerLevelManager
         // the surplus carries over.
         Exp += value;
         int curLevel = Level;
-        int curExp = getLevelExp(curLevel);
-        if (Exp >= curExp)// 可以升级
+        int needExp = getLevelExp(curLevel);
+        if (Exp >= needExp)// 可以升级
         {
             Level += 1;
-            // Reads the already-raised Exp, so subtracting curExp leaves only the leftover above
+            // Reads the already-raised Exp, so subtracting needExp leaves only the leftover above
             // the old level's requirement.
-            Exp = Exp - curExp;
+            Exp = Exp - needExp;
             mEvent.curLevel = mAttribute.level;
             Save();
             if (onLevelUp != null)

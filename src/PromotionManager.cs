@@ -45,8 +45,7 @@ public class PromotionManager : MonoBehaviour
 	//检查开关是否开启
 	public bool CheckIsPromotion()
 	{
-		bool flag = Is_ShowPromotion;
-		return flag;
+		return Is_ShowPromotion;
 	}
 
 	public void LoadData()
@@ -60,7 +59,7 @@ public class PromotionManager : MonoBehaviour
 		// In the editor the inline test JSON is parsed instead of calling the SDK.
 		if(Application.isEditor)
 		{
-			LoadDataCallback2(testData);
+			LoadDataFromJson(testData);
 		}
 		else
 		{
@@ -82,10 +81,10 @@ public class PromotionManager : MonoBehaviour
 			Debug.LogError("promotion info");
 			
 			
-			int num = _list.Count;
-			data = new PromotionDataVO[num];
+			int count = _list.Count;
+			data = new PromotionDataVO[count];
 			
-			for(int i=0;i<num;i++)
+			for(int i=0;i<count;i++)
 			{
 				PromotionDataVO item = new PromotionDataVO();
 				item.id = _list[i].id;
@@ -108,7 +107,7 @@ public class PromotionManager : MonoBehaviour
 		
 	}
 	
-	void LoadDataCallback2(string dataStr)
+	void LoadDataFromJson(string dataStr)
 	{
 		if(string.IsNullOrEmpty(dataStr))
 		{
