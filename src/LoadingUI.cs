@@ -22,7 +22,7 @@ public class LoadingUI : UPanelBase<LoadingUI>
         base._OnEnable();
 
         uptime = targetProgress = progress = 0f;
-        string l_Level2 = "";
+        string levelNumerals = "";
         // Builds the level as Chinese numerals: 7 gives 七, 10 gives 十, 15 gives 十五, 23 gives 二十三.
         // Levels of 100 and up yield no tens digit.
         switch (m_ILevel / 10)
@@ -31,15 +31,15 @@ public class LoadingUI : UPanelBase<LoadingUI>
                 break;
 
             case 1:
-                l_Level2 = "十";
+                levelNumerals = "十";
                 break;
 
             default:
-                l_Level2 = getStringByInt(m_ILevel / 10) + "十";
+                levelNumerals = getStringByInt(m_ILevel / 10) + "十";
                 break;
         }
         // A units digit of zero adds nothing, so 20 stays 二十.
-        l_Level2 += getStringByInt(m_ILevel % 10);
+        levelNumerals += getStringByInt(m_ILevel % 10);
         SetProgress(0f);
     }
 

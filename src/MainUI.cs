@@ -48,10 +48,10 @@ public class MainUI : UPanelBase<MainUI>
 
     public void AddRole()
     {
-        var mdata = DataManagerRole.getDataByID(DataManagerRole.getIDStart());
-        if (DataManager.getCount(mdata) <= 0)
+        var firstRole = DataManagerRole.getDataByID(DataManagerRole.getIDStart());
+        if (DataManager.getCount(firstRole) <= 0)
         {
-            DataManager.addCount(mdata);
+            DataManager.addCount(firstRole);
         }
     }
 

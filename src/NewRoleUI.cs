@@ -89,17 +89,17 @@ public class NewRoleUI : UPanelBase<NewRoleUI>
 
         // The prefab index is roleId - 1000 + 1. For example, role 1000 loads Player_1_UI and
         // Player_gameResult_1.
-        GameObject obj = Resources.Load("Players/Model/UI/Player_" + (m_roleId - 1000 + 1).ToString() + "_UI") as GameObject;
+        GameObject prefab = Resources.Load("Players/Model/UI/Player_" + (m_roleId - 1000 + 1).ToString() + "_UI") as GameObject;
         // The layer is set on the loaded asset before Instantiate, so the copy comes out on layer
         // 5.
-        HowinMonoUtil.SetLayer(obj, 5);
-        GameObject rolePrefab = Instantiate(obj);
-        rolePrefab.transform.SetParent(roleTrans);
-        rolePrefab.transform.localScale = Vector3.one;
-        rolePrefab.transform.localEulerAngles = Vector3.zero;
-        rolePrefab.transform.localPosition = Vector3.zero;
-        int play = m_roleId - 1000 + 1;
-        rolePrefab.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("AnimatorController/UI/Player_gameResult_" + play) as RuntimeAnimatorController;
+        HowinMonoUtil.SetLayer(prefab, 5);
+        GameObject roleObj = Instantiate(prefab);
+        roleObj.transform.SetParent(roleTrans);
+        roleObj.transform.localScale = Vector3.one;
+        roleObj.transform.localEulerAngles = Vector3.zero;
+        roleObj.transform.localPosition = Vector3.zero;
+        int roleIndex = m_roleId - 1000 + 1;
+        roleObj.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("AnimatorController/UI/Player_gameResult_" + roleIndex) as RuntimeAnimatorController;
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public class RankNameUI : UPanelBase<RankNameUI>
     public const string c_name = "RankNameUI";
 
     private string myNickName="";
-    private string myIconNmae="";
+    private string myIconName="";
 
     public InputField inputCode;
     public List<IconSelectItem> icons;
@@ -27,7 +27,7 @@ public class RankNameUI : UPanelBase<RankNameUI>
     void InitUI()
     {
         myNickName = LocalRankManager.instance.MyNickName;
-        myIconNmae = LocalRankManager.instance.MyHeadIcon;
+        myIconName = LocalRankManager.instance.MyHeadIcon;
         inputCode.text = myNickName;
 
         // Exactly one icon is marked selected, and only if the saved icon name matches one from
@@ -38,7 +38,7 @@ public class RankNameUI : UPanelBase<RankNameUI>
             ImageUtil.SetSprite(icons[i].Icon, iconName);
             icons[i].iconName = iconName;
 
-            if (myIconNmae == iconName)
+            if (myIconName == iconName)
             {
                 icons[i].isSelect = true;
                 icons[i].bac.SetActive(true);

@@ -37,9 +37,9 @@ public class RankNpcItem : MonoBehaviour
         this.score = _score;
         // The ratio is at least 1 once the player's score reaches the NPC's score, for example
         // 150/150.
-        float num = (float)score / npcInfo.score;
+        float ratio = (float)score / npcInfo.score;
 
-        if(num >= 1)
+        if(ratio >= 1)
         {
             if(isInScreen == true)
             {
@@ -56,7 +56,7 @@ public class RankNpcItem : MonoBehaviour
             }
             scoreDis.text = 0.ToString();
         }
-        else if(num < 1)
+        else if(ratio < 1)
         {
             if(isInScreen == false)
             {

@@ -44,16 +44,16 @@ public class RankUpUI : UPanelBase<RankUpUI>
         myInfo = LocalRankManager.instance.GetMyRank();
         curRankText.text = myInfo.randkId.ToString();
 
-        var lastSocreRankId = LocalRankManager.instance.GetRankIdByScore(lastScore);
+        var lastScoreRankId = LocalRankManager.instance.GetRankIdByScore(lastScore);
         var rankDis = LocalRankManager.instance.GetRankIdByScore(lastScore) - myInfo.randkId;
         // When the old score was already at or above the top score, the old rank shown and the
         // gain are forced to 1.
         if (lastScore >= LocalRankManager.instance.GetTopScore())
         {
-            lastSocreRankId = 1;
+            lastScoreRankId = 1;
             rankDis = 1;
         }
-        lastRankText.text = lastSocreRankId.ToString();
+        lastRankText.text = lastScoreRankId.ToString();
 
         myRank.Init(myInfo);
         rankAdd.init(rankDis);
