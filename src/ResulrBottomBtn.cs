@@ -23,10 +23,10 @@ public class ResulrBottomBtn : MonoBehaviour
     public void RefreshPot()
     {
         // Callback receives whether the first button has something to notice: the hammer tween
-        // plays when yes, otherwise it is restarted then paused so it rests on its first frame.
-        btnEffShows[0].RefreshFitPot((yes) =>
+        // plays when it does, otherwise it is restarted then paused so it rests on its first frame.
+        btnEffShows[0].RefreshFitPot((hasNotice) =>
         {
-            if (yes)
+            if (hasNotice)
             {
                 hammerTween.DOPlay();
             }
