@@ -11,10 +11,10 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
 {
     public const string c_name = nameof(ConfirmUI);
     /// <summary>
-    /// Cast to TypeVideoAD when requesting a video; both video calls in this class pass this same
+    /// The video ad type requested; both video calls in this class pass this same
     /// value.
     /// </summary>
-    private const int c_videoAdPriority = -7;
+    private const TypeVideoAD c_videoAdType = TypeVideoAD.计费不足提示框;
     [HowinInspectorLabel("提示标题")]
     public Text m_labelTitle;
     [HowinInspectorLabel("提示标志图片")]
@@ -47,7 +47,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
     /// Plain confirmation: m_type is reset to None so OK reports true, and the video icon is shown
     /// unless isScoreCoin is set.
     /// </summary>
-    public static void Show(string tile, string info, string spriteName, string ok, string cancel, CallBack_Void_B callback, bool fingerOK = false, bool fingerCancel = false, int depth = -1, bool isScoreCoin = false)
+    public static void Show(string title, string info, string spriteName, string ok, string cancel, CallBack_Void_B callback, bool fingerOK = false, bool fingerCancel = false, int depth = -1, bool isScoreCoin = false)
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(c_name);
         // A depth of -1 resets the whole local position; any other value only sets z, though init
@@ -61,7 +61,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
             Instance.transform.localPosition = new Vector3(Instance.transform.localPosition.x, Instance.transform.localPosition.y, depth);
         }
         Instance.m_type = TypeVideo.None;
-        Instance.init(tile, info, spriteName, ok, cancel, callback, fingerOK, fingerCancel);
+        Instance.init(title, info, spriteName, ok, cancel, callback, fingerOK, fingerCancel);
         Instance.adsFreeIcon.SetActive(!isScoreCoin);
     }
 
@@ -69,7 +69,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
     /// Video variant: a non-None type makes OK play a video and report false to the callback, and
     /// the icon visibility is left as it was.
     /// </summary>
-    public static void ShowVideo(string tile, string info, string spriteName, string ok, string cancel, CallBack_Void_B callback, bool fingerOK = false, bool fingerCancel = false, int depth = -1, TypeVideo type = TypeVideo.None)
+    public static void ShowVideo(string title, string info, string spriteName, string ok, string cancel, CallBack_Void_B callback, bool fingerOK = false, bool fingerCancel = false, int depth = -1, TypeVideo type = TypeVideo.None)
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(c_name);
         if (depth == -1)
@@ -81,7 +81,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
             Instance.transform.localPosition = new Vector3(Instance.transform.localPosition.x, Instance.transform.localPosition.y, depth);
         }
         Instance.m_type = type;
-        Instance.init(tile, info, spriteName, ok, cancel, callback, fingerOK, fingerCancel);
+        Instance.init(title, info, spriteName, ok, cancel, callback, fingerOK, fingerCancel);
     }
 
     public override void _OnEnable()
@@ -107,7 +107,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
         HidePanelSelf(false);
     }
 
-    protected void init(string tile, string info, string spriteName, string ok, string cancel, CallBack_Void_B calback, bool fingerOK, bool fingerCancel)
+    protected void init(string title, string info, string spriteName, string ok, string cancel, CallBack_Void_B calback, bool fingerOK, bool fingerCancel)
     {
         // z is pinned to -5500 every time, overriding any depth passed to Show or ShowVideo.
         transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, -5500);
@@ -116,7 +116,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
         // Must run before RefreshButton, which moves the OK button to the midpoint and would
         // otherwise capture the moved position.
         initPosition();
-        RefreshTitleInfoItem(tile, info, spriteName);
+        RefreshTitleInfoItem(title, info, spriteName);
         RefreshFinger(fingerOK, fingerCancel);
         RefreshButton(ok, cancel);
     }
@@ -161,33 +161,28 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
     {
         m_labelOK.text = ok;
         m_labelCancel.text = cancel;
-        GameObject item;
         // An empty cancel label switches to the one-button layout and centres OK between the two
         // captured positions, e.g. OK (-100,0) and Cancel (100,0) give (0,0).
         if (string.IsNullOrEmpty(cancel))
         {
-            foreach (GameObject temp in m_listTwo)
+            foreach (GameObject item in m_listTwo)
             {
-                item = temp;
                 item.SetActive(false);
             }
-            foreach (GameObject temp in m_listOne)
+            foreach (GameObject item in m_listOne)
             {
-                item = temp;
                 item.SetActive(true);
             }
             m_buttonOK.transform.localPosition = (m_vec3OK + m_vec3Cancel) / 2f;
         }
         else
         {
-            foreach (GameObject temp in m_listOne)
+            foreach (GameObject item in m_listOne)
             {
-                item = temp;
                 item.SetActive(false);
             }
-            foreach (GameObject temp in m_listTwo)
+            foreach (GameObject item in m_listTwo)
             {
-                item = temp;
                 item.SetActive(true);
             }
             m_buttonOK.transform.localPosition = m_vec3OK;
@@ -238,7 +233,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
         {
             // The reward is granted asynchronously inside the video callback, while
             // m_callback(false) and Close below run immediately without waiting for it.
-            GameHelper.PlayVideoAD((TypeVideoAD)c_videoAdPriority, (isOK) =>
+            GameHelper.PlayVideoAD(c_videoAdType, (isOK) =>
             {
                 if (isOK)
                 {
@@ -247,8 +242,8 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
                         case TypeVideo.Coin:
                             // Coin video: 1000 of item 2 is added and then shown through
                             // RewardConfirmUI.
-                            DataManager.addCount(DataManager.getDataByID(2), 1000);
-                            RewardConfirmUI.Show(2, 1000, "tip", "Congratulations");
+                            DataManager.addCount(DataManager.getDataByID((int)ItemIDCustom.Coin), 1000);
+                            RewardConfirmUI.Show((int)ItemIDCustom.Coin, 1000, "tip", "Congratulations");
                             break;
                         case TypeVideo.Diamond:
                             GameHelper.AddVideoReward();
@@ -295,14 +290,14 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
             }
             if (cancleType != 0)
             {
-                GameHelper.PlayVideoAD((TypeVideoAD)c_videoAdPriority, (isOK) =>
+                GameHelper.PlayVideoAD(c_videoAdType, (isOK) =>
                 {
                     if (isOK)
                     {
                         switch (cancleType)
                         {
                             case 2:
-                                DataManager.addCount(DataManager.getDataByID(2), 1000);
+                                DataManager.addCount(DataManager.getDataByID((int)ItemIDCustom.Coin), 1000);
                                 USingletonMono<UPanelManager>.Instance.ShowTips("Congratulations you get 1000 coins");
                                 break;
                             case 1:

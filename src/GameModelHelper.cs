@@ -137,8 +137,8 @@ public class GameModelHelper : MonoBehaviour
         string path = getModelPath(itemID);
         // Returns the text after the last '/', so "Model/Player_2" gives "Player_2", which is used
         // as the asset name inside the bundle.
-        string[] str = path.Split('/');
-        return str[str.Length - 1];
+        string[] parts = path.Split('/');
+        return parts[parts.Length - 1];
     }
 
     public int getItemIDStart()
@@ -148,7 +148,7 @@ public class GameModelHelper : MonoBehaviour
             // Role_UI keys in m_dicModel start at 1000 rather than at the enum value. The file
             // index in getModelPath still subtracts the enum value, so the two numbering schemes
             // differ for this type.
-            return 1000;
+            return (int)ItemIDCustom.Role1;
         }
         return (int)m_itemIDStart;
     }
@@ -551,55 +551,55 @@ public class GameModelHelper : MonoBehaviour
                     go = GameHelper.InstantiateObject(m_prefab, m_dicModel[itemID], () =>
                      {
                          GameObject modelGO = GameObject.Instantiate(m_dicModel[itemID]);
-                         GameObject tempObj = GameObject.Instantiate(m_prefab);
-                         modelGO.transform.parent = tempObj.transform;
-                         HowinMonoUtil.SetLayer(modelGO, tempObj.layer);
+                         GameObject wrapperGO = GameObject.Instantiate(m_prefab);
+                         modelGO.transform.parent = wrapperGO.transform;
+                         HowinMonoUtil.SetLayer(modelGO, wrapperGO.layer);
                          modelGO.transform.localPosition = Vector3.zero;
                          modelGO.name = "PlayerModel";
-                         tempObj.SendMessage("Init", itemID - (int)m_itemIDStart, SendMessageOptions.DontRequireReceiver);
-                         return tempObj;
+                         wrapperGO.SendMessage("Init", itemID - (int)m_itemIDStart, SendMessageOptions.DontRequireReceiver);
+                         return wrapperGO;
                      }, false);
                     model.modelObj = go;
                     break;
                 case "fitness":
                     go = GameHelper.InstantiateObject(m_prefab, m_dicModel[itemID], () =>
                     {
-                        GameObject GO = GameObject.Instantiate(m_dicModel[itemID]);
-                        GO.transform.localPosition = Vector3.zero;
-                        GO.name = DataManager.getDataByID(itemID).name;
-                        return GO;
+                        GameObject modelGO = GameObject.Instantiate(m_dicModel[itemID]);
+                        modelGO.transform.localPosition = Vector3.zero;
+                        modelGO.name = DataManager.getDataByID(itemID).name;
+                        return modelGO;
                     }, false);
                     // Fitness Init receives the ID minus a fixed 201, not minus m_itemIDStart.
-                    go.SendMessage("Init", itemID - 201, SendMessageOptions.DontRequireReceiver);
+                    go.SendMessage("Init", itemID - (int)ItemIDCustom.Fitness, SendMessageOptions.DontRequireReceiver);
                     model.modelObj = go;
                     break;
                 case "pet":
                     go = GameHelper.InstantiateObject(m_prefab, m_dicModel[itemID], () =>
                      {
                          GameObject modelGO = GameObject.Instantiate(m_dicModel[itemID]);
-                         GameObject tempObj = GameObject.Instantiate(m_prefab);
-                         modelGO.transform.parent = tempObj.transform;
+                         GameObject wrapperGO = GameObject.Instantiate(m_prefab);
+                         modelGO.transform.parent = wrapperGO.transform;
                          modelGO.transform.localPosition = Vector3.zero;
                          modelGO.name = "Pet";
-                         return tempObj;
+                         return wrapperGO;
                      }, false);
                     // Pet Init receives the ID minus a fixed 18001.
-                    go.SendMessage("Init", itemID - 18001, SendMessageOptions.DontRequireReceiver);
+                    go.SendMessage("Init", itemID - (int)ItemIDCustom.Pet, SendMessageOptions.DontRequireReceiver);
                     model.modelObj = go;
                     break;
                 case "equipment":
                     // Same step-3 rounding as HasModel, so every Weapon ID in a group of three
                     // shares one model.
-                    int itemId = (int)m_itemIDStart + (itemID - (int)m_itemIDStart) / 3 * 3;
-                    GameObject entityModel = GameHelper.InstantiateObject(m_dicModel[itemId]);
+                    int modelKey = (int)m_itemIDStart + (itemID - (int)m_itemIDStart) / 3 * 3;
+                    GameObject entityModel = GameHelper.InstantiateObject(m_dicModel[modelKey]);
                     entityModel.name = "Model";
-                    GameObject tempGo = null;
+                    GameObject wrapper = null;
                     // With no wrapper prefab, the bare model instance is returned as modelObj.
                     if (m_prefab)
                     {
-                        tempGo = GameHelper.InstantiateObject(m_prefab);
-                        model.modelObj = tempGo;
-                        entityModel.transform.parent = tempGo.transform;
+                        wrapper = GameHelper.InstantiateObject(m_prefab);
+                        model.modelObj = wrapper;
+                        entityModel.transform.parent = wrapper.transform;
                         entityModel.transform.localPosition = Vector3.zero;
                     }
                     else
@@ -612,12 +612,12 @@ public class GameModelHelper : MonoBehaviour
                         () =>
                         {
                             GameObject modelGO = GameObject.Instantiate(m_dicModel[itemID]);
-                            GameObject tempObj = GameObject.Instantiate(m_prefab);
-                            modelGO.transform.parent = tempObj.transform;
+                            GameObject wrapperGO = GameObject.Instantiate(m_prefab);
+                            modelGO.transform.parent = wrapperGO.transform;
                             modelGO.transform.localPosition = Vector3.zero;
                             modelGO.name = "DriverModel";
-                            tempObj.SendMessage("Init", itemID - (int)m_itemIDStart, SendMessageOptions.DontRequireReceiver);
-                            return tempObj;
+                            wrapperGO.SendMessage("Init", itemID - (int)m_itemIDStart, SendMessageOptions.DontRequireReceiver);
+                            return wrapperGO;
                         }, false);
                     model.modelObj = go;
                     break;
@@ -625,12 +625,12 @@ public class GameModelHelper : MonoBehaviour
                     {
                         GameObject entityModel1 = GameHelper.InstantiateObject(m_dicModel[itemID]);
                         entityModel1.name = "Model";
-                        GameObject tempGo1 = null;
+                        GameObject wrapper1 = null;
                         if (m_prefab)
                         {
-                            tempGo1 = GameHelper.InstantiateObject(m_prefab);
-                            model.modelObj = tempGo1;
-                            entityModel1.transform.parent = tempGo1.transform;
+                            wrapper1 = GameHelper.InstantiateObject(m_prefab);
+                            model.modelObj = wrapper1;
+                            entityModel1.transform.parent = wrapper1.transform;
                             entityModel1.transform.localPosition = Vector3.zero;
                         }
                         else

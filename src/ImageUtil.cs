@@ -28,13 +28,13 @@ public static class ImageUtil
 		static internal void LoadAll ()
 		{
 				if ( !HasLoaded || imageCache.Count <= 0) {
-						float time = Time.realtimeSinceStartup;
+						float startTime = Time.realtimeSinceStartup;
 						AtlasMap[] atlasArray = Resources.LoadAll<AtlasMap> ("UIPrefabs/Atals/");
 						if (atlasArray == null || atlasArray.Length == 0) {
 								HowinLog.Log("没有找到图片资源");
 						} else {
 
-								__ImageCache __tmp;
+								__ImageCache entry;
 								if (atlasArray.Length > 0)
 								{
 									                                atlasMapCache.Clear();
@@ -43,15 +43,15 @@ public static class ImageUtil
                                         atlasMapCache.Add(p);
 										foreach (Sprite sp in p.Sprites) {
 												if (sp != null) {
-														__tmp = new __ImageCache ();
-														__tmp.spriteName = sp.name;
-														__tmp.sprite = sp;
-														imageCache [sp.name] = __tmp;
+														entry = new __ImageCache ();
+														entry.spriteName = sp.name;
+														entry.sprite = sp;
+														imageCache [sp.name] = entry;
 												}
                                         }
                                 }
-                                float elapsed = Time.realtimeSinceStartup;
-                                HowinLog.Log("加载图片资源，使用了 " + (elapsed - time) + "s");
+                                float endTime = Time.realtimeSinceStartup;
+                                HowinLog.Log("加载图片资源，使用了 " + (endTime - startTime) + "s");
                                 HasLoaded = true;
 						}
 				}
@@ -64,7 +64,7 @@ public static class ImageUtil
 		static internal IEnumerator LoadAllAync ()
 		{
 				if ( !HasLoaded || imageCache.Count <= 0) {
-						float time = Time.realtimeSinceStartup;
+						float startTime = Time.realtimeSinceStartup;
 						AtlasMap[] atlasArray = Resources.LoadAll<AtlasMap> ("UIPrefabs/Atals/");
 
 				        yield return 1;
@@ -72,7 +72,7 @@ public static class ImageUtil
 						if (atlasArray == null || atlasArray.Length == 0) {
 								HowinLog.Error( "没有找到图片资源");
 						} else {
-								__ImageCache __tmp;
+								__ImageCache entry;
 
 								if (atlasArray.Length > 0){
 									atlasMapCache.Clear();
@@ -82,17 +82,17 @@ public static class ImageUtil
 									atlasMapCache.Add(p);
 										foreach (Sprite sp in p.Sprites) {
 												if (sp != null) {
-														__tmp = new __ImageCache ();
-														__tmp.spriteName = sp.name;
-														__tmp.sprite = sp;
-														imageCache [sp.name] = __tmp;
+														entry = new __ImageCache ();
+														entry.spriteName = sp.name;
+														entry.sprite = sp;
+														imageCache [sp.name] = entry;
 														
 												}
 										} 
 									yield return 1;
 								}
-								float elapsed = Time.realtimeSinceStartup;
-								HowinLog.Error( "加载图片资源，使用了 " + (elapsed - time) + "s");
+								float endTime = Time.realtimeSinceStartup;
+								HowinLog.Error( "加载图片资源，使用了 " + (endTime - startTime) + "s");
 								HasLoaded = true;
 								yield return 1;
 						}
@@ -169,15 +169,15 @@ public static class ImageUtil
 		/// </summary>
 		public static void SetSpriteCustom (this SpriteRenderer sprite, string spriteName)		
 		{
-				__ImageCache ca = null;
-				if (!imageCache.TryGetValue (spriteName, out ca)) {
+				__ImageCache cached = null;
+				if (!imageCache.TryGetValue (spriteName, out cached)) {
 						LoadAll ();
-						imageCache.TryGetValue (spriteName, out ca);
+						imageCache.TryGetValue (spriteName, out cached);
 				}
-				if (ca == null) {
+				if (cached == null) {
 						sprite.gameObject.SetActive (false);
 				} else {
-						sprite.sprite = ca.sprite;
+						sprite.sprite = cached.sprite;
 						sprite.gameObject.SetActive (true);
 				}
 		}
@@ -188,16 +188,16 @@ public static class ImageUtil
 		/// </summary>
 		public static void SetSprite (this Image image, string spriteName)		
 		{
-				__ImageCache ca = null;
-				if (!imageCache.TryGetValue (spriteName, out ca)) {
+				__ImageCache cached = null;
+				if (!imageCache.TryGetValue (spriteName, out cached)) {
 						LoadAll ();
-						imageCache.TryGetValue (spriteName, out ca);
+						imageCache.TryGetValue (spriteName, out cached);
 				}
-				if (ca == null) {
+				if (cached == null) {
 						HowinLog.Error("没有找到:"+spriteName+"的图片资源,尝试更新图片资源或者检查是否资源丢失");
 						image.sprite = null;
 				} else {
-						image.sprite = ca.sprite;
+						image.sprite = cached.sprite;
 				}
 		}
 
@@ -216,11 +216,11 @@ public static class ImageUtil
 								return tr;
 						}
 						
-						Transform finded_Trans = GetChildBelong (tr, _name);
+						Transform found = GetChildBelong (tr, _name);
 								
-						if (finded_Trans != null) {
+						if (found != null) {
 							
-								return finded_Trans;
+								return found;
 						}
 				}
 				return null;

@@ -8,9 +8,9 @@ public class ParticlePlayer : MonoBehaviour
     /// </summary>
     public static void PlayParticle(int id, Transform parent)
     {
-        if (id == 2)
+        if (id == (int)ItemIDCustom.Coin)
             PlayCoinParticle(parent);
-        if (id == 1)
+        if (id == (int)ItemIDCustom.Diamond)
             PlayDiamParticle(parent);
     }
 
@@ -18,8 +18,8 @@ public class ParticlePlayer : MonoBehaviour
     {
         GameObject particlePrefab = Resources.Load("UI/coinParticle") as GameObject;
         GameObject ps = GameObject.Instantiate(particlePrefab, parent);
-        ParticleSystem.MainModule testMain = ps.GetComponent<ParticleSystem>().main;
-        float dtime = (float)(testMain.startLifetime.constantMax + testMain.startDelay.constantMax);
+        ParticleSystem.MainModule mainModule = ps.GetComponent<ParticleSystem>().main;
+        float dtime = mainModule.startLifetime.constantMax + mainModule.startDelay.constantMax;
         // Parent must carry a Canvas; the effect sorts one above it so it draws over that canvas.
         ps.GetComponent<Renderer>().sortingOrder = parent.GetComponent<Canvas>().sortingOrder + 1;
         // The effect is always removed after 2 seconds, whatever its particle lifetime.
@@ -30,8 +30,8 @@ public class ParticlePlayer : MonoBehaviour
     {
         GameObject particlePrefab = Resources.Load("UI/diamondParticle") as GameObject;
         GameObject ps = GameObject.Instantiate(particlePrefab, parent);
-        ParticleSystem.MainModule testMain = ps.GetComponent<ParticleSystem>().main;
-        float dtime = (float)(testMain.startLifetime.constantMax + testMain.startDelay.constantMax);
+        ParticleSystem.MainModule mainModule = ps.GetComponent<ParticleSystem>().main;
+        float dtime = mainModule.startLifetime.constantMax + mainModule.startDelay.constantMax;
         ps.GetComponent<Renderer>().sortingOrder = parent.GetComponent<Canvas>().sortingOrder + 1;
         Object.Destroy(ps, 2);
     }

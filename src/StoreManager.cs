@@ -12,7 +12,7 @@ public class StoreManager
 {
     private const string m_stringFileName = "shopCfg";
     private static StoreManager s_instance;
-    private List<StoreItemModel> m_listShoreItem;
+    private List<StoreItemModel> m_listStoreItem;
     /// <summary>
     /// Created lazily on first access with no locking, so it assumes single-threaded use such as
     /// Unity's main thread.
@@ -40,7 +40,7 @@ public class StoreManager
     /// </summary>
     void LoadConfig()
     {
-        m_listShoreItem = new List<StoreItemModel>();
+        m_listStoreItem = new List<StoreItemModel>();
 
     }
     /// <summary>
@@ -59,13 +59,13 @@ public class StoreManager
     //得到商店道具总数
     public int getCount()
     {
-        return m_listShoreItem.Count;
+        return m_listStoreItem.Count;
     }
     //根据下标获取商店道具
     public StoreItemModel getStoreItemByIndex(int index)
     {
         // Throws ArgumentOutOfRangeException unless 0 <= index < getCount().
-        return m_listShoreItem[index];
+        return m_listStoreItem[index];
     }
 
     /// <summary>
@@ -73,34 +73,34 @@ public class StoreManager
     /// </summary>
     public StoreItemModel getStoreItemByFish()
     {
-        foreach (StoreItemModel mode in m_listShoreItem)
+        foreach (StoreItemModel item in m_listStoreItem)
         {
-            if (mode.fish)
-                return mode;
+            if (item.fish)
+                return item;
         }
         return null;
     }
     //根据道具ID,要购买的数量，获取商店中的道具
     public StoreItemModel getStoreItemByItemIDCount(int itemID,int count)
     {
-        foreach (StoreItemModel mode in m_listShoreItem)
+        foreach (StoreItemModel item in m_listStoreItem)
         {
             // Both itemId and count must match, so item 5 with count 10 does not match a request
             // for count 1.
-            if (mode.itemId == itemID && mode.count == count)
+            if (item.itemId == itemID && item.count == count)
             {
-                return mode;
+                return item;
             }
         }
         return null;
     }
     public string getStoreConfirmByItemID(int itemID)
     {
-        foreach (StoreItemModel mode in m_listShoreItem)
+        foreach (StoreItemModel item in m_listStoreItem)
         {
-            if (mode.isConfirm &&mode.itemId == itemID)
+            if (item.isConfirm &&item.itemId == itemID)
             {
-                return mode.iconName;
+                return item.iconName;
             }
         }
         return null;

@@ -58,7 +58,6 @@ public class TimeClass : MonoBehaviour {
 
     public int GetPrePlayTime()
     {
-        int value = UPlayerUtils.GetInt("singleTime", 0);
-        return value;
+        return UPlayerUtils.GetInt("singleTime", 0);
     }
 }

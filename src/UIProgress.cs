@@ -46,11 +46,11 @@ public class UIProgress : MonoBehaviour
     {
         // Number of filled slots, floored below. Example: min 0, max 100, value 45, 10 slots gives
         // 4.5, so 4 foreground images show.
-        float num = (this.m_IValue- this.minValue) * 1f * this.m_IImageCount / (this.maxValue - this.minValue); 
+        float filledCount = (this.m_IValue- this.minValue) * 1f * this.m_IImageCount / (this.maxValue - this.minValue); 
 		// Offset that centres the row on the template's start position: with 10 slots the first
 		// image sits 4.5 intervals left of it.
-		Vector3 vector = (this.m_IImageCount - 1f) * this.m_vec3Interval / 2f;
-		for (int i = 0; i < Mathf.FloorToInt(num); i++)
+		Vector3 centreOffset = (this.m_IImageCount - 1f) * this.m_vec3Interval / 2f;
+		for (int i = 0; i < Mathf.FloorToInt(filledCount); i++)
 		{
             // Grows the pool on demand by cloning the first image under the same parent, so later
             // calls reuse these instances.
@@ -65,11 +65,11 @@ public class UIProgress : MonoBehaviour
 			// Foregrounds go last and backgrounds first among siblings so filled slots draw over
 			// empty ones.
 			this.m_listImageForeground[i].transform.SetAsLastSibling();
-			this.m_listImageForeground[i].transform.localPosition = this.m_vec3StartForeground + (float)i * this.m_vec3Interval - vector;
+			this.m_listImageForeground[i].transform.localPosition = this.m_vec3StartForeground + i * this.m_vec3Interval - centreOffset;
         }
         // Hides pooled images beyond the filled count, which matters when the value drops between
         // calls.
-        for (int j = Mathf.FloorToInt(num); j < this.m_listImageForeground.Count; j++)
+        for (int j = Mathf.FloorToInt(filledCount); j < this.m_listImageForeground.Count; j++)
 		{
             this.m_listImageForeground[j].gameObject.SetActive(false);
         }
@@ -77,7 +77,7 @@ public class UIProgress : MonoBehaviour
 
     void initBackground()
     {
-        Vector3 vector = (this.m_IImageCount - 1f) * this.m_vec3Interval / 2f;
+        Vector3 centreOffset = (this.m_IImageCount - 1f) * this.m_vec3Interval / 2f;
         for (int i = 0; i < this.m_IImageCount; i++)
         {
             if (i >= this.m_listImageBackground.Count)
@@ -90,7 +90,7 @@ public class UIProgress : MonoBehaviour
             }
             this.m_listImageBackground[i].gameObject.SetActive(true);
             this.m_listImageBackground[i].transform.SetAsFirstSibling();
-            this.m_listImageBackground[i].transform.localPosition = this.m_vec3StartBackground + (float)i * this.m_vec3Interval - vector;
+            this.m_listImageBackground[i].transform.localPosition = this.m_vec3StartBackground + i * this.m_vec3Interval - centreOffset;
         }
         for (int j = this.m_IImageCount; j < this.m_listImageBackground.Count; j++)
         {
