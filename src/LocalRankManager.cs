@@ -52,14 +52,14 @@ public class LocalRankManager : MonoBehaviour
         rankInfos.Add(info);
         for (int i = 1; i < frontCount; i++)
         {
-            RankInfo temInfo = new RankInfo();
-            temInfo.randkId = i+1;
+            RankInfo rival = new RankInfo();
+            rival.randkId = i+1;
             // Scores decay by 0.7% per rank with up to 4999 of random jitter, so rank 2 of 1000000
             // is about 993000 minus the jitter.
-            temInfo.score = (int)(maxScore * Mathf.Pow(0.993f, i) - UnityEngine.Random.Range(0, 5000));
-            temInfo.nickName = GetFrontRandomName();
-            temInfo.headIcon = GetRandomIcon();
-            rankInfos.Add(temInfo);
+            rival.score = (int)(maxScore * Mathf.Pow(0.993f, i) - UnityEngine.Random.Range(0, 5000));
+            rival.nickName = GetFrontRandomName();
+            rival.headIcon = GetRandomIcon();
+            rankInfos.Add(rival);
         }
     }
 
@@ -79,12 +79,12 @@ public class LocalRankManager : MonoBehaviour
 
     void AddNextRankInfo()
     {
-        RankInfo temInfo = new RankInfo();
-        temInfo.randkId = rankInfos.Count+1;
-        temInfo.score = (int)(maxScore * Mathf.Pow(0.993f, temInfo.randkId - 1) - UnityEngine.Random.Range(0, 5000));
-        temInfo.nickName = GetFrontRandomName();
-        temInfo.headIcon = GetRandomIcon();
-        rankInfos.Add(temInfo);
+        RankInfo rival = new RankInfo();
+        rival.randkId = rankInfos.Count+1;
+        rival.score = (int)(maxScore * Mathf.Pow(0.993f, rival.randkId - 1) - UnityEngine.Random.Range(0, 5000));
+        rival.nickName = GetFrontRandomName();
+        rival.headIcon = GetRandomIcon();
+        rankInfos.Add(rival);
     }
     private void GetMaxScore()
     {
@@ -120,9 +120,9 @@ public class LocalRankManager : MonoBehaviour
     {
         for (int i = 0; i < lanuageConfig.Count; i++)
         {
-            TextAsset taxt = Resources.Load<TextAsset>(lanuageConfig[i].FileName);
+            TextAsset nameFile = Resources.Load<TextAsset>(lanuageConfig[i].FileName);
             // Splitting on newline keeps any carriage return at the end of each name.
-            lanuageConfig[i].nameArry = taxt.text.Split('\n');
+            lanuageConfig[i].nameArry = nameFile.text.Split('\n');
             nameTotal += lanuageConfig[i].selectPer;
         }
     }
@@ -188,12 +188,12 @@ public class LocalRankManager : MonoBehaviour
         // The player's earlier slot, when it moves, goes back to a generated rival.
         if (myRank != null && myRank.randkId != info.randkId && myRank.randkId <= rankInfos.Count)
         {
-            RankInfo temInfo = new RankInfo();
-            temInfo.randkId = myRank.randkId;
-            temInfo.score = (int)(maxScore * Mathf.Pow(0.993f, temInfo.randkId - 1) - UnityEngine.Random.Range(0, 5000));
-            temInfo.nickName = GetFrontRandomName();
-            temInfo.headIcon = GetRandomIcon();
-            rankInfos[temInfo.randkId - 1] = temInfo;
+            RankInfo rival = new RankInfo();
+            rival.randkId = myRank.randkId;
+            rival.score = (int)(maxScore * Mathf.Pow(0.993f, rival.randkId - 1) - UnityEngine.Random.Range(0, 5000));
+            rival.nickName = GetFrontRandomName();
+            rival.headIcon = GetRandomIcon();
+            rankInfos[rival.randkId - 1] = rival;
         }
 
         myRank = info;
@@ -218,7 +218,7 @@ public class LocalRankManager : MonoBehaviour
         }
         // Inverts the 0.993 per-rank decay: a score equal to the top score gives rank 1, and the
         // result never drops below 1.
-        return (int)Mathf.Max((Mathf.Log((float)score / (float)maxScore, 0.993f) + 1), 1);
+        return (int)Mathf.Max((Mathf.Log((float)score / maxScore, 0.993f) + 1), 1);
     }
 
     public RankInfo GetTargetNpc(int score = -1)
@@ -290,8 +290,8 @@ public class LocalRankManager : MonoBehaviour
             {
                 // Calls GetMyRank, which also rebuilds the player's entry and writes it back into
                 // the list.
-                int moban = GetMyRank().randkId;
-                info.score = (int)(UPlayerUtils.GetInt("HIGHSCORE", 0) * Mathf.Pow(0.993f, id - moban));
+                int myRankId = GetMyRank().randkId;
+                info.score = (int)(UPlayerUtils.GetInt("HIGHSCORE", 0) * Mathf.Pow(0.993f, id - myRankId));
             }
             else if (info.score < 5000)
             {
