@@ -73,8 +73,7 @@ public class Popup : MonoBehaviour
         m_background = Instantiate(Resources.Load("UIPrefabs/PopupBG") as GameObject);
         Image image = m_background.GetComponent<Image>();
         SetBGProperty();
-        Color color = new Color(0, 0, 0, .8f);
-        image.color = color;
+        image.color = new Color(0, 0, 0, .8f);
         // Starting at alpha 0 and cross-fading to 1 with zero duration makes the backdrop appear
         // at once.
         image.canvasRenderer.SetAlpha(0.0f);
@@ -95,8 +94,7 @@ public class Popup : MonoBehaviour
         m_background = Instantiate(Resources.Load("UIPrefabs/PopupBG") as GameObject);
         Image image = m_background.GetComponent<Image>();
         SetBGProperty();
-        Color color = new Color(0f, 0f, 0f, .8f);
-        image.color = color;
+        image.color = new Color(0f, 0f, 0f, .8f);
         image.canvasRenderer.SetAlpha(0.0f);
         image.CrossFadeAlpha(1.0f, .4f, true);
     }
@@ -117,10 +115,10 @@ public class Popup : MonoBehaviour
         if (canvas == null)
             canvas = m_background.AddComponent<Canvas>();
         canvas.overrideSorting = true;
-        Canvas canvas2 = GetComponent<Canvas>();
-        if (canvas2)
+        Canvas popupCanvas = GetComponent<Canvas>();
+        if (popupCanvas)
         {
-            canvas.sortingOrder = canvas2.sortingOrder;
+            canvas.sortingOrder = popupCanvas.sortingOrder;
         }
 
         m_background.AddComponent<GraphicRaycaster>();
