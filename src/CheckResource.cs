@@ -11,12 +11,12 @@ public class CheckResource : MonoBehaviour {
 	public void Check()
 	{
 		string dir = "Assets/Resources/Segments";
-		string[] nameList= Directory.GetFiles(dir,"*.bytes",SearchOption.AllDirectories);
+		string[] filePaths= Directory.GetFiles(dir,"*.bytes",SearchOption.AllDirectories);
 		Debug.LogError("*******************开始查找*************************");
-		for (int i = 0; i < nameList.Length; i++) {
+		for (int i = 0; i < filePaths.Length; i++) {
 			// The path under dir without the ".bytes" extension, its folders joined by '/' as
 			// Resources loads it, e.g. "Sub/Road".
-			string roadName = nameList[i].Substring(dir.Length + 1, nameList[i].Length - dir.Length - 7).Replace('\\', '/');
+			string roadName = filePaths[i].Substring(dir.Length + 1, filePaths[i].Length - dir.Length - 7).Replace('\\', '/');
 			SegmentSequence segmentSequence = ReadSegment(roadName);
 			if (segmentSequence != null && segmentSequence.obstacles!=null) {
 				for (int j = 0; j < segmentSequence.obstacles.Length; j++) {

@@ -38,11 +38,11 @@ public class MaterialTool : MonoBehaviour
 	/// </summary>
 	void CheckChild(Transform tr)
 	{
-		Renderer reTemp = tr.GetComponent<Renderer>();
-		if(reTemp != null)
+		Renderer nodeRenderer = tr.GetComponent<Renderer>();
+		if(nodeRenderer != null)
 		{
-			reList.Add(reTemp);
-			maList.AddRange(reTemp.sharedMaterials);
+			reList.Add(nodeRenderer);
+			maList.AddRange(nodeRenderer.sharedMaterials);
 		}
 
 		for (int i = 0; i < tr.childCount; i++) 
@@ -56,15 +56,15 @@ public class MaterialTool : MonoBehaviour
 		// Walks backward so RemoveAt on null slots keeps the remaining indices valid.
 		for (int i = maList.Count - 1; i >= 0; --i) 
 		{
-			Material maTemp = maList [i];
-			if (maTemp == null) 
+			Material material = maList [i];
+			if (material == null) 
 			{
 				maList.RemoveAt (i);
 				continue;
 			}
 			ShaderVO vo = null;
 			for (int j = 0; j < shList.Count; j++) {
-				if (shList [j].sh == maTemp.shader) 
+				if (shList [j].sh == material.shader) 
 				{
 					vo = shList [j];
 					break;
@@ -73,16 +73,16 @@ public class MaterialTool : MonoBehaviour
 			if (vo == null) 
 			{
 				vo = new ShaderVO ();
-				vo.sh = maTemp.shader;
-				vo.shaderName = maTemp.shader.name;
+				vo.sh = material.shader;
+				vo.shaderName = material.shader.name;
 				shList.Add (vo);
 			}
 			// A material shared by several renderers is listed only once per shader.
-			if (vo.list.IndexOf (maTemp) >= 0) 
+			if (vo.list.IndexOf (material) >= 0) 
 			{
 				continue;
 			}
-			vo.list.Add (maTemp);
+			vo.list.Add (material);
 		}
 	}
 }

@@ -44,15 +44,15 @@ public class RoadBuildReplace : MonoBehaviour
 			return;
 		}
 		//修改灯光贴图
-		LightmapData[] ldTemp = new LightmapData[lightTextureList.Length];
-		for (int i = 0; i < ldTemp.Length; i++) 
+		LightmapData[] lightmaps = new LightmapData[lightTextureList.Length];
+		for (int i = 0; i < lightmaps.Length; i++) 
 		{
-			ldTemp [i] = new LightmapData ();
+			lightmaps [i] = new LightmapData ();
 			// Index i of the texture list becomes lightmap index i, so the order must match the
 			// renderers' lightmap indices.
-			ldTemp [i].lightmapColor = lightTextureList [i];
+			lightmaps [i].lightmapColor = lightTextureList [i];
 		}
-		LightmapSettings.lightmaps = ldTemp;
+		LightmapSettings.lightmaps = lightmaps;
 
 		// Clearing the list after applying means pressing the button again does nothing until
 		// textures are assigned anew.

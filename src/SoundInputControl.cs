@@ -10,12 +10,12 @@ public class SoundInputControl : MonoBehaviour {
 	{
 		if(Input.GetKeyDown(KeyCode.Space))
 		{
-			GameObject g = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-			HowinMonoUtil.ResetLocal(g.transform,this.transform);
+			GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+			HowinMonoUtil.ResetLocal(sphere.transform,this.transform);
 			// Parented first, then moved to the player's world position, so the sphere marks where
 			// the player was on Space.
-			g.transform.position = player.position;
-			g.name = "S_"+count;
+			sphere.transform.position = player.position;
+			sphere.name = "S_"+count;
 			++count;
 		}
 	}
