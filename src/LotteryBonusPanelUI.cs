@@ -194,7 +194,7 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
     /// </summary>
     static void setRewardImg(int id, Image img, int count)
     {
-        if (id == (int)UResourceType.Diamond)
+        if (id == (int)ItemIDCustom.Diamond)
         {
             if (count < 40)
             {
@@ -205,7 +205,7 @@ public class LotteryBonusPanelUI : UPanelBase<LotteryBonusPanelUI>
                 ImageUtil.SetSprite(img, "shop_diamond_3");
             }
         }
-        else if (id == (int)UResourceType.Cash)
+        else if (id == (int)ItemIDCustom.Coin)
         {
 
             if (count < 3888)

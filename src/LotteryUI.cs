@@ -231,10 +231,10 @@ public class LotteryUI : UPanelBase<LotteryUI>
     #region 贩卖店数据更新
     public void RefeshStoreItem()
     {
-        dimonText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
-        coinText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
+        dimonText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
         HeroicShardText.text = DataManager.getCount(4).ToString();
-        integralText.text = DataManager.getCount((int)UResourceType.BonusCoin).ToString();
+        integralText.text = DataManager.getCount((int)ItemIDCustom.BonusCoin).ToString();
     }
     #endregion
     #endregion

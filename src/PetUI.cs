@@ -165,8 +165,8 @@ public class PetUI : UPanelBase<PetUI>
 
     void RefeshStoreItem()
     {
-        dimonNumText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
-        coinNumText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
+        dimonNumText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinNumText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
     }
 
     void Init()
