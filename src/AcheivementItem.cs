@@ -112,8 +112,8 @@ public class AcheivementItem : MonoBehaviour
 
             DataManager.addCount(DataManagerAchivement.GetRewardIdByLv(m_data), DataManagerAchivement.GetRewardNumByLv(m_data));
             // Item id 100 holds achievement points, which drive the chest bar in AchivementUI.
-            DataManager.addCount(100, DataManagerAchivement.GetAchivPointByLv(m_data));
-			print("成就点："+DataManager.getCount(100));
+            DataManager.addCount((int)ItemIDCustom.成就点, DataManagerAchivement.GetAchivPointByLv(m_data));
+			print("成就点："+DataManager.getCount((int)ItemIDCustom.成就点));
             USingletonMono<UPanelManager>.Instance.ShowTips("Congradulations! You got " + num + " " + DataManagerItem.getDataByID(id).name + "s");
             
             ParticlePlayer.PlayParticle(id,AchivementUI.Instance.transform);

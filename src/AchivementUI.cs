@@ -102,7 +102,7 @@ public class AchivementUI : UPanelBase<AchivementUI>
             {
                 //当前成就点
                 string[] numsStr = achieves[i].TargetNum.Split(',');
-                float achievateNum = DataManager.getCount(100);
+                float achievateNum = DataManager.getCount((int)ItemIDCustom.成就点);
                 print("成就点： " + achievateNum);
 
                 //创建四个刻度的宝箱
@@ -191,7 +191,7 @@ public class AchivementUI : UPanelBase<AchivementUI>
     public void TestAddPoint()
     {
         // Adds test points to item 100 and rebuilds the panel.
-        DataManager.addCount(100, test);
+        DataManager.addCount((int)ItemIDCustom.成就点, test);
         StartCoroutine("Init", false);
     }
 }

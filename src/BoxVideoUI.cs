@@ -85,7 +85,7 @@ public class BoxVideoUI : UPanelBase<BoxVideoUI>
 
             USingletonMono<UPanelManager>.Instance.ShowTips("Congratulations you get "+ rewardConfig[rewardIndex, 0] + " derFrag,  "+ rewardConfig[rewardIndex, 1] + " coin,  " + rewardConfig[rewardIndex, 2] + "  diamond");
             // Uses one unit of item 120 per box opened.
-            DataManager.useCount(120, 1);
+            DataManager.useCount((int)ItemIDCustom.Box, 1);
 
             OnClose();
             ModelShow.Instance.HideADBox();

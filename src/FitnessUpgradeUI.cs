@@ -497,8 +497,8 @@ public class FitnessUpgradeUI : UPanelBase<FitnessUpgradeUI>
     public void RefeshStoreItem()
     {
         // Counts for items 1 and 2 go to the diamond and coin labels respectively.
-        dimonText.text = DataManager.getCount(1).ToString();
-        coinText.text = DataManager.getCount(2).ToString();
+        dimonText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
     }
 
     [ContextMenu("测试下个场景")]

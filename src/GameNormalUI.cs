@@ -301,7 +301,7 @@ public class GameNormalUI : MonoBehaviour
     {
         // Only pickup id 10 plays the heal animation, and it always uses the last taskInfos
         // entry's prefab.
-        if (id == 10)
+        if (id == (int)ItemIDCustom.血包)
         {
             ShowHpItem(taskInfos[taskInfos.Length-1].taskItemPrefab);
         }
@@ -361,7 +361,7 @@ public class GameNormalUI : MonoBehaviour
         Sequence seq = DOTween.Sequence();
         ImageUtil.SetSprite(taskItemIcon, "lotterycoin");
         // Boxes use a fixed count key 120 and a goal of 1.
-        taskItemNum.SetValue(DataManager.getCount(120));
+        taskItemNum.SetValue(DataManager.getCount((int)ItemIDCustom.Box));
         taskItemTotalNum.SetValue(1);
 
         taskPanel.DOScale(1, 0.8f).SetEase(Ease.InOutBack);
@@ -371,7 +371,7 @@ public class GameNormalUI : MonoBehaviour
             .OnComplete(() =>
             {
                 Destroy(go);
-                taskItemNum.SetValue(DataManager.getCount(120));
+                taskItemNum.SetValue(DataManager.getCount((int)ItemIDCustom.Box));
                 taskPanel.DOPunchScale(new Vector3(0.5f, -0.5f, 0), 1, 4, 0.1f).OnComplete(() =>
                 {
                     taskPanel.localScale = Vector3.zero;

@@ -145,7 +145,7 @@ public class LTUIInterface : MonoBehaviour {
         UDataRole roledata = DataManagerRole.getDataByID(UGameDataManager.getVali(GameData.Role_Id));
 
         // The max health is the role's buff value with id 19103, not a level-based stat.
-        health = DataManagerRole.GetBuffByRole(roledata, 19103);        
+        health = DataManagerRole.GetBuffByRole(roledata, (int)ItemIDCustom.HPId);        
 
         return health;
     }

@@ -96,8 +96,8 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
 
 	public void RefeshStoreItem()
 	{
-        dimonCountText.text = DataManager.getCount(1).ToString();
-		coinCountText.text = DataManager.getCount(2).ToString();
+        dimonCountText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+		coinCountText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
 	}
 
 	public void Init(bool isNeedSpeak = true)
