@@ -5,21 +5,21 @@ using UnityEngine;
 /// </summary>
 public class DeathAniListener : MonoBehaviour
 {
-    private GameObject liandao;
+    private GameObject scythe;
 
     private void Awake()
     {
         // Throws in Awake if the child is missing, so the null checks below never help then.
-        liandao = transform.Find("Mod_sishentuziliandao").gameObject;
+        scythe = transform.Find("Mod_sishentuziliandao").gameObject;
     }
 
     public void HideSycthe()
     {
-        if (liandao) liandao.SetActive(false);
+        if (scythe) scythe.SetActive(false);
     }
 
     public void ShowSycthe()
     {
-        if (liandao) liandao.SetActive(true);
+        if (scythe) scythe.SetActive(true);
     }
 }

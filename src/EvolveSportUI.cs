@@ -54,11 +54,11 @@ public class EvolveSportUI : EvolveBaseUI
 
 
 
-    private static EvolveSportUI nx;
+    private static EvolveSportUI instance;
     public static EvolveSportUI Instance
     {
-        get { return nx; }
-        private set { nx = value; }
+        get { return instance; }
+        private set { instance = value; }
     }
 
     void OnEnable()

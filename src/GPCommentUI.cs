@@ -16,8 +16,8 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 
 	public int maxRateDelays = 3;
 
-	static GPCommentUI jl;
-	public static GPCommentUI Instance { get { return jl; } private set { jl = value; } }
+	static GPCommentUI instance;
+	public static GPCommentUI Instance { get { return instance; } private set { instance = value; } }
 
 	public static void Show() {
 		USingletonMono<UPanelManager>.Instance.OpenPanel (c_name);

@@ -49,7 +49,7 @@ public class GameNormalUI : MonoBehaviour
     static Vector3 gameInfoPos;
 
 
-    float curRoleHp;
+    float maxRoleHp;
     //人物属性
     public UDataRole roleData;
 
@@ -114,12 +114,12 @@ public class GameNormalUI : MonoBehaviour
     {
         // The max health read here becomes the denominator of every later fill ratio, so a live
         // value passed in later is shown as a fraction of this one.
-        curRoleHp = LTUIInterface.instance.GetPlayerMaxHealth();
+        maxRoleHp = LTUIInterface.instance.GetPlayerMaxHealth();
         // Bar widths are sized from max health before the tweens are set, so the bar length
         // follows the role's health pool.
         InitHpTweenTime();
-        SetTweenUI(curRoleHp,true);
-        RefeshHpSlider(curRoleHp, 0, true);
+        SetTweenUI(maxRoleHp,true);
+        RefeshHpSlider(maxRoleHp, 0, true);
 
     }
     void InitHpTweenTime()
@@ -135,7 +135,7 @@ public class GameNormalUI : MonoBehaviour
                 }
 
                 Vector2 delData = curVO.trans.sizeDelta;
-                delData.x = curVO.GetValue(curRoleHp);
+                delData.x = curVO.GetValue(maxRoleHp);
                 curVO.trans.sizeDelta = delData;
             }
 
@@ -179,10 +179,10 @@ public class GameNormalUI : MonoBehaviour
         float currentHp = _curRoleHp; ;
         // Fill ratio against max health, e.g. 30 of 120 gives 0.25; a max of zero gives infinity
         // or NaN.
-        float curHpImPro = currentHp / curRoleHp;
+        float curHpImPro = currentHp / maxRoleHp;
         if (isLogHp)
         {
-            DortanorLog.Log("HP",_curRoleHp,curRoleHp,curHpImPro);
+            DortanorLog.Log("HP",_curRoleHp,maxRoleHp,curHpImPro);
         }
         bool wasInAnim = inAnim;
         for (int i = 0; i < hpImgList.Length; i++)

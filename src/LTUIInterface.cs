@@ -55,7 +55,7 @@ public class LTUIInterface : MonoBehaviour {
 	
 	bool isTutorialOver;
 	
-	bool py = false;
+	bool isTestPet = false;
 	
 	public int UnlockRoleVideoCount
 	{
@@ -69,8 +69,8 @@ public class LTUIInterface : MonoBehaviour {
 	
 	public bool IsTestPet
 	{
-		get	{ return py; }
-		set	{ py = value; }
+		get	{ return isTestPet; }
+		set	{ isTestPet = value; }
 	}
 	
 	public int EnterGameTimes
