@@ -107,16 +107,16 @@ public class AcheivementItem : MonoBehaviour
         }
         else
         {
-            var num = DataManagerAchivement.GetRewardNumByLv(m_data);
-            var id = DataManagerAchivement.GetRewardIdByLv(m_data);
+            var rewardNum = DataManagerAchivement.GetRewardNumByLv(m_data);
+            var rewardId = DataManagerAchivement.GetRewardIdByLv(m_data);
 
             DataManager.addCount(DataManagerAchivement.GetRewardIdByLv(m_data), DataManagerAchivement.GetRewardNumByLv(m_data));
             // Item id 100 holds achievement points, which drive the chest bar in AchivementUI.
             DataManager.addCount((int)ItemIDCustom.成就点, DataManagerAchivement.GetAchivPointByLv(m_data));
 			print("成就点："+DataManager.getCount((int)ItemIDCustom.成就点));
-            USingletonMono<UPanelManager>.Instance.ShowTips("Congradulations! You got " + num + " " + DataManagerItem.getDataByID(id).name + "s");
+            USingletonMono<UPanelManager>.Instance.ShowTips("Congradulations! You got " + rewardNum + " " + DataManagerItem.getDataByID(rewardId).name + "s");
             
-            ParticlePlayer.PlayParticle(id,AchivementUI.Instance.transform);
+            ParticlePlayer.PlayParticle(rewardId,AchivementUI.Instance.transform);
 
             // The level rises after the reward is paid, so the reward uses the level that was just
             // completed.

@@ -158,13 +158,13 @@ public class AchivementUI : UPanelBase<AchivementUI>
     /// </summary>
     void TweenValue(float minP, float maxP, float minV, float maxV, float value)
     {
-        var num = Mathf.InverseLerp(minP, maxP, value);
-        num = Mathf.Lerp(minV, maxV, num);
-        print("num:" + num);
-        if (achiveImg.fillAmount != num)
+        var fill = Mathf.InverseLerp(minP, maxP, value);
+        fill = Mathf.Lerp(minV, maxV, fill);
+        print("num:" + fill);
+        if (achiveImg.fillAmount != fill)
         {
             achiveImg.DOKill();
-            achiveImg.DOFillAmount(num, 0.5f);
+            achiveImg.DOFillAmount(fill, 0.5f);
         }
     }
 

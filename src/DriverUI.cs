@@ -421,10 +421,10 @@ public class DriverUI : UPanelBase<DriverUI>
     private int GetFightValue()
     {
         // Pinji must hold an underscore with a grade after it, e.g. "x_A" gives "A".
-        var damondData = curMountData.Pinji.Split('_')[1];
+        var grade = curMountData.Pinji.Split('_')[1];
         // Fight value = (grade base + 100 * level) * FightValue, e.g. grade B at level 2 gives 800
         // * FightValue.
-        switch (damondData)
+        switch (grade)
         {
             case "A":
                 fightValue = (700 + (100 * DataManager.getLevel(curMountData))) * DataController.instance.FightValue;

@@ -223,10 +223,10 @@ public class EvolveSportUI : EvolveBaseUI
             else
             {
                 List<GameObject> fitObjs = new List<GameObject>();
-                var tar = DataManagerFitness.GetTypePage(pageId);
-                for (int i = 0; i < tar.Length; i++)
+                var pageTypes = DataManagerFitness.GetTypePage(pageId);
+                for (int i = 0; i < pageTypes.Length; i++)
                 {
-                    GameObject fit = ModelShow.fitnessUIModel.GetFitnessObject(FitnessIds[tar[i]]);
+                    GameObject fit = ModelShow.fitnessUIModel.GetFitnessObject(FitnessIds[pageTypes[i]]);
                     if (fit)
                     {
                         fitObjs.Add(fit);
@@ -774,11 +774,11 @@ public class EvolveSportUI : EvolveBaseUI
         {
             for (int i = 0; i < 1; i++)
             {
-                Vector3 oldPos = modelCamera.WorldToScreenPoint(playerControl.transform.position);
-                Vector3 newPos = UIcamera.ScreenToWorldPoint(oldPos) + coinFlyoffset;
-                SpawnCoin(newPos, delay * 0, false);
-                SpawnCoin(newPos + Vector3.left, delay * 0, false);
-                SpawnCoin(newPos - Vector3.left, delay * 0, true);
+                Vector3 screenPos = modelCamera.WorldToScreenPoint(playerControl.transform.position);
+                Vector3 coinPos = UIcamera.ScreenToWorldPoint(screenPos) + coinFlyoffset;
+                SpawnCoin(coinPos, delay * 0, false);
+                SpawnCoin(coinPos + Vector3.left, delay * 0, false);
+                SpawnCoin(coinPos - Vector3.left, delay * 0, true);
             }
             yield return Yielders.GetWaitForSeconds(waveTime);
             if(finalTime < System.DateTime.Now)

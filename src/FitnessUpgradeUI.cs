@@ -251,10 +251,10 @@ public class FitnessUpgradeUI : UPanelBase<FitnessUpgradeUI>
     {
         for (int i = 0; i < guideObjects.Length; i++)
         {
-            bool state = UPlayerUtils.GetInt(guideObjects[i].key,0) == 0 ? false : true;
+            bool isShown = UPlayerUtils.GetInt(guideObjects[i].key,0) == 0 ? false : true;
             for (int j = 0; j < guideObjects[i].showObjects.Length; j++)
             {
-                guideObjects[i].showObjects[j].SetActive(state);
+                guideObjects[i].showObjects[j].SetActive(isShown);
             }
         }
 
@@ -484,9 +484,9 @@ public class FitnessUpgradeUI : UPanelBase<FitnessUpgradeUI>
         // Converts from model-camera world space to UI-camera world space through screen
         // coordinates so the hammer sits over the 3D object.
         Vector3 ObjScreenvector = modelCamera.WorldToScreenPoint(ObjSceneVector);
-        Vector3 ObjSceneVector2 = UIcamera.ScreenToWorldPoint(ObjScreenvector);
+        Vector3 hammerPos = UIcamera.ScreenToWorldPoint(ObjScreenvector);
 
-        hammer.transform.position = ObjSceneVector2;
+        hammer.transform.position = hammerPos;
         hammer.SetActive(true);
     }
 

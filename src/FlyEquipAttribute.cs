@@ -66,11 +66,11 @@ public class FlyEquipAttribute : IPayData, IItemData
         }
         if (fightValueStr != "" && fightValueStr != null)
         {
-            string[] sid = fightValueStr.Split(',');
-            fightValues = new int[sid.Length];
-            for (int i = 0; i < sid.Length; i++)
+            string[] valueStrs = fightValueStr.Split(',');
+            fightValues = new int[valueStrs.Length];
+            for (int i = 0; i < valueStrs.Length; i++)
             {
-                int.TryParse(sid[i], out fightValues[i]);
+                int.TryParse(valueStrs[i], out fightValues[i]);
             }
         }
     }

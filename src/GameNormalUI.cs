@@ -134,9 +134,9 @@ public class GameNormalUI : MonoBehaviour
                     continue;
                 }
 
-                Vector2 delData = curVO.trans.sizeDelta;
-                delData.x = curVO.GetValue(maxRoleHp);
-                curVO.trans.sizeDelta = delData;
+                Vector2 size = curVO.trans.sizeDelta;
+                size.x = curVO.GetValue(maxRoleHp);
+                curVO.trans.sizeDelta = size;
             }
 
         }
@@ -175,11 +175,9 @@ public class GameNormalUI : MonoBehaviour
     /// <param name="_curRoleHp"></param>
     public void RefeshHpSlider(float _curRoleHp, int type = 0, bool isInit = false)
     {
-        //当前血量
-        float currentHp = _curRoleHp; ;
         // Fill ratio against max health, e.g. 30 of 120 gives 0.25; a max of zero gives infinity
         // or NaN.
-        float curHpImPro = currentHp / maxRoleHp;
+        float curHpImPro = _curRoleHp / maxRoleHp;
         if (isLogHp)
         {
             DortanorLog.Log("HP",_curRoleHp,maxRoleHp,curHpImPro);

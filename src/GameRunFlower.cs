@@ -183,12 +183,12 @@ public class GameRunFlower : MonoBehaviour {
         List<DOTweenAnimation> list = new List<DOTweenAnimation>();
         // GetComponentsInChildren also returns components on obj itself, so these are listed twice
         // and restarted twice.
-        DOTweenAnimation[] A = obj.GetComponents<DOTweenAnimation>();
-        if(A.Length > 0)
-            list.AddRange(A);
-        DOTweenAnimation[] B = obj.GetComponentsInChildren<DOTweenAnimation>();
-        if(B.Length > 0)
-            list.AddRange(B);
+        DOTweenAnimation[] ownTweens = obj.GetComponents<DOTweenAnimation>();
+        if(ownTweens.Length > 0)
+            list.AddRange(ownTweens);
+        DOTweenAnimation[] childTweens = obj.GetComponentsInChildren<DOTweenAnimation>();
+        if(childTweens.Length > 0)
+            list.AddRange(childTweens);
         return list.ToArray();
     }
 

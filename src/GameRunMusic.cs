@@ -410,22 +410,22 @@ public class GameRunMusic :MonoBehaviour
 	
     void HitCombo( int id )
     {
-        MusicComboVO temp;
+        MusicComboVO combo;
 		int count = 0;
         // 清掉没 combo 的
         if( comboList.Count == 0 )
             return;
-        temp = comboList.Peek();
+        combo = comboList.Peek();
         // An id older than the head of the queue was already consumed or dropped, so the hit is
         // ignored.
-        if( temp.id > id )
+        if( combo.id > id )
             return;
         // Ids skipped before the matching one were missed, and each miss breaks the chain. If the
         // id is never found, the queue is emptied.
         while( comboList.Count > 0 )
         {
-            temp = comboList.Dequeue();
-            if( temp.id == id )
+            combo = comboList.Dequeue();
+            if( combo.id == id )
             {
                 break;
             }
@@ -551,12 +551,12 @@ public class GameRunMusic :MonoBehaviour
 
     void ShowCup( GameObject prefab )
     {
-        Sequence ss = DOTween.Sequence();
+        Sequence cupSeq = DOTween.Sequence();
         Vector3 scale = prefab.transform.localScale;
         GameObject go = Instantiate( prefab, Cup3DPos.position, prefab.transform.rotation, Cup3DPos );
         // The shrink starts at 0.5 s whatever cup3dFlyTime is, so with a shorter fly time it
         // overlaps the OnComplete destroy.
-        ss.Append(go.transform.DOMove( cupPos.transform.position, cup3dFlyTime ).SetEase( Ease.InSine ))
+        cupSeq.Append(go.transform.DOMove( cupPos.transform.position, cup3dFlyTime ).SetEase( Ease.InSine ))
             .Insert(0.5f,go.transform.DOScale(scale*0.3f,0.4f))
             .OnComplete( () =>
             {
@@ -582,7 +582,7 @@ public class GameRunMusic :MonoBehaviour
 
         int j = 0 ;
 
-        Tweener t1 = extraScoreObj.DOScale(1.4f, 0.4f).OnComplete(() =>
+        Tweener growTween = extraScoreObj.DOScale(1.4f, 0.4f).OnComplete(() =>
         {
 
 
@@ -602,7 +602,7 @@ public class GameRunMusic :MonoBehaviour
 
         });
 
-        yield return t1.WaitForCompletion();
+        yield return growTween.WaitForCompletion();
 
 
         List<GameObject> smallcups = new List<GameObject>();
@@ -747,21 +747,21 @@ public class GameRunMusic :MonoBehaviour
 
 	int AddCombo( bool isTape, bool isFirst )
     {
-        MusicComboVO temp;
+        MusicComboVO combo;
         if( comboPoolList.Count > 0 )
         {
-            temp = comboPoolList.Dequeue();
+            combo = comboPoolList.Dequeue();
         }
         else
         {
-            temp = new MusicComboVO();
+            combo = new MusicComboVO();
         }
         // Ids start at 1 and are never reset, so they keep rising for the object's lifetime and
         // match the order hits must arrive in.
-        temp.id = ++comboTotalCount;
-        temp.isTape = isTape;
-        comboList.Enqueue( temp );
-		return temp.id;
+        combo.id = ++comboTotalCount;
+        combo.isTape = isTape;
+        comboList.Enqueue( combo );
+		return combo.id;
     }
 
     /// <summary>
