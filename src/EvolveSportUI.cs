@@ -303,7 +303,7 @@ public class EvolveSportUI : EvolveBaseUI
         }
     }
 
-    void SetBreathBtn(GameObject go, bool flag)
+    void SetBreathBtn(GameObject go, bool needChangeScale)
     {
         UButton uButton = go.GetComponent<UButton>();
 
@@ -315,7 +315,7 @@ public class EvolveSportUI : EvolveBaseUI
         else
         {
             // Toggling the object off and on makes the button pick up the changed scale setting.
-            uButton.needChangeScale = flag;
+            uButton.needChangeScale = needChangeScale;
             go.SetActive(false);
             go.SetActive(true);
         }

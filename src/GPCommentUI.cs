@@ -26,12 +26,12 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 		Instance.transform.setLocalZ (-1000);
 	}
 
-	public static void Show(GameObject o) {
+	public static void Show(GameObject bubble) {
 		USingletonMono<UPanelManager>.Instance.OpenPanel (c_name);
 		Instance.transform.setLocalZ (-1000);
 		// The bubble stays in a static field and is hidden on rate or close; the overload without
 		// it leaves any earlier bubble in place.
-		EvaluteBubble = o;
+		EvaluteBubble = bubble;
 	}
 
 

@@ -246,8 +246,7 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
 			giftObj.SetActive(true);
 		}
 
-		int _index = UnityEngine.Random.Range(0,giftLst.Count);
-		return giftLst[_index];
+		return giftLst[UnityEngine.Random.Range(0,giftLst.Count)];
 	}
 
 
