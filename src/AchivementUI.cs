@@ -102,7 +102,7 @@ public class AchivementUI : UPanelBase<AchivementUI>
             {
                 //当前成就点
                 string[] numsStr = achieves[i].TargetNum.Split(',');
-                float achievateNum = DataManager.getCount(100);
+                float achievateNum = DataManager.getCount((int)ItemIDCustom.成就点);
                 print("成就点： " + achievateNum);
 
                 //创建四个刻度的宝箱
@@ -158,13 +158,13 @@ public class AchivementUI : UPanelBase<AchivementUI>
     /// </summary>
     void TweenValue(float minP, float maxP, float minV, float maxV, float value)
     {
-        var num = Mathf.InverseLerp(minP, maxP, value);
-        num = Mathf.Lerp(minV, maxV, num);
-        print("num:" + num);
-        if (achiveImg.fillAmount != num)
+        var fill = Mathf.InverseLerp(minP, maxP, value);
+        fill = Mathf.Lerp(minV, maxV, fill);
+        print("num:" + fill);
+        if (achiveImg.fillAmount != fill)
         {
             achiveImg.DOKill();
-            achiveImg.DOFillAmount(num, 0.5f);
+            achiveImg.DOFillAmount(fill, 0.5f);
         }
     }
 
@@ -191,7 +191,7 @@ public class AchivementUI : UPanelBase<AchivementUI>
     public void TestAddPoint()
     {
         // Adds test points to item 100 and rebuilds the panel.
-        DataManager.addCount(100, test);
+        DataManager.addCount((int)ItemIDCustom.成就点, test);
         StartCoroutine("Init", false);
     }
 }

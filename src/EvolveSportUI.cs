@@ -54,11 +54,11 @@ public class EvolveSportUI : EvolveBaseUI
 
 
 
-    private static EvolveSportUI nx;
+    private static EvolveSportUI instance;
     public static EvolveSportUI Instance
     {
-        get { return nx; }
-        private set { nx = value; }
+        get { return instance; }
+        private set { instance = value; }
     }
 
     void OnEnable()
@@ -223,10 +223,10 @@ public class EvolveSportUI : EvolveBaseUI
             else
             {
                 List<GameObject> fitObjs = new List<GameObject>();
-                var tar = DataManagerFitness.GetTypePage(pageId);
-                for (int i = 0; i < tar.Length; i++)
+                var pageTypes = DataManagerFitness.GetTypePage(pageId);
+                for (int i = 0; i < pageTypes.Length; i++)
                 {
-                    GameObject fit = ModelShow.fitnessUIModel.GetFitnessObject(FitnessIds[tar[i]]);
+                    GameObject fit = ModelShow.fitnessUIModel.GetFitnessObject(FitnessIds[pageTypes[i]]);
                     if (fit)
                     {
                         fitObjs.Add(fit);
@@ -303,7 +303,7 @@ public class EvolveSportUI : EvolveBaseUI
         }
     }
 
-    void SetBreathBtn(GameObject go, bool flag)
+    void SetBreathBtn(GameObject go, bool needChangeScale)
     {
         UButton uButton = go.GetComponent<UButton>();
 
@@ -315,7 +315,7 @@ public class EvolveSportUI : EvolveBaseUI
         else
         {
             // Toggling the object off and on makes the button pick up the changed scale setting.
-            uButton.needChangeScale = flag;
+            uButton.needChangeScale = needChangeScale;
             go.SetActive(false);
             go.SetActive(true);
         }
@@ -774,11 +774,11 @@ public class EvolveSportUI : EvolveBaseUI
         {
             for (int i = 0; i < 1; i++)
             {
-                Vector3 oldPos = modelCamera.WorldToScreenPoint(playerControl.transform.position);
-                Vector3 newPos = UIcamera.ScreenToWorldPoint(oldPos) + coinFlyoffset;
-                SpawnCoin(newPos, delay * 0, false);
-                SpawnCoin(newPos + Vector3.left, delay * 0, false);
-                SpawnCoin(newPos - Vector3.left, delay * 0, true);
+                Vector3 screenPos = modelCamera.WorldToScreenPoint(playerControl.transform.position);
+                Vector3 coinPos = UIcamera.ScreenToWorldPoint(screenPos) + coinFlyoffset;
+                SpawnCoin(coinPos, delay * 0, false);
+                SpawnCoin(coinPos + Vector3.left, delay * 0, false);
+                SpawnCoin(coinPos - Vector3.left, delay * 0, true);
             }
             yield return Yielders.GetWaitForSeconds(waveTime);
             if(finalTime < System.DateTime.Now)

@@ -16,8 +16,8 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 
 	public int maxRateDelays = 3;
 
-	static GPCommentUI jl;
-	public static GPCommentUI Instance { get { return jl; } private set { jl = value; } }
+	static GPCommentUI instance;
+	public static GPCommentUI Instance { get { return instance; } private set { instance = value; } }
 
 	public static void Show() {
 		USingletonMono<UPanelManager>.Instance.OpenPanel (c_name);
@@ -26,12 +26,12 @@ public class GPCommentUI : UPanelBase<GPCommentUI> {
 		Instance.transform.setLocalZ (-1000);
 	}
 
-	public static void Show(GameObject o) {
+	public static void Show(GameObject bubble) {
 		USingletonMono<UPanelManager>.Instance.OpenPanel (c_name);
 		Instance.transform.setLocalZ (-1000);
 		// The bubble stays in a static field and is hidden on rate or close; the overload without
 		// it leaves any earlier bubble in place.
-		EvaluteBubble = o;
+		EvaluteBubble = bubble;
 	}
 
 

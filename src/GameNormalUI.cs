@@ -49,7 +49,7 @@ public class GameNormalUI : MonoBehaviour
     static Vector3 gameInfoPos;
 
 
-    float curRoleHp;
+    float maxRoleHp;
     //人物属性
     public UDataRole roleData;
 
@@ -114,12 +114,12 @@ public class GameNormalUI : MonoBehaviour
     {
         // The max health read here becomes the denominator of every later fill ratio, so a live
         // value passed in later is shown as a fraction of this one.
-        curRoleHp = LTUIInterface.instance.GetPlayerMaxHealth();
+        maxRoleHp = LTUIInterface.instance.GetPlayerMaxHealth();
         // Bar widths are sized from max health before the tweens are set, so the bar length
         // follows the role's health pool.
         InitHpTweenTime();
-        SetTweenUI(curRoleHp,true);
-        RefeshHpSlider(curRoleHp, 0, true);
+        SetTweenUI(maxRoleHp,true);
+        RefeshHpSlider(maxRoleHp, 0, true);
 
     }
     void InitHpTweenTime()
@@ -134,9 +134,9 @@ public class GameNormalUI : MonoBehaviour
                     continue;
                 }
 
-                Vector2 delData = curVO.trans.sizeDelta;
-                delData.x = curVO.GetValue(curRoleHp);
-                curVO.trans.sizeDelta = delData;
+                Vector2 size = curVO.trans.sizeDelta;
+                size.x = curVO.GetValue(maxRoleHp);
+                curVO.trans.sizeDelta = size;
             }
 
         }
@@ -175,14 +175,12 @@ public class GameNormalUI : MonoBehaviour
     /// <param name="_curRoleHp"></param>
     public void RefeshHpSlider(float _curRoleHp, int type = 0, bool isInit = false)
     {
-        //当前血量
-        float currentHp = _curRoleHp; ;
         // Fill ratio against max health, e.g. 30 of 120 gives 0.25; a max of zero gives infinity
         // or NaN.
-        float curHpImPro = currentHp / curRoleHp;
+        float curHpImPro = _curRoleHp / maxRoleHp;
         if (isLogHp)
         {
-            DortanorLog.Log("HP",_curRoleHp,curRoleHp,curHpImPro);
+            DortanorLog.Log("HP",_curRoleHp,maxRoleHp,curHpImPro);
         }
         bool wasInAnim = inAnim;
         for (int i = 0; i < hpImgList.Length; i++)
@@ -301,7 +299,7 @@ public class GameNormalUI : MonoBehaviour
     {
         // Only pickup id 10 plays the heal animation, and it always uses the last taskInfos
         // entry's prefab.
-        if (id == 10)
+        if (id == (int)ItemIDCustom.血包)
         {
             ShowHpItem(taskInfos[taskInfos.Length-1].taskItemPrefab);
         }
@@ -361,7 +359,7 @@ public class GameNormalUI : MonoBehaviour
         Sequence seq = DOTween.Sequence();
         ImageUtil.SetSprite(taskItemIcon, "lotterycoin");
         // Boxes use a fixed count key 120 and a goal of 1.
-        taskItemNum.SetValue(DataManager.getCount(120));
+        taskItemNum.SetValue(DataManager.getCount((int)ItemIDCustom.Box));
         taskItemTotalNum.SetValue(1);
 
         taskPanel.DOScale(1, 0.8f).SetEase(Ease.InOutBack);
@@ -371,7 +369,7 @@ public class GameNormalUI : MonoBehaviour
             .OnComplete(() =>
             {
                 Destroy(go);
-                taskItemNum.SetValue(DataManager.getCount(120));
+                taskItemNum.SetValue(DataManager.getCount((int)ItemIDCustom.Box));
                 taskPanel.DOPunchScale(new Vector3(0.5f, -0.5f, 0), 1, 4, 0.1f).OnComplete(() =>
                 {
                     taskPanel.localScale = Vector3.zero;

@@ -55,7 +55,7 @@ public class LTUIInterface : MonoBehaviour {
 	
 	bool isTutorialOver;
 	
-	bool py = false;
+	bool isTestPet = false;
 	
 	public int UnlockRoleVideoCount
 	{
@@ -69,8 +69,8 @@ public class LTUIInterface : MonoBehaviour {
 	
 	public bool IsTestPet
 	{
-		get	{ return py; }
-		set	{ py = value; }
+		get	{ return isTestPet; }
+		set	{ isTestPet = value; }
 	}
 	
 	public int EnterGameTimes
@@ -145,7 +145,7 @@ public class LTUIInterface : MonoBehaviour {
         UDataRole roledata = DataManagerRole.getDataByID(UGameDataManager.getVali(GameData.Role_Id));
 
         // The max health is the role's buff value with id 19103, not a level-based stat.
-        health = DataManagerRole.GetBuffByRole(roledata, 19103);        
+        health = DataManagerRole.GetBuffByRole(roledata, (int)ItemIDCustom.HPId);        
 
         return health;
     }
