@@ -223,7 +223,7 @@ public class RoleUI : UPanelBase<RoleUI> {
 
     public override void _OnEnable() {
         base._OnEnable();
-        LTUIInterface.instance.mInf.SetGameState(0);
+        LTUIInterface.instance.mInf.SetGameState((int)GameState.None);
         specialBackFunction = OnClose;
         DataManager.addListener(listener);
         InitEffect();
@@ -950,8 +950,8 @@ public class RoleUI : UPanelBase<RoleUI> {
     }
 
     public void RefeshStoreItem() {
-        dimonText.text = DataManager.getCount(1).ToString();
-        coinText.text = DataManager.getCount(2).ToString();
+        dimonText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
     }
     #endregion
     #region 相关效果 如拉升效果

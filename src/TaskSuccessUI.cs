@@ -103,7 +103,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         gradeText.init(finalScore);
         coinText.init(finalCoin);
         //金币
-        DataManager.addCount(2, finalCoin);
+        DataManager.addCount((int)UResourceType.Cash, finalCoin);
         DataManagerAchivement.RecordAchieve(2, finalCoin);
 
         //排名

@@ -18,7 +18,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         if (action != null)
         {
             // This sends 0 (screenCrash), which shakes the screen.
-            action(0);
+            action((int)UIAniEventId.screenCrash);
         }    
     }
 
@@ -26,7 +26,7 @@ public class UIPlayerAniListener : MonoBehaviour {
     {
         if(action!=null)
         {
-            action(1);
+            action((int)UIAniEventId.起身);
         }
     }
 
@@ -35,7 +35,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         if(action!=null)
         {
             // This sends 2 (隐藏), which the controller ignores.
-            action(2);
+            action((int)UIAniEventId.隐藏);
         }
     }
 
@@ -54,7 +54,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         {
             print("OnOpenShowOver AnimEvent");
             // This sends 3 (开场动画结束).
-            action(3);
+            action((int)UIAniEventId.开场动画结束);
         }
     }
 
@@ -64,7 +64,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         {
             print("OnOpenShowStart AnimEvent");
             // This sends 5 (开场动画开始).
-            action(5);
+            action((int)UIAniEventId.开场动画开始);
         }
     }
 
@@ -74,7 +74,7 @@ public class UIPlayerAniListener : MonoBehaviour {
         {
             print("animEvent");
             // This sends 4 (进入动画), which turns on the love area.
-            action(4);
+            action((int)UIAniEventId.进入动画);
         }
     }
 

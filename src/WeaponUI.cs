@@ -129,8 +129,8 @@ public class WeaponUI : UPanelBase<WeaponUI>
     #region Refesh
     void RefeshStoreItem()
     {
-        dimonCountText.text = DataManager.getCount(1).ToString();
-        coinCountText.text = DataManager.getCount(2).ToString();
+        dimonCountText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
+        coinCountText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
     }
 
     public void Init()
