@@ -127,13 +127,13 @@ public class RoleUI : UPanelBase<RoleUI> {
     private List<int> tipLst = new List<int>();
     public List<ButtonEffectShow> btnEffectShowLst;
 
-    private static RoleUI re;
+    private static RoleUI instance;
     public static RoleUI Instance {
         get {
-            return re;
+            return instance;
         }
         private set {
-            re = value;
+            instance = value;
         }
     }
 

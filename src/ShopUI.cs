@@ -9,7 +9,7 @@ using OSNet;
 using Howin;
 
 /// <summary>
-/// Swipeable shop whose pages are 800 units apart; pages is the 0-based current page.
+/// Swipeable shop whose pages are 800 units apart; curPage is the 0-based current page.
 /// </summary>
 public class ShopUI : UPanelBase<ShopUI> {
 
@@ -18,7 +18,7 @@ public class ShopUI : UPanelBase<ShopUI> {
 	[HowinInspectorLabel("每页条目数")]
     public int itemNum;
 
-	int pages = 0;
+	int curPage = 0;
     public Text coinCountText;
     public Text dimonCountText;
 	public GameObject storeItemObj;
@@ -57,7 +57,7 @@ public class ShopUI : UPanelBase<ShopUI> {
 		shopLst = DataManagerShop.getDataByCondition( (_shopData) => {
 			return true;
 		}); 
-		pages = 0;
+		curPage = 0;
 		// Ceiling division, e.g. 7 items at 3 per page gives 3 pages. itemNum must not be 0.
 		totalPages = shopLst.Count % itemNum == 0 ? shopLst.Count / itemNum : shopLst.Count / itemNum + 1;
 		// Grids must exist before RefeshShopItem parents items into shopGridLst.
@@ -124,8 +124,8 @@ public class ShopUI : UPanelBase<ShopUI> {
             callBack(false);
             callBack = null;
         }
-        Popup comp = this.GetComponent<Popup>();
-        if (comp) comp.Close();
+        Popup popup = this.GetComponent<Popup>();
+        if (popup) popup.Close();
 
 
 
@@ -133,13 +133,13 @@ public class ShopUI : UPanelBase<ShopUI> {
 
     public void MoveGrid(bool isLeft = true)
     {
-        // Blocks new moves while the 0.5 s tween runs, so pages and position stay in step.
+        // Blocks new moves while the 0.5 s tween runs, so curPage and position stay in step.
         if (!isCanSldier) return;
         if (isLeft)
         {
-            if(pages < totalPages - 1)
+            if(curPage < totalPages - 1)
             {
-                pages++;
+                curPage++;
                 // A left swipe shifts the content left to show the next page.
                 shopGridParent.DOLocalMoveX(shopGridParent.localPosition.x - 800, 0.5f).SetEase(Ease.InOutBack);
                 isCanSldier = false;
@@ -152,9 +152,9 @@ public class ShopUI : UPanelBase<ShopUI> {
         }
         else
         {
-            if (pages > 0)
+            if (curPage > 0)
             {
-                pages--;
+                curPage--;
                 shopGridParent.DOLocalMoveX(shopGridParent.localPosition.x + 800, 0.5f).SetEase(Ease.InOutBack);
                 isCanSldier = false;
                 StartCoroutine(CheckSlider());
@@ -183,8 +183,8 @@ public class ShopUI : UPanelBase<ShopUI> {
         // Balances are redrawn on every DataManager change for as long as the panel is enabled.
         DataManager.addListener(listener);
         
-        Popup comp = this.GetComponent<Popup>();
-        if (comp) comp.Open();
+        Popup popup = this.GetComponent<Popup>();
+        if (popup) popup.Open();
     }
 
     public override void _OnDisable()

@@ -23,11 +23,11 @@ public class SkillConfigManager
             int count = cfgs.Count;
             skills.Clear();
 
-            SkillV2 tmpSkill;
+            SkillV2 skill;
 
             for (int i = 0; i < count; i++)
             {
-                tmpSkill = cfgs[i];
+                skill = cfgs[i];
             }
         }
     }

@@ -10,26 +10,26 @@ using System.Collections.Generic;
 public class SlideShopPage : MonoBehaviour, IEndDragHandler, IBeginDragHandler,IDragHandler,IPointerDownHandler,IPointerUpHandler
 {
 
-    private Vector3 startPos1;
+    private Vector3 dragStartPos;
 
-    private Vector3 endPos1;
+    private Vector3 dragEndPos;
 
-    private Vector3 startPos2;
+    private Vector3 pointerDownPos;
 
-    private Vector3 endPos2;
+    private Vector3 pointerUpPos;
 
     public ScrollRect scroll;
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        startPos1 = eventData.position;
+        dragStartPos = eventData.position;
     }
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        endPos1 = eventData.position;
+        dragEndPos = eventData.position;
         // Dragging left moves to the next page; zero or rightward drags move back.
-        if (endPos1.x - startPos1.x < 0)
+        if (dragEndPos.x - dragStartPos.x < 0)
         {
             UPanelBase<ShopUI>.Instance.MoveGrid();
 
@@ -47,14 +47,14 @@ public class SlideShopPage : MonoBehaviour, IEndDragHandler, IBeginDragHandler,I
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        startPos2 = eventData.position;
+        pointerDownPos = eventData.position;
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        endPos2 = eventData.position;
+        pointerUpPos = eventData.position;
         // Exact equality, so any pointer movement at all counts as a drag and is not forwarded.
-        if (endPos2 == startPos2)
+        if (pointerUpPos == pointerDownPos)
         {
             PassEvent(eventData, ExecuteEvents.pointerUpHandler);
 

@@ -131,11 +131,11 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
         for (int i = 0; i < 3; i++)
         {
             GameObject obj = Instantiate(taskItemPrefab, tasks);
-            TaskItem taskItemGo = obj.GetComponent<TaskItem>();
+            TaskItem taskItem = obj.GetComponent<TaskItem>();
             // A missing key reads as -1, as DataManagerTask writes it.
             int taskID = UPlayerUtils.GetInt(CurTaskID + i, -1);
             curTaskData = DataManagerTask.GetDataById(taskID);
-            taskItemGo.Init(curTaskData);
+            taskItem.Init(curTaskData);
 
             if (DataManagerTask.isFinish(curTaskData))
                 finishedTaskCount++;
@@ -245,13 +245,13 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
         }
 
 
-        var m_popup = GetComponent<Popup>();
-        if (m_popup)
+        var popup = GetComponent<Popup>();
+        if (popup)
         {
             // The animator is turned back on because Show may have disabled it when no open
             // animation was wanted.
             GetComponent<Animator>().enabled = true;
-            m_popup.Close(false);
+            popup.Close(false);
         }
 
     }
@@ -260,8 +260,8 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
     {
         AchivementUI.Show(false, -6100);
 
-        var m_popup = GetComponent<Popup>();
-        if (m_popup) m_popup.RunPopupDestroyImme();
+        var popup = GetComponent<Popup>();
+        if (popup) popup.RunPopupDestroyImme();
     }
 
     public void OnClickRewardBtn()
@@ -283,8 +283,8 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
 
     public void OnClickCollectBtn()
     {
-        var m_popup = GetComponent<Popup>();
-        if (m_popup) m_popup.RunPopupDestroyImme();
+        var popup = GetComponent<Popup>();
+        if (popup) popup.RunPopupDestroyImme();
         RoleUI.Instance.OnClickStartGameBtn();
     }
 

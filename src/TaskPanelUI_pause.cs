@@ -141,14 +141,14 @@ public class TaskPanelUI_pause : UPanelBase<TaskPanelUI_pause>
 
     public void OnCLickCloseBtn()
     {
-        var m_popup = GetComponent<Popup>();
-        if (m_popup) m_popup.Close(false);
+        var popup = GetComponent<Popup>();
+        if (popup) popup.Close(false);
     }
 
     public void OnClickCollectBtn()
     {
-        var m_popup = GetComponent<Popup>();
-        if (m_popup) m_popup.RunPopupDestroyImme();
+        var popup = GetComponent<Popup>();
+        if (popup) popup.RunPopupDestroyImme();
         RoleUI.Instance.OnClickStartGameBtn();
     }
 

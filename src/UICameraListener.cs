@@ -26,8 +26,8 @@ public class UICameraListener : MonoBehaviour {
         instance = this;
     }
 
-    public void SetUIAudioListenerState(bool flag) {
-        uiAudioListener.enabled = flag;
+    public void SetUIAudioListenerState(bool isEnabled) {
+        uiAudioListener.enabled = isEnabled;
     }
 
 }

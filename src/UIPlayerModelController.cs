@@ -138,9 +138,9 @@ public class UIPlayerModelController : MonoBehaviour
         }
 	}
 
-    void SetSycthe(bool flag)
+    void SetSycthe(bool active)
     {
-        if (liandao) liandao.SetActive(flag);
+        if (liandao) liandao.SetActive(active);
     }
 
     //出场动画开始

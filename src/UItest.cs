@@ -32,11 +32,11 @@ public class UItest : MonoBehaviour
 	[HowinInspectorLabel("是否显示日志")]
 	public bool showLog = true;
 
-	private static UItest jm;
+	private static UItest instance;
 	public static UItest Instance
 	{
-		get { return jm; }
-		private set { jm = value; }
+		get { return instance; }
+		private set { instance = value; }
 	}
 
 	[ContextMenu("增加1万钻石")]

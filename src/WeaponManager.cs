@@ -78,11 +78,11 @@ public class WeaponAttribute : IPayData, IItemData
         if (!string.IsNullOrEmpty(st))
         {
             string[] strArr = st.Split(',');
-            int temp;
+            int value;
             // A level above the list count reuses the last cost; a level of 0 or below throws.
-            if (int.TryParse(strArr[Mathf.Min(strArr.Length - 1, level)], out temp))
+            if (int.TryParse(strArr[Mathf.Min(strArr.Length - 1, level)], out value))
             {
-                return temp;
+                return value;
             }
         }
         return 0;
