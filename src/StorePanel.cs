@@ -65,9 +65,9 @@ public class StorePanel : MonoBehaviour
         // Builds items only once; a non-empty list means the page is already filled.
         if (lstObj_storeItem != null && lstObj_storeItem.Count != 0) return;
 
-       int n = StoreManager.instance.getCount();
+       int itemCount = StoreManager.instance.getCount();
 
-        for (int i = 0;  i< n;  i++)
+        for (int i = 0;  i< itemCount;  i++)
         {
             // With 3x2 defaults, item 6 starts page 2 and widens the content by one page width.
             if(i >= int_page * int_colNum * int_rowNum)
@@ -82,8 +82,7 @@ public class StorePanel : MonoBehaviour
             // then shifted by vec3_firstItemPosition.
             _storeItemObj.transform.localPosition = new Vector3(f_distanceX * (i % (int_colNum * int_rowNum) % int_colNum + (int_page - 1) * 2), -f_distanceY * (i % (int_colNum * int_rowNum) / int_colNum), 0) + vec3_firstItemPosition;
             _storeItemObj.transform.localScale = Vector3.one;
-            StoreItemUI _item = _storeItemObj.GetComponent<StoreItemUI>();
-            _item.BindItem(StoreManager.instance.getStoreItemByIndex(i));
+            _storeItemObj.GetComponent<StoreItemUI>().BindItem(StoreManager.instance.getStoreItemByIndex(i));
             lstObj_storeItem.Add(_storeItemObj);
         }
         RefreshNodes(curPage - 1, int_page);
@@ -99,29 +98,29 @@ public class StorePanel : MonoBehaviour
     public void Update()
     {
         //可以通过位置来判断是第几页
-        float a = Mathf.Abs(obj_storeItemContent.transform.localPosition.x - f_itemContentDefaultPositionX) / f_itemContentWidth +1;
-        int n = (int)a;
-        if (Mathf.Abs(a - n) <= 0.5f && curPage != n)
+        float pagePos = Mathf.Abs(obj_storeItemContent.transform.localPosition.x - f_itemContentDefaultPositionX) / f_itemContentWidth +1;
+        int wholePage = (int)pagePos;
+        if (Mathf.Abs(pagePos - wholePage) <= 0.5f && curPage != wholePage)
         {
-            curPage = n;
+            curPage = wholePage;
             RefreshNodes(curPage - 1, int_page);
         }
-        else if (Mathf.Abs(a - n) > 0.5f && curPage != n + 1)
+        else if (Mathf.Abs(pagePos - wholePage) > 0.5f && curPage != wholePage + 1)
         {
-            curPage = n + 1;
+            curPage = wholePage + 1;
             RefreshNodes(curPage - 1, int_page);
         }
     }
 
     public void OnClickPrevious()
     {
-        float a = Mathf.Abs(obj_storeItemContent.transform.localPosition.x - f_itemContentDefaultPositionX) / f_itemContentWidth + 1;
+        float pagePos = Mathf.Abs(obj_storeItemContent.transform.localPosition.x - f_itemContentDefaultPositionX) / f_itemContentWidth + 1;
         // When the content is already at or near curPage's position, go back one full page;
         // otherwise snap to curPage's own start.
-        int n = (a - curPage <= 0.1f) ? curPage - 2 : curPage - 1;
+        int targetPageIndex = (pagePos - curPage <= 0.1f) ? curPage - 2 : curPage - 1;
         if (curPage > 1)
         {
-            obj_storeItemContent.transform.DOLocalMoveX(f_itemContentDefaultPositionX + -f_itemContentWidth * n, 0.3f);
+            obj_storeItemContent.transform.DOLocalMoveX(f_itemContentDefaultPositionX + -f_itemContentWidth * targetPageIndex, 0.3f);
         }
         else
         {
@@ -134,12 +133,12 @@ public class StorePanel : MonoBehaviour
 
     public void OnClickNext()
     {
-        float a = Mathf.Abs(obj_storeItemContent.transform.localPosition.x - f_itemContentDefaultPositionX) / f_itemContentWidth + 1;        
+        float pagePos = Mathf.Abs(obj_storeItemContent.transform.localPosition.x - f_itemContentDefaultPositionX) / f_itemContentWidth + 1;        
         // When the content is behind curPage, snap to curPage first instead of skipping ahead.
-        int n = (a - curPage <= -0.1f) ? curPage - 1 : curPage;
+        int targetPageIndex = (pagePos - curPage <= -0.1f) ? curPage - 1 : curPage;
         if (curPage < int_page)
         {
-            obj_storeItemContent.transform.DOLocalMoveX(f_itemContentDefaultPositionX + -f_itemContentWidth * n, 0.3f);
+            obj_storeItemContent.transform.DOLocalMoveX(f_itemContentDefaultPositionX + -f_itemContentWidth * targetPageIndex, 0.3f);
         }
         else
         {

@@ -87,9 +87,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
     private void SaveGameReward()
     {
         //最终分数与金币
-        int score = (int)DynamicData.RunScore - GameData.curGamePickScore;
-
-        finalScore = score;
+        finalScore = (int)DynamicData.RunScore - GameData.curGamePickScore;
 
         // 分数增加
         DataManager.addCount(DataManagerAchivement.GetIdByType("积分"), finalScore);
@@ -107,13 +105,13 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         DataManagerAchivement.RecordAchieve(2, finalCoin);
 
         //排名
-        float tempScore = UPlayerUtils.GetInt("HIGHSCORE", 0);
+        float oldHighScore = UPlayerUtils.GetInt("HIGHSCORE", 0);
         // The starting rank comes from the stored best score before this run, so the rank text can
         // count from the old value.
-        rankText.originNum =  LocalRankManager.instance.GetRankIdByScore((int)tempScore);
+        rankText.originNum =  LocalRankManager.instance.GetRankIdByScore((int)oldHighScore);
 
         //历史最高纪录
-        if (finalScore > tempScore)//有新纪录
+        if (finalScore > oldHighScore)//有新纪录
         {
             newRecord.SetActive(true);
             //评分
@@ -123,7 +121,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
             UPlayerUtils.Save("HIGHSCORE", finalScore);
 
             //判断当前得分是否大于排行榜上的某个门槛
-            RankUpUI.Show((int)tempScore, finalScore);
+            RankUpUI.Show((int)oldHighScore, finalScore);
 
             rankText.init(LocalRankManager.instance.GetRankIdByScore(finalScore));
 
@@ -131,7 +129,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         else
         {
             // Without a new record the rank stays at the old best, not this run's score.
-            rankText.init(LocalRankManager.instance.GetRankIdByScore((int)tempScore));
+            rankText.init(LocalRankManager.instance.GetRankIdByScore((int)oldHighScore));
             newRecord.SetActive(false);
         }
 

@@ -42,11 +42,11 @@ public class ThrowItem : MonoBehaviour,IPointerEnterHandler {
     bool stayflag = false;
     [HideInInspector]
     public float tempStayTime = 0f;
-    private int tempCount;
+    private int bouncesLeft;
     
     private float startAngle;
 
-    private Quaternion tempAngle;
+    private Quaternion launchTilt;
 
     // Use this for initialization
     void Start()
@@ -62,22 +62,22 @@ public class ThrowItem : MonoBehaviour,IPointerEnterHandler {
         if (bounceFlag)
         {
             //能量不够不反弹
-            if (tempCount > 0)
+            if (bouncesLeft > 0)
             {
                 //当小于地板时反弹
                 if (transform.localPosition.y <= FloorPos.y && !changeFlag)
                 {
                     // Each rebound keeps (1 - Damping) of the fall speed along the launch tilt;
                     // with Damping 0.6 a fall of 20 units/s rebounds at 8.
-                    MoveSpeed = tempAngle * new Vector3(0, - GritySpeed.y * (1 - Damping), 0);
+                    MoveSpeed = launchTilt * new Vector3(0, - GritySpeed.y * (1 - Damping), 0);
                     dTime = 0f;
                     changeFlag = true;
-                    tempCount--;
+                    bouncesLeft--;
                     // A rebound of 1 unit/s or less ends the bounces early, even when some are
                     // left.
-                    if (MoveSpeed.y <= 1 && tempCount > 0)
+                    if (MoveSpeed.y <= 1 && bouncesLeft > 0)
                     {
-                        tempCount = -1;
+                        bouncesLeft = -1;
                     }
                 }
                 else
@@ -140,10 +140,10 @@ public class ThrowItem : MonoBehaviour,IPointerEnterHandler {
 
         transform.localEulerAngles = Vector3.zero;
 
-        Vector3 direction = toLeft ? FromPosL : FromPosR;
+        Vector3 startPos = toLeft ? FromPosL : FromPosR;
 
-        tempCount = BounceCount;
-        transform.localPosition = direction;
+        bouncesLeft = BounceCount;
+        transform.localPosition = startPos;
         // Random spread of up to AngleOffset degrees, mirrored for a right-side start so both
         // sides throw inward.
         float randomOffset = Random.Range(-AngleOffset, AngleOffset);
@@ -153,7 +153,7 @@ public class ThrowItem : MonoBehaviour,IPointerEnterHandler {
 
         dTime = 0f;
 
-        tempAngle = Quaternion.Euler(new Vector3(0, 0, startAngle));
+        launchTilt = Quaternion.Euler(new Vector3(0, 0, startAngle));
     }
 
     /// <summary>
@@ -161,16 +161,15 @@ public class ThrowItem : MonoBehaviour,IPointerEnterHandler {
     /// </summary>
     private void onBounceAniEnd()
     {
-        int s = Random.Range(0, CoinNums.Length);
-        int coinNum = CoinNums[s];
-        Vector3 tempPos = transform.localPosition;
+        int coinNum = CoinNums[Random.Range(0, CoinNums.Length)];
+        Vector3 tipPos = transform.localPosition;
 
         // Clamp the tip position so it does not go past x 300.
-        if (tempPos.x > 300)
+        if (tipPos.x > 300)
         {
-            tempPos.x = 300;
+            tipPos.x = 300;
         }
-        HitMonsterUI.instance.ShowCoinNumTips(coinNum, tempPos);
+        HitMonsterUI.instance.ShowCoinNumTips(coinNum, tipPos);
 
         m_RotateAnim.DORestart();
         // The callback runs when the 0.5 second flight ends.

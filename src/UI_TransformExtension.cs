@@ -9,11 +9,9 @@ public static class UI_TransformExtension
     /// </summary>
     public static void UIDeleteAllChild(this Transform t)
     {
-        GameObject tempG;
         for (int i = 0; i < t.childCount; i++)
         {
-            tempG = t.GetChild(i).gameObject;
-            GameObject.Destroy(tempG);
+            GameObject.Destroy(t.GetChild(i).gameObject);
         }
     }
 
@@ -42,9 +40,9 @@ public static class UI_TransformExtension
     /// <summary>
     /// Parents t and resets its local transform to identity.
     /// </summary>
-    public static void SetParentAndInit(this Transform t, Transform pare)
+    public static void SetParentAndInit(this Transform t, Transform parent)
     {
-        t.parent = pare;
+        t.parent = parent;
         t.transform.localPosition = Vector3.zero;
         t.transform.localRotation = Quaternion.identity;
         t.transform.localScale = Vector3.one;

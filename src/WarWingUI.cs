@@ -177,10 +177,10 @@ public class WarWingUI : UPanelBase<WarWingUI>
         SetModelLayer(wingObj);
         // Particle effects are switched off in the UI copy, so only the mesh shows in the flat
         // preview.
-        ParticleSystem[] isActiveList = wingObj.transform.GetComponentsInChildren<ParticleSystem>();
-        for (int i = 0; i < isActiveList.Length; i++)
+        ParticleSystem[] particles = wingObj.transform.GetComponentsInChildren<ParticleSystem>();
+        for (int i = 0; i < particles.Length; i++)
         {
-            isActiveList[i].gameObject.SetActive(false);
+            particles[i].gameObject.SetActive(false);
         }
 
     }
@@ -269,10 +269,10 @@ public class WarWingUI : UPanelBase<WarWingUI>
     {
         warWingNameText.text = warWingData.name;
         warWingNameText1.text = warWingData.name;
-        string[] dics = DataManagerWing.getDescription(warWingData);
-        warWingRoleNameText.text = dics[0];
-        warWingSkillText1.text = dics[1];
-        warWingSkillText2.text = dics[2];
+        string[] descriptions = DataManagerWing.getDescription(warWingData);
+        warWingRoleNameText.text = descriptions[0];
+        warWingSkillText1.text = descriptions[1];
+        warWingSkillText2.text = descriptions[2];
         Debug.LogError(DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.AttackLevel) + "" + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.DefenseLevel) + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.HPLevel));
         attackLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.AttackLevel);
         defenseLevelText.text = "等级." + DataManagerWing.getProperty(warWingData, DataManagerWing.TypeProperty.DefenseLevel);
@@ -466,8 +466,7 @@ public class WarWingUI : UPanelBase<WarWingUI>
         // at level 3 gives (700 + 100*3) * FightValue = 1000 * FightValue. A name with no '_'
         // throws here; an unmatched grade leaves fightValue at its previous value, since the field
         // is not reset.
-        var xx = warWingData.Pinji.Split('_')[1];
-        switch (xx)
+        switch (warWingData.Pinji.Split('_')[1])
         {
             case "A":
                 fightValue = (700 + 100 * DataManager.getLevel(warWingData)) * DataController.instance.FightValue;

@@ -517,13 +517,12 @@ public class WeaponUI : UPanelBase<WeaponUI>
     }
 
     /// <summary>
-    /// pinji must contain "_" with the grade after it, or str[1] throws. Example: grade "A",
+    /// pinji must contain "_" with the grade after it, or index 1 throws. Example: grade "A",
     /// evolution 1, level 2 gives (700 + 300) * FightValue = 1000 * FightValue.
     /// </summary>
     int GetFightValue()
     {
-        string[] str = curWeaponData.pinji.Split('_');
-        switch (str[1])
+        switch (curWeaponData.pinji.Split('_')[1])
         {
             case "A":
                 fightValue = (700 + 100 * (curWeaponData.evolution + DataManager.getLevel(curWeaponData))) * DataController.instance.FightValue;
