@@ -946,7 +946,7 @@ public class RoleSelectUI : UPanelBase<RoleSelectUI>
     private void RefreshModel(int roleID, bool isFirstIn = false)
     {
         roleModelHelper.Init(roleID, "role", true);
-        roleAnim = roleModelHelper.GetModelController() as UIPlayerModelController;
+        roleAnim = roleModelHelper.GetModelController();
         // Model events are turned off for the preview model.
         roleAnim.playEvent = false;
         roleAnim.PlayShow();

@@ -68,7 +68,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         GameObject go = Resources.Load(strName) as GameObject;
         // 设置层级
         HowinMonoUtil.SetLayer(go, 5);
-        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        GameObject obj = GameObject.Instantiate(go);
         // 将角色模型添加到界面上
         obj.transform.SetParent(roleTrans);
         obj.transform.localScale = Vector3.one;

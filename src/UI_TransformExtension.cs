@@ -29,7 +29,7 @@ public static class UI_TransformExtension
     /// </summary>
     public static GameObject AddChild(this Transform t, GameObject prefab, float scale = 1f)
     {
-        GameObject item = GameObject.Instantiate(prefab) as GameObject;
+        GameObject item = GameObject.Instantiate(prefab);
         item.transform.SetParent(t);
         item.transform.localPosition = Vector3.zero;
         item.transform.localRotation = Quaternion.identity;

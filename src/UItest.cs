@@ -115,8 +115,8 @@ public class UItest : MonoBehaviour
 	{
 		for (int i = 0; i < DataManagerAchivement.AchivesList.Count; i++)
 		{
-			DataManager.setLevel((UDataBase)DataManagerAchivement.AchivesList[i], 1);
-			DataManager.setCount((UDataBase)DataManagerAchivement.AchivesList[i], 0);
+			DataManager.setLevel(DataManagerAchivement.AchivesList[i], 1);
+			DataManager.setCount(DataManagerAchivement.AchivesList[i], 0);
 		}
 		// Id 100 holds the achievement points that AddAchievement adds to.
 		DataManager.setCount(100, 0);
