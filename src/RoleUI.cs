@@ -303,10 +303,10 @@ public class RoleUI : UPanelBase<RoleUI> {
             GuideClear.transform.localPosition = Vector3.zero;
             GuideClear.transform.localScale = Vector3.one;
             clearPar = GuideClear.transform.Find("Par").gameObject;
-            Transform tempT = GuideClear.transform.Find("Objs");
-            clearObjects = new GameObject[tempT.childCount];
-            for (int i = 0;i < tempT.childCount;i++) {
-                clearObjects[i] = tempT.GetChild(i).gameObject;
+            Transform objsParent = GuideClear.transform.Find("Objs");
+            clearObjects = new GameObject[objsParent.childCount];
+            for (int i = 0;i < objsParent.childCount;i++) {
+                clearObjects[i] = objsParent.GetChild(i).gameObject;
             }
         } else {
         }

@@ -47,7 +47,7 @@ public class Testing : MonoBehaviour
     public void TestPickUpPet()
     {
         // value2 is taken as the item id for the picked-up pet.
-        PickUpPetEvent temp = new PickUpPetEvent(value2);
+        PickUpPetEvent pickUpEvent = new PickUpPetEvent(value2);
     }
 
 
@@ -141,8 +141,7 @@ public class Testing : MonoBehaviour
 
     [ContextMenu("写")]
     public void Write() {
-        string str = "这是一个测试文本";
-        byte[] datas = System.Text.Encoding.UTF8.GetBytes(str);
+        byte[] datas = System.Text.Encoding.UTF8.GetBytes("这是一个测试文本");
     }
 
     [ContextMenu("写2")]

@@ -45,7 +45,7 @@ public class UIPlayerModelController : MonoBehaviour
     {
         modelId = _itemid;
         
-        UDataRole item = DataManagerRole.getDataByID(modelId);
+        UDataRole roleData = DataManagerRole.getDataByID(modelId);
         if(!animator)
         {
             animator = GetComponentInChildren<Animator>();
@@ -56,7 +56,7 @@ public class UIPlayerModelController : MonoBehaviour
 		Transform t;
 
         //冷面小子
-		if (item.id==1000)
+		if (roleData.id==1000)
         {
             if(!feibiao)
             {
