@@ -127,13 +127,13 @@ public class RoleUI : UPanelBase<RoleUI> {
     private List<int> tipLst = new List<int>();
     public List<ButtonEffectShow> btnEffectShowLst;
 
-    private static RoleUI re;
+    private static RoleUI instance;
     public static RoleUI Instance {
         get {
-            return re;
+            return instance;
         }
         private set {
-            re = value;
+            instance = value;
         }
     }
 
@@ -223,7 +223,7 @@ public class RoleUI : UPanelBase<RoleUI> {
 
     public override void _OnEnable() {
         base._OnEnable();
-        LTUIInterface.instance.mInf.SetGameState(0);
+        LTUIInterface.instance.mInf.SetGameState((int)GameState.None);
         specialBackFunction = OnClose;
         DataManager.addListener(listener);
         InitEffect();
@@ -303,10 +303,10 @@ public class RoleUI : UPanelBase<RoleUI> {
             GuideClear.transform.localPosition = Vector3.zero;
             GuideClear.transform.localScale = Vector3.one;
             clearPar = GuideClear.transform.Find("Par").gameObject;
-            Transform tempT = GuideClear.transform.Find("Objs");
-            clearObjects = new GameObject[tempT.childCount];
-            for (int i = 0;i < tempT.childCount;i++) {
-                clearObjects[i] = tempT.GetChild(i).gameObject;
+            Transform objsParent = GuideClear.transform.Find("Objs");
+            clearObjects = new GameObject[objsParent.childCount];
+            for (int i = 0;i < objsParent.childCount;i++) {
+                clearObjects[i] = objsParent.GetChild(i).gameObject;
             }
         } else {
         }
@@ -950,8 +950,8 @@ public class RoleUI : UPanelBase<RoleUI> {
     }
 
     public void RefeshStoreItem() {
-        dimonText.text = DataManager.getCount(1).ToString();
-        coinText.text = DataManager.getCount(2).ToString();
+        dimonText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
     }
     #endregion
     #region 相关效果 如拉升效果

@@ -32,11 +32,11 @@ public class UItest : MonoBehaviour
 	[HowinInspectorLabel("是否显示日志")]
 	public bool showLog = true;
 
-	private static UItest jm;
+	private static UItest instance;
 	public static UItest Instance
 	{
-		get { return jm; }
-		private set { jm = value; }
+		get { return instance; }
+		private set { instance = value; }
 	}
 
 	[ContextMenu("增加1万钻石")]
@@ -115,8 +115,8 @@ public class UItest : MonoBehaviour
 	{
 		for (int i = 0; i < DataManagerAchivement.AchivesList.Count; i++)
 		{
-			DataManager.setLevel((UDataBase)DataManagerAchivement.AchivesList[i], 1);
-			DataManager.setCount((UDataBase)DataManagerAchivement.AchivesList[i], 0);
+			DataManager.setLevel(DataManagerAchivement.AchivesList[i], 1);
+			DataManager.setCount(DataManagerAchivement.AchivesList[i], 0);
 		}
 		// Id 100 holds the achievement points that AddAchievement adds to.
 		DataManager.setCount(100, 0);
