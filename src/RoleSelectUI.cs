@@ -927,8 +927,8 @@ public class RoleSelectUI : UPanelBase<RoleSelectUI>
     public void RefeshStoreItem()
     {
         // Counts are read by id. Item 1 feeds the diamond text and item 2 feeds the coin text.
-        dimonText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
-        coinText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
+        dimonText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
         bonusCoinText.text = DataManager.GetBonusCoinCount().ToString();
     }
     #endregion

@@ -950,8 +950,8 @@ public class RoleUI : UPanelBase<RoleUI> {
     }
 
     public void RefeshStoreItem() {
-        dimonText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
-        coinText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
+        dimonText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
     }
     #endregion
     #region 相关效果 如拉升效果

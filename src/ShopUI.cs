@@ -202,8 +202,8 @@ public class ShopUI : UPanelBase<ShopUI> {
     private void RefeshCoin()
     {
         // Count id 1 feeds the diamond label and id 2 the coin label.
-        dimonCountText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
-        coinCountText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
+        dimonCountText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinCountText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
     }
 
     public void OnClickRightBtn()

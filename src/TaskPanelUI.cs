@@ -274,9 +274,9 @@ public class TaskPanelUI : UPanelBase<TaskPanelUI>
         // Reward type "Coin" goes to counter 2 and any other type to counter 1.
         USingletonMono<UPanelManager>.Instance.ShowTips("Get " + DataManagerTask.GetRewards(curTaskData) + curTaskData.rewardType + "s！");
         if (curTaskData.rewardType.Equals("Coin"))
-            DataManager.addCount((int)UResourceType.Cash, DataManagerTask.GetRewards(curTaskData));
+            DataManager.addCount((int)ItemIDCustom.Coin, DataManagerTask.GetRewards(curTaskData));
         else
-            DataManager.addCount((int)UResourceType.Diamond, DataManagerTask.GetRewards(curTaskData));
+            DataManager.addCount((int)ItemIDCustom.Diamond, DataManagerTask.GetRewards(curTaskData));
         finishImg.SetActive(true);
         rewardBtn.SetActive(false);
     }

@@ -101,7 +101,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         gradeText.init(finalScore);
         coinText.init(finalCoin);
         //金币
-        DataManager.addCount((int)UResourceType.Cash, finalCoin);
+        DataManager.addCount((int)ItemIDCustom.Coin, finalCoin);
         DataManagerAchivement.RecordAchieve(2, finalCoin);
 
         //排名

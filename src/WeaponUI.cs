@@ -129,8 +129,8 @@ public class WeaponUI : UPanelBase<WeaponUI>
     #region Refesh
     void RefeshStoreItem()
     {
-        dimonCountText.text = DataManager.getCount((int)UResourceType.Diamond).ToString();
-        coinCountText.text = DataManager.getCount((int)UResourceType.Cash).ToString();
+        dimonCountText.text = DataManager.getCount((int)ItemIDCustom.Diamond).ToString();
+        coinCountText.text = DataManager.getCount((int)ItemIDCustom.Coin).ToString();
     }
 
     public void Init()
