@@ -95,7 +95,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         int coin = UGameDataManager.getVali(GameData.PickUp_Id) - GameData.curGamePickCoin;
         // The buff is a percentage added on top of 1, so a buff of 20 turns 50 picked coins into
         // 60, truncated toward zero.
-        finalCoin = (int)(coin * GetBuffAdd(19102));
+        finalCoin = (int)(coin * GetBuffAdd((int)ItemIDCustom.CoinsId));
 
         USoundManager.Play(new string[] { "分数结算" });
         gradeText.init(finalScore);
